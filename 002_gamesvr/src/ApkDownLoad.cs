@@ -1,0 +1,190 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Threading;
+using UnityEngine;
+
+public class ApkDownLoad : SingletonComponent<ApkDownLoad>
+{
+    private bool m_bDown = false;
+    public int m_BufferSize = 10240; //缓冲区大小     
+    public string m_url;
+    public string m_path;
+    public float m_rate;
+    private Thread m_Thread;
+    public void DownLoad(string url, string path)
+    {
+        if (m_bDown)
+        {
+            return;
+        }
+
+        m_bDown = true;
+        m_url = url;
+        m_path = path;
+        m_rate = 0;
+
+        ThreadPool.QueueUserWorkItem(new WaitCallback(DownLoadProc));
+    }
+    public void DoDownLoad()
+    {
+        long fe = 0;//本地文件已下载的长度         
+        FileStream fs;
+        if (File.Exists(m_path))
+        {
+            DebugComponent.s_LogText = DebugComponent.s_LogText + "\n" + "11111111111";
+            fs = File.OpenWrite(m_path);
+            fe = fs.Length;
+            fs.Seek(fe, SeekOrigin.Begin);//跳转到文件指定位置             
+        }
+        else
+        {
+            fs = new FileStream(m_path, FileMode.CreateNew);
+            fe = 0;
+        }
+
+        try
+        {
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(m_url);
+            HttpWebResponse response = (HttpWebResponse)req.GetResponse();
+            var fileSizel = response.ContentLength; //返回正被下载文件的大小      
+          
+            if (fileSizel > fe)//判断文件在服务端有没有被更新，以服务端最高版大小为依据                 
+            { 
+                if (fe > 0)
+                {
+                    req.AddRange((int)fe);//通知服务端断点开始位置请求数据
+                }
+                Stream stream = response.GetResponseStream();
+                byte[] buff = new byte[m_BufferSize];
+                int i = stream.Read(buff, 0, m_BufferSize);//开始接受数据
+                while (i > 0)//如果接受到数据
+                {
+                    fe += i;
+                    fs.Write(buff, 0, i);
+                    m_rate = (float)fe/(float)fileSizel;
+                    i = stream.Read(buff, 0, m_BufferSize);//再次请求数据，如果数据接收完 nRead==0  结束循环 
+                    Debug.Log(i);
+                }
+                m_rate = 2;
+                response.Close(); stream.Close(); stream.Dispose(); fs.Close(); fs.Dispose();//关闭流 
+            }
+            else
+            {
+                m_rate = 2;
+                fs.Close(); fs.Dispose();//关闭流 
+            }
+        }
+        catch
+        {
+            fs.Close(); fs.Dispose(); 
+        }
+    }
+
+    private void DownLoadProc(object state)
+    {
+        FileStream fs = null;
+        Stream stream = null;
+        HttpWebResponse response = null;
+
+        try
+        {
+            string dir = Path.GetDirectoryName(m_path);
+            if (!Directory.Exists(dir))
+            {
+                Directory.CreateDirectory(dir);
+            }
+
+            long fe = 0;//本地文件已下载的长度            
+            if (File.Exists(m_path))
+            {
+                fs = File.OpenWrite(m_path);
+                fe = fs.Length;
+                fs.Seek(fe, SeekOrigin.Begin);//跳转到文件指定位置         
+            }
+            else
+            {
+                fs = new FileStream(m_path, FileMode.CreateNew);
+                fe = 0;
+            }
+
+
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(m_url);
+            req.Timeout = 60000;
+            req.ReadWriteTimeout = 60000;
+            if (fe > 0)
+            {
+                req.AddRange((int)fe);//通知服务端断点开始位置请求数据
+            }
+
+            response = (HttpWebResponse)req.GetResponse();
+
+            if (response == null)
+            {
+                if (fs != null)
+                {
+                    fs.Close();
+                    fs.Dispose();
+                }
+                
+                return;
+            }
+
+
+            stream = response.GetResponseStream();//获取请求的流
+            long totalLength = 0;
+            long totalRead = 0;
+            totalRead = fe;
+            totalLength = response.ContentLength + fe;
+
+            byte[] buff = new byte[32768];//缓冲区
+            int l = 0;
+            int totalBytesRead = 0;
+            while ((l = stream.Read(buff, 0, buff.Length)) > 0)
+            {
+                totalBytesRead += l;
+                totalRead += l;
+                fs.Write(buff, 0, l);
+                m_rate = (float)totalRead / (float)totalLength;
+            }
+        }
+        catch (Exception ex)
+        {
+            Debug.LogError("Download Error:" + ex.Message);
+        }
+        finally
+        {
+            if (fs != null)
+            {
+                fs.Close();
+                fs.Dispose();
+                fs = null;
+            }
+
+            if (stream != null)
+            {
+                stream.Close();
+                stream.Dispose();
+                stream = null;
+            }
+
+            if (response != null)
+            {
+                response.Close();
+                response = null;
+            }
+        }
+        m_rate = 2;
+    }
+
+    public void DownLoadOK()
+    {
+        if (m_Thread == null)
+        {
+            return;
+        }
+
+        m_Thread.Join();
+        m_Thread = null;
+    }
+}

@@ -1,0 +1,753 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Configs;
+using Pro;
+using UnityEngine;
+using Random = System.Random;
+
+public class CharManager : SingletonComponent<CharManager>
+	{
+    public GameObject m_mainRole;
+    public GameObject m_charRoot;
+    public static string Right = "right";
+
+    public static string Left = "left";
+
+    public static string Up = "up";
+
+    public static string Down = "down";
+
+    public static string Idle = "idle";
+
+    public static string Run = "run";
+
+    public static string Attack = "attack";
+
+    public static string Dead = "dead";
+
+    public static string Stun = "yun";
+
+    public static string HeroName = "hero";
+
+    public static bool m_bGetFirstBlood = false;
+
+    public Dictionary<ulong, GameObject> m_dicChar = new Dictionary<ulong, GameObject>();
+
+    private List<boomscoreConfig> m_scoreList = new List<boomscoreConfig>();
+
+    private static List<herogrowupConfig> s_listScore = new List<herogrowupConfig>();
+
+    public string[] m_randomNames;
+
+    public List<int> m_randomIndex = new List<int>();
+
+    public List<GameObject> m_charsList = new List<GameObject>();
+		
+    public void Init()
+		{
+				m_bGetFirstBlood = false;
+				// Score bands and names load only when the root is first created, so calling Init
+				// again does not add duplicate entries to m_scoreList.
+				if (null == m_charRoot)
+				{
+						m_charRoot = new GameObject("Chars");
+						LoadScoreConfig();
+						LoadRandomName();
+				}
+				// s_listScore is static, so it is filled once and shared by every instance and
+				// round. Init never refills it.
+				if (s_listScore.Count == 0)
+				{
+						// Ids are read from 1 upward and the loop stops at the first missing one.
+						// A gap in the ids silently drops every later entry.
+						for (int i = 1; ; i++)
+						{
+								if (!ConfigManager.GetConfig().has_herogrowup(i))
+								{
+										break;
+								}
+								herogrowupConfig item = ConfigManager.GetConfig().herogrowup(i);
+								s_listScore.Add(item);
+						}
+				}
+				m_charRoot.SetActive(true);
+		}
+		
+		/// <summary>
+		/// An SID already in m_dicChar returns the existing object unchanged, with no stats reset
+		/// and no effect replayed.
+		/// </summary>
+		public GameObject CreateHero(ulong SID, int TID)
+		{
+				GameObject gameObject = null;
+				if (m_dicChar.TryGetValue(SID, out gameObject))
+				{
+						return gameObject;
+				}
+				gameObject = CreateChar(TID, "hero", false);
+				ControllerMoveCompnent controllerMoveCompnent = gameObject.AddComponent<ControllerMoveCompnent>();
+				AnimationComponent animationComponent = gameObject.AddComponent<AnimationComponent>();
+				AngerComponet angerComponet = gameObject.AddComponent<AngerComponet>();
+				PacObjInfo pacObjInfo = gameObject.GetComponent<PacObjInfo>();
+				if (pacObjInfo == null)
+				{
+						pacObjInfo = gameObject.AddComponent<PacObjInfo>();
+				}
+				SetCharInfo(TID, pacObjInfo);
+				pacObjInfo.SetInfo(PacObjInfo.ID, SID);
+				pacObjInfo.SetInfo(PacObjInfo.TID, TID);
+				pacObjInfo.SetInfo(PacObjInfo.NAME, HeroName);
+				Singleton<EffectManager>.GetInstance().PlayEffect(10001, gameObject, false);
+				m_dicChar[SID] = gameObject;
+				// m_mainRole always points at the last hero created, and ClearAllCharacter resets
+				// it to null.
+				m_mainRole = gameObject;
+				return gameObject;
+		}
+		
+		public GameObject CreateAI(ulong SID, int TID)
+		{
+				GameObject gameObject = null;
+				if (m_dicChar.TryGetValue(SID, out gameObject))
+				{
+						return gameObject;
+				}
+				gameObject = CreateChar(TID, SID.ToString(), false);
+				AIComponent aiComponent = gameObject.AddComponent<AIComponent>();
+				AIMoveComponent aimoveComponent = gameObject.AddComponent<AIMoveComponent>();
+				AnimationComponent animationComponent = gameObject.AddComponent<AnimationComponent>();
+				AngerComponet angerComponet = gameObject.AddComponent<AngerComponet>();
+				PacObjInfo pacObjInfo = gameObject.GetComponent<PacObjInfo>();
+				if (pacObjInfo == null)
+				{
+						pacObjInfo = gameObject.AddComponent<PacObjInfo>();
+				}
+				SetCharInfo(TID, pacObjInfo);
+				pacObjInfo.SetInfo(PacObjInfo.ID, SID);
+				pacObjInfo.SetInfo(PacObjInfo.TID, TID);
+				pacObjInfo.SetInfo(PacObjInfo.NAME, GetRandomName());
+				m_dicChar[SID] = gameObject;
+				return gameObject;
+		}
+		
+		public GameObject CreateChar(int TID, string name, bool bPreLoad = false)
+		{
+				if (null == m_charRoot)
+				{
+						m_charRoot = new GameObject("Chars");
+				}
+				npcConfig npcConfig = ConfigManager.GetConfig().npc(TID);
+				string model = npcConfig.model;
+				GameObject gameObject = new GameObject();
+				gameObject.transform.parent = m_charRoot.transform;
+				gameObject.name = name;
+				if (!bPreLoad)
+				{
+						GraphicComponent graphicComponent = gameObject.AddComponent<AvatarGraphicComponent>();
+						graphicComponent.LoadImm(model, typeof(GameObject), "default");
+						// The file name sits between the last '/' and the last '.', for example
+						// "Char/a/b_tex.prefab" gives "b_tex" and loads
+						// "Char/texFile/b_tex_02.jpg". A model path with no '.' after the last '/'
+						// makes Substring throw.
+						int num = model.LastIndexOf('/') + 1;
+						int num2 = model.LastIndexOf('.');
+						string text = model.Substring(num, num2 - num);
+						if (text.EndsWith("_tex"))
+						{
+								string text2 = text + "_02.jpg";
+								graphicComponent.LoadImm("Char/texFile/" + text2, typeof(Texture), "tex");
+						}
+						gameObject.AddComponent<EatComponent>();
+						gameObject.AddComponent<DeadComponent>();
+						gameObject.AddComponent<EffectCharComponent>();
+						gameObject.AddComponent<SkillComponet>();
+				}
+				return gameObject;
+		}
+		
+		public GameObject CreateBlock(int TID, string name)
+		{
+				if (null == m_charRoot)
+				{
+						m_charRoot = new GameObject("Chars");
+				}
+				npcConfig npcConfig = ConfigManager.GetConfig().npc(TID);
+				string model = npcConfig.model;
+				GameObject gameObject = new GameObject();
+				gameObject.transform.parent = m_charRoot.transform;
+				gameObject.name = name;
+				GraphicComponent graphicComponent = gameObject.AddComponent<AvatarGraphicComponent>();
+				graphicComponent.Load(model, typeof(GameObject), "default");
+				int num = model.LastIndexOf('/') + 1;
+				int num2 = model.LastIndexOf('.');
+				string text = model.Substring(num, num2 - num);
+				if (text.EndsWith("_tex"))
+				{
+						string text2 = text + "_02.jpg";
+						graphicComponent.Load("Char/texFile/" + text2, typeof(Texture), "tex");
+				}
+				gameObject.AddComponent<BlockComponent>();
+				// Blocks take their ID from the ObjType pool, not from a caller-supplied SID, yet
+				// they share m_dicChar with heroes and AIs.
+				ulong typeCanUseID = Singleton<ObjType>.GetInstance().GetTypeCanUseID(EObjType.eBlock);
+				PacObjInfo pacObjInfo = gameObject.GetComponent<PacObjInfo>();
+				if (pacObjInfo == null)
+				{
+						pacObjInfo = gameObject.AddComponent<PacObjInfo>();
+				}
+				SetCharInfo(TID, pacObjInfo);
+				pacObjInfo.SetInfo(PacObjInfo.ID, typeCanUseID);
+				pacObjInfo.SetInfo(PacObjInfo.TID, TID);
+				pacObjInfo.SetInfo(PacObjInfo.NAME, HeroName);
+				m_dicChar[typeCanUseID] = gameObject;
+				return gameObject;
+		}
+		
+		public GameObject PreLoadChar(int TID, string name)
+		{
+				if (null == m_charRoot)
+				{
+						m_charRoot = new GameObject("Chars");
+				}
+				npcConfig npcConfig = ConfigManager.GetConfig().npc(TID);
+				string model = npcConfig.model;
+				GameObject gameObject = new GameObject();
+				gameObject.transform.parent = m_charRoot.transform;
+				gameObject.name = name;
+				gameObject.AddComponent<InfoComponent>();
+				return gameObject;
+		}
+		
+		/// <summary>
+		/// This resets every config-driven stat and clears DEAD, so ReLife reuses it to restore a
+		/// character to its spawn state.
+		/// </summary>
+		public static void SetCharInfo(int TID, PacObjInfo info)
+		{
+				npcConfig npcConfig = ConfigManager.GetConfig().npc(TID);
+				info.SetInfo(PacObjInfo.SPEED, npcConfig.speed);
+				info.SetInfo(PacObjInfo.ATTACK, npcConfig.atk);
+				info.SetInfo(PacObjInfo.HP, npcConfig.hp);
+				info.SetInfo(PacObjInfo.TRANSID, npcConfig.transformid);
+				info.SetInfo(PacObjInfo.CWEIGHT, MapManager.PLAY);
+				info.SetInfo(PacObjInfo.DEAD, false);
+				info.SetInfo(PacObjInfo.CDFSJC, npcConfig.pointsaddition);
+				info.SetInfo(PacObjInfo.CSNQ, npcConfig.initialrage);
+				info.SetInfo(PacObjInfo.NQJSJC, npcConfig.rageaddition);
+				info.SetInfo(PacObjInfo.DEADNQ, npcConfig.deadrage);
+				info.SetInfo(PacObjInfo.JSBD, npcConfig.popcornrate);
+				info.SetInfo(PacObjInfo.BDBH, npcConfig.popcornprotect);
+				info.SetInfo(PacObjInfo.JSHQ, npcConfig.rob);
+				info.SetInfo(PacObjInfo.KILLRANGE, npcConfig.killrange);
+		}
+		
+		public void ReLifeID(ulong id)
+		{
+				GameObject gameObject;
+				if (m_dicChar.TryGetValue(id, out gameObject) == true)
+				{
+						// The coroutine runs on this manager, not on the character, so
+						// deactivating the character right after does not stop it.
+						base.StartCoroutine(ReLife(id));
+						gameObject.SetActive(false);
+				}
+		}
+		
+		public IEnumerator ReLife(ulong id)
+		{
+				// The character stays hidden for 3 seconds, then gets 3 more seconds of GODMODE
+				// after it reappears.
+				yield return new WaitForSeconds(3f);
+				GameObject go;
+				// The character may have been removed during the wait, for example by
+				// ClearAllCharacter. In that case nothing is revived.
+				if (m_dicChar.TryGetValue(id, out go))
+				{
+						go.SetActive(true);
+						PacObjInfo info = go.GetComponent<PacObjInfo>();
+						// A missing TID falls back to 0, so the config lookup uses TID 0.
+						SetCharInfo(info.GetInfo(PacObjInfo.TID, 0), info);
+						// This runs before the AIMoveComponent swap, so an AI is placed through
+						// its old component.
+						SetRandomPosition(go);
+						AIMoveComponent AiMove = go.GetComponent<AIMoveComponent>();
+						if (AiMove != null)
+						{
+								// Re-adding AIMoveComponent gives a fresh movement state. Destroy
+								// takes effect at the end of the frame, so the old and new
+								// instances coexist briefly.
+								UnityEngine.Object.Destroy(AiMove);
+								go.AddComponent<AIMoveComponent>();
+						}
+						if (ObjType.IsHero(id))
+						{
+								CameraComponent cameracomponent = Camera.main.GetComponent<CameraComponent>();
+								if (cameracomponent != null)
+								{
+										cameracomponent.ReSetCamera();
+								}
+						}
+						info.SetInfo(PacObjInfo.GODMODE, true);
+						info.SetInfo(PacObjInfo.SPEEDPLUS, 1);
+						info.SetInfo(PacObjInfo.ISSTUN, false);
+						SkillComponet skil = go.GetComponent<SkillComponet>();
+						if (skil != null)
+						{
+								skil.ClearAllSkillEvent();
+						}
+						Singleton<EffectManager>.GetInstance().PlayEffect(10005, go, true);
+						yield return new WaitForSeconds(3f);
+						info.SetInfo(PacObjInfo.GODMODE, false);
+				}
+		}
+		
+		private void LoadScoreConfig()
+		{
+				AllConfigs config = ConfigManager.GetConfig();
+				config.boomscore(delegate(boomscoreConfig boomscore)
+				{
+						m_scoreList.Add(boomscore);
+						return false;
+				});
+		}
+		
+		private void LoadRandomName()
+		{
+				randomnameConfig randomnameConfig = ConfigManager.GetConfig().randomname(1);
+				// Entry 1 holds the name count as text, and the names sit in entries 2 to count+1.
+				// A count of 5 reads entries 2 to 6. Text that is not a number makes int.Parse
+				// throw.
+				int num = int.Parse(randomnameConfig.ainame);
+				m_randomNames = new string[num];
+				for (int i = 0; i < num; i++)
+				{
+						m_randomNames[i] = ConfigManager.GetConfig().randomname(i + 2).ainame;
+				}
+		}
+		
+		public boomscoreConfig GetScoreData(int score)
+		{
+				for (int i = 0; i < m_scoreList.Count; i++)
+				{
+						// Bands are checked in list order with inclusive bounds, so the first
+						// overlapping band wins. A score in no band returns null.
+						if (m_scoreList[i].minscore <= score && score <= m_scoreList[i].maxscore)
+						{
+								return m_scoreList[i];
+						}
+				}
+				return null;
+		}
+		
+		public static void SetRandomPosition(GameObject character)
+		{
+				MapManager instance = Singleton<MapManager>.GetInstance();
+				ControllerMoveCompnent component = character.GetComponent<ControllerMoveCompnent>();
+				if (component != null)
+				{
+						// The code tries up to 100 random cells for one with no PLAY items within
+						// range 3. If every try fails, the character keeps its current position.
+						int num = 100;
+						while (num > 0)
+						{
+								num--;
+								Pacman.Position position = instance.m_pacmanState.RandomPosition(0);
+								int nearItems = instance.m_pacmanState.GetNearItems(MapManager.PLAY, -1, position.X, position.Y, 3, 1);
+								if (nearItems == 0)
+								{
+										component.SetPosition(position);
+										break;
+								}
+						}
+				}
+				else
+				{
+						AIMoveComponent component2 = character.GetComponent<AIMoveComponent>();
+						if (component2 != null)
+						{
+								int num2 = 100;
+								while (num2 > 0)
+								{
+										num2--;
+										Pacman.Position position2 = instance.m_pacmanState.RandomPosition(0);
+										int nearItems2 = instance.m_pacmanState.GetNearItems(MapManager.PLAY, -1, position2.X, position2.Y, 3, 1);
+										if (nearItems2 == 0)
+										{
+												component2.SetPosition(position2);
+												break;
+										}
+								}
+						}
+				}
+		}
+		
+		/// <summary>
+		/// This appends without clearing, so calling it twice lists each character twice. Call it
+		/// once per round, after all spawns.
+		/// </summary>
+		public void GenerateCharsList()
+		{
+				foreach (GameObject item in m_dicChar.Values)
+				{
+						m_charsList.Add(item);
+				}
+		}
+		
+		public List<GameObject> GetCharsScoreRank()
+		{
+				// This sorts the shared m_charsList in place. Every ranking getter returns that
+				// same list, so a later call reorders a list returned earlier.
+				m_charsList.Sort(new Comparison<GameObject>(SortScoreChars));
+				return m_charsList;
+		}
+		
+		public int GetHerosRank()
+		{
+				m_charsList.Sort(new Comparison<GameObject>(SortScoreChars));
+				for (int i = 0; i < m_charsList.Count; i++)
+				{
+						PacObjInfo component = m_charsList[i].GetComponent<PacObjInfo>();
+						ulong info = component.GetInfo(PacObjInfo.ID, 0uL);
+						if (ObjType.IsHero(info))
+						{
+								// Ranks are 1-based, and 0 means no hero is in the list.
+								return i + 1;
+						}
+				}
+				return 0;
+		}
+		
+		private int SortScoreChars(GameObject go1, GameObject go2)
+		{
+				PacObjInfo component = go1.GetComponent<PacObjInfo>();
+				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
+				if (component != null && component2 != null)
+				{
+						if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+						{
+								return -1;
+						}
+						if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+						{
+								return 1;
+						}
+						// Equal scores put the higher ID first.
+						if (component.GetInfo(PacObjInfo.ID, 0uL) > component2.GetInfo(PacObjInfo.ID, 0uL))
+						{
+								return -1;
+						}
+						return 1;
+				}
+				return 0;
+		}
+		
+		public List<GameObject> GetCharKillCount()
+		{
+				m_charsList.Sort(new Comparison<GameObject>(SortKillCount));
+				return m_charsList;
+		}
+		
+		private int SortKillCount(GameObject go1, GameObject go2)
+		{
+				PacObjInfo component = go1.GetComponent<PacObjInfo>();
+				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
+				if (component != null && component2 != null)
+				{
+						if (component.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) > component2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
+						{
+								return -1;
+						}
+						if (component.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) < component2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
+						{
+								return 1;
+						}
+						if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+						{
+								return -1;
+						}
+						return 1;
+				}
+				return 0;
+		}
+		
+		public List<GameObject> GetCharAllScore()
+		{
+				m_charsList.Sort(new Comparison<GameObject>(SortAllScore));
+				return m_charsList;
+		}
+		
+		private int SortAllScore(GameObject go1, GameObject go2)
+		{
+				PacObjInfo component = go1.GetComponent<PacObjInfo>();
+				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
+				if (component != null && component2 != null)
+				{
+						if (component.GetInfo(PacObjInfo.SCORETOTAL, 0) > component2.GetInfo(PacObjInfo.SCORETOTAL, 0))
+						{
+								return -1;
+						}
+						if (component.GetInfo(PacObjInfo.SCORETOTAL, 0) < component2.GetInfo(PacObjInfo.SCORETOTAL, 0))
+						{
+								return 1;
+						}
+						if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+						{
+								return -1;
+						}
+						return 1;
+				}
+				return 0;
+		}
+		
+		public List<GameObject> GetCharMaxKillCombo()
+		{
+				m_charsList.Sort(new Comparison<GameObject>(SortMaxKillCombo));
+				return m_charsList;
+		}
+		
+		private int SortMaxKillCombo(GameObject go1, GameObject go2)
+		{
+				PacObjInfo component = go1.GetComponent<PacObjInfo>();
+				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
+				if (component != null && component2 != null)
+				{
+						if (component.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) > component2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
+						{
+								return -1;
+						}
+						if (component.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) < component2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
+						{
+								return 1;
+						}
+						if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+						{
+								return -1;
+						}
+						return 1;
+				}
+				return 0;
+		}
+		
+		/// <summary>
+		/// FINALRANK must be set here before GetCharMVPValue, because the MVP value reads it.
+		/// </summary>
+		public void SetFinalRankInfo()
+		{
+				m_charsList.Sort(new Comparison<GameObject>(SortScoreChars));
+				for (int i = 0; i < m_charsList.Count; i++)
+				{
+						m_charsList[i].GetComponent<PacObjInfo>().SetInfo(PacObjInfo.FINALRANK, i + 1);
+				}
+		}
+		
+		public List<GameObject> GetCharMVPValue()
+		{
+				m_charsList.Sort(new Comparison<GameObject>(SortMVPValueo));
+				return m_charsList;
+		}
+		
+		private int SortMVPValueo(GameObject go1, GameObject go2)
+		{
+				PacObjInfo component = go1.GetComponent<PacObjInfo>();
+				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
+				if (component == null || component2 == null)
+				{
+						return 0;
+				}
+				// MVP = 51 - final rank + kills*3 - deaths + legendary score. For example, rank 2,
+				// 4 kills, 3 deaths and 5 legendary give 51-2+12-3+5 = 63. An unset FINALRANK
+				// counts as 0 and adds 51.
+				int num = 51 - component.GetInfo(PacObjInfo.FINALRANK, 0) + component.GetInfo(PacObjInfo.KILLCOUNT, 0) * 3 - component.GetInfo(PacObjInfo.DEADCOUNT, 0) * 1 + component.GetInfo(PacObjInfo.LEGENDARYSCORE, 0);
+				int num2 = 51 - component2.GetInfo(PacObjInfo.FINALRANK, 0) + component2.GetInfo(PacObjInfo.KILLCOUNT, 0) * 3 - component2.GetInfo(PacObjInfo.DEADCOUNT, 0) * 1 + component2.GetInfo(PacObjInfo.LEGENDARYSCORE, 0);
+				if (num > num2)
+				{
+						return -1;
+				}
+				if (num < num2)
+				{
+						return 1;
+				}
+				if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+				{
+						return -1;
+				}
+				return 1;
+		}
+		
+		public List<GameObject> GetCharDeadRank()
+		{
+				m_charsList.Sort(new Comparison<GameObject>(SortDead));
+				return m_charsList;
+		}
+		
+		private int SortDead(GameObject go1, GameObject go2)
+		{
+				PacObjInfo component = go1.GetComponent<PacObjInfo>();
+				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
+				if (component != null && component2 != null)
+				{
+						if (component.GetInfo(PacObjInfo.DEADCOUNT, 0) > component2.GetInfo(PacObjInfo.DEADCOUNT, 0))
+						{
+								return -1;
+						}
+						if (component.GetInfo(PacObjInfo.DEADCOUNT, 0) < component2.GetInfo(PacObjInfo.DEADCOUNT, 0))
+						{
+								return 1;
+						}
+						if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+						{
+								return -1;
+						}
+						return 1;
+				}
+				return 0;
+		}
+		
+		/// <summary>
+		/// Each index is used at most once until ClearAllCharacter empties m_randomIndex, so AI
+		/// names stay distinct within a round.
+		/// </summary>
+		private string GetRandomName()
+		{
+				// A new Random is created on every call.
+				Random random = new Random();
+				for (; ; )
+				{
+						int num = random.Next(0, m_randomNames.Length);
+						if (!m_randomIndex.Contains(num))
+						{
+								m_randomIndex.Add(num);
+								return m_randomNames[num];
+						}
+				}
+		}
+		
+		public void ClearAllCharacter()
+		{
+				foreach (GameObject go in m_dicChar.Values)
+				{
+						UnityEngine.Object.Destroy(go);
+				}
+				m_dicChar.Clear();
+				m_mainRole = null;
+				m_charsList.Clear();
+				m_randomIndex.Clear();
+		}
+		
+		/// <summary>
+		/// This assumes s_listScore is sorted by ascending score and returns the first band whose
+		/// threshold exceeds the score. With thresholds 100 and 300, a score of 150 gets the second
+		/// band. A score at or above the last threshold gets 0.
+		/// </summary>
+		public static int GetAtkPlusByScore(int scroe)
+		{
+				for (int i = 0; i < s_listScore.Count; i++)
+				{
+						if (scroe < s_listScore[i].score)
+						{
+								return s_listScore[i].atkgrowup;
+						}
+				}
+				return 0;
+		}
+		
+		/// <summary>
+		/// The band lookup matches GetAtkPlusByScore. At or above the last threshold the result is
+		/// 0f.
+		/// </summary>
+		public static float GetKillRangeByScore(int scroe)
+		{
+				for (int i = 0; i < s_listScore.Count; i++)
+				{
+						if (scroe < s_listScore[i].score)
+						{
+								return s_listScore[i].killrange;
+						}
+				}
+				return 0f;
+		}
+		
+		public static int GetScoreAt(int score)
+		{
+				for (int i = 0; i < s_listScore.Count; i++)
+				{
+						if (score < s_listScore[i].score)
+						{
+								return s_listScore[i].effectid;
+						}
+				}
+				return 0;
+		}
+		
+		/// <summary>
+		/// A score past the last threshold returns scale 0f, not the last band's scale.
+		/// </summary>
+		public static float GetScaleByScore(int score)
+		{
+				for (int i = 0; i < s_listScore.Count; i++)
+				{
+						if (score < s_listScore[i].score)
+						{
+								return s_listScore[i].scale;
+						}
+				}
+				return 0f;
+		}
+		
+		public static float GetMoveSpeedByScore(int score)
+		{
+				for (int i = 0; i < s_listScore.Count; i++)
+				{
+						if (score < s_listScore[i].score)
+						{
+								return s_listScore[i].movespeed;
+						}
+				}
+				return 0f;
+		}
+		
+		public static float GetCameraScaleByScore(int score)
+		{
+				for (int i = 0; i < s_listScore.Count; i++)
+				{
+						if (score < s_listScore[i].score)
+						{
+								return s_listScore[i].camerascale;
+						}
+				}
+				return 0f;
+		}
+		
+		/// <summary>
+		/// This returns a 0-based band index, so a score below the first threshold is level 0. A
+		/// score past the last threshold returns 1.
+		/// </summary>
+		public static int GetLevelByScore(int score)
+		{
+				for (int i = 0; i < s_listScore.Count; i++)
+				{
+						if (score < s_listScore[i].score)
+						{
+								return i;
+						}
+				}
+				return 1;
+		}
+		
+		/// <summary>
+		/// A score past the last threshold returns 1f instead of 0f.
+		/// </summary>
+		public static float GetGrowFactorByScore(int score)
+		{
+				for (int i = 0; i < s_listScore.Count; i++)
+				{
+						if (score < s_listScore[i].score)
+						{
+								return s_listScore[i].playergrowfactor;
+						}
+				}
+				return 1f;
+		}
+
+}

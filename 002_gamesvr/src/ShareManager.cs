@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+public class ShareManager:Singleton<ShareManager>
+{
+	public List<string> MList;
+	public Sprite sprite;
+	protected GameObject m_Obj = null;
+	public string Url = "http://api.t.sina.com.cn/short_url/shorten.json";
+	public string Longurl = "http://act.game-studio.example/she/2016yq/ulink.html?uid=";
+	public string AppId = "YOUR_WEIBO_APP_KEY";
+	public string Uid = "1234";
+	public virtual GameObject GetSharePicture(string file, UnityEngine.Events.UnityAction<string,string> cb)
+	{
+		if (null == this.m_Obj) {
+			this.m_Obj = new GameObject ();
+			ShareLoadComponent m_ShareComp = this.m_Obj.AddComponent<ShareLoadComponent> ();
+			m_ShareComp.Load (file, null, "default");
+		} else {
+			ShareLoadComponent m_LoadComp = this.m_Obj.GetComponent<ShareLoadComponent> ();
+			if (m_LoadComp.m_bLoaded) {
+				m_LoadComp.ShareLoaded ();
+			}
+		}
+		this.OnCompleteShot = cb;
+		return this.m_Obj;
+	}
+	
+	public virtual void UnLoad()
+	{
+		if(null == this.m_Obj)
+		{
+			return;
+		}
+		UnityEngine.Object.Destroy(this.m_Obj);
+		this.m_Obj = null;
+		this.OnCompleteShot = null;
+	}
+	private event UnityAction<string,string> OnCompleteShot;
+	
+	public void OnLoaded (GameObject obj)
+	{
+		Assets.CommonCode.SharePicture.UiShareTexture m_UiShareTexture=obj.GetComponent<Assets.CommonCode.SharePicture.UiShareTexture>();
+		m_UiShareTexture.Url = Url;
+		m_UiShareTexture.MList = MList;
+		m_UiShareTexture.AppId = AppId;
+		m_UiShareTexture.Longurl = Longurl;
+		m_UiShareTexture.Uid = Uid;
+		m_UiShareTexture.sprite = sprite;
+		m_UiShareTexture.ShareShot (this.OnCompleteShot);
+	}
+	public void GetQrCode(UnityAction<string,Texture2D> cb)
+	{
+
+		Assets.CommonCode.SharePicture.GenerateQrCode qrCode = Singleton<Assets.CommonCode.SharePicture.GenerateQrCode>.GetInstance ();
+		qrCode.Url = Url;
+		qrCode.AppId = AppId;
+		qrCode.Longurl = Longurl;
+		qrCode.Uid = Uid;
+		qrCode.GetQrCode (cb);
+	}
+}

@@ -1,0 +1,30 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+namespace gamesvr
+{
+  /// <summary>
+  /// Claims the items attached to one mail by id. 0 is omitted on the wire.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CliReceiveMailItemsReq")]
+  public class CliReceiveMailItemsReq : global::ProtoBuf.IExtensible
+  {
+    public CliReceiveMailItemsReq() {}
+    
+    /// <summary>
+    /// Same field layout as CliOpenMailReq and CliDeleteMailReq.
+    /// </summary>
+    private uint _mail_id = default(uint);
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"mail_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(uint))]
+    public uint mail_id
+    {
+      get { return _mail_id; }
+      set { _mail_id = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}
