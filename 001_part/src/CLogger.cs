@@ -85,4 +85,15 @@ public class CLogger
         if ((CurLogLevel & (uint)LOG_LEVEL.LOG_LEVEL_ERROR) != 0)
             Debug.LogException(err, context);
     }
+
+    /// <summary>
+    /// The name ResourceManager and VersionComponent log under; it writes through CLogger.
+    /// </summary>
+    public static class Debugger
+    {
+        public static void LogError(string message, object arg)
+        {
+            CLogger.LogError(message + arg);
+        }
+    }
 }

@@ -34,6 +34,10 @@ namespace Configs
 	public delegate bool skinshopDeleGate(Pro.skinshopConfig config);
 	public delegate bool soundDeleGate(Pro.soundConfig config);
 	public delegate bool widgetDeleGate(Pro.widgetConfig config);
+	/// <summary>
+	/// Told of each lookup miss: the table name and the id asked for.
+	/// </summary>
+	public delegate void ErrorGameConfigDeleGate(string table, string id);
 
 
 	public class AllConfigs
