@@ -1,5 +1,6 @@
 // Stand-in host side of the engine: what Player and the tests call to run frames, feed input and read the "screen".
 using System;
+using System.IO;
 using System.Threading;
 
 namespace UnityEngine
@@ -7,6 +8,12 @@ namespace UnityEngine
     public static class EngineHost
     {
         const float FrameSeconds = 1f / 30f;
+
+        /// <summary>Sets Application.dataPath and persistentDataPath; null keeps the current one.</summary>
+        public static void SetPaths(string dataPath, string persistentDataPath)
+        {
+            Application.SetPaths(dataPath, persistentDataPath);
+        }
 
         /// <summary>Runs one frame now (Time advances by the real clock).</summary>
         public static void Frame()
@@ -35,12 +42,20 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Parses a plain-text GameObject file (GameObjectText.cs) and creates it in the scene (messages run).</summary>
+        public static GameObject LoadView(string file)
+        {
+            return GameObjectText.Parse(File.ReadAllText(file), file, true);
+        }
+
         /// <summary>Destroys every object and clears the stand-in's static state (tests).</summary>
         public static void Reset()
         {
             Scene.Reset();
             Loop.Reset();
             Time.Reset();
+            AssetBundle.Reset();
+            PlayerPrefs.Forget();
         }
     }
 }

@@ -1,0 +1,8 @@
+// Stand-in for Unity audio (clips, sources, listener): plain data holders, nothing is played.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public float length { get; set; }
+    }
+}
