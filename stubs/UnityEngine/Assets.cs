@@ -13,7 +13,7 @@ namespace UnityEngine
         public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
         public byte[] bytes => m_bytes;
-        public string text => Assets.Utf8(m_bytes);
+        public string text => AssetFiles.Utf8(m_bytes);
         public override string ToString() => text;
     }
 
@@ -68,10 +68,10 @@ namespace UnityEngine
                 if (n == want || Path.GetFileName(n) == want || Path.GetFileNameWithoutExtension(n) == want) { file = f; break; }
             }
             if (file == null) return null;
-            Type natural = Assets.NaturalType(file);
+            Type natural = AssetFiles.NaturalType(file);
             string key = file.ToLowerInvariant() + "|" + (type.IsAssignableFrom(natural) ? natural : type).FullName;
             if (m_loaded.TryGetValue(key, out Object o)) return o;
-            o = Assets.Load(Path.Combine(m_dir, file), type);
+            o = AssetFiles.Load(Path.Combine(m_dir, file), type);
             if (o != null) m_loaded[key] = o;
             return o;
         }
@@ -136,7 +136,7 @@ namespace UnityEngine
             foreach (string f in Directory.GetFiles(dir))
                 if (string.Equals(Path.GetFileNameWithoutExtension(f), stem, StringComparison.OrdinalIgnoreCase))
                 {
-                    Object o = Assets.Load(f, type);
+                    Object o = AssetFiles.Load(f, type);
                     if (o != null) return o;
                 }
             return null;
@@ -149,7 +149,7 @@ namespace UnityEngine
     }
 
     /// <summary>A file as an asset: its type from the extension; a request for another type gives null.</summary>
-    internal static class Assets
+    internal static class AssetFiles
     {
         internal static string Utf8(byte[] b) =>
             b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? Encoding.UTF8.GetString(b, 3, b.Length - 3) : Encoding.UTF8.GetString(b);

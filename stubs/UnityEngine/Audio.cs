@@ -5,4 +5,11 @@ namespace UnityEngine
     {
         public float length { get; set; }
     }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public float volume = 1;
+    }
 }

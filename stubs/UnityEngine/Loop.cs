@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop: one frame = Start, Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines, destroys.
+// Stand-in for Unity's player loop: one frame = input and UI events, Start, Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines, destroys.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +15,8 @@ namespace UnityEngine
         internal static void Frame()
         {
             Time.BeginFrame();
+            Input.BeginFrame();
+            EventSystems.Pointer.Process();
             MonoBehaviour[] live = Scene.s_live.ToArray();
             foreach (MonoBehaviour mb in live)
                 if (mb.m_onEnabled && !mb.m_started && !mb.m_destroyed)

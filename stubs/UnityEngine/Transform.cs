@@ -81,6 +81,7 @@ namespace UnityEngine
         public void Translate(Vector3 v) { Translate(v, Space.Self); }
         public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
         public void Rotate(Vector3 euler) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(euler); }
+        public void Rotate(Vector3 axis, float angle) { m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis); }
 
         // Hierarchy
         public Transform parent { get => m_parent; set => SetParent(value, true); }
@@ -154,7 +155,7 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        public enum Axis { Horizontal, Vertical }
+        public enum Edge { Left, Right, Top, Bottom }
 
         internal Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f), m_AnchorMax = new Vector2(0.5f, 0.5f);
         internal Vector2 m_Pivot = new Vector2(0.5f, 0.5f), m_SizeDelta = new Vector2(100, 100);
@@ -184,6 +185,11 @@ namespace UnityEngine
         }
 
         public Vector2 anchoredPosition { get => m_AnchoredPosition; set => m_AnchoredPosition = value; }
+        public Vector3 anchoredPosition3D
+        {
+            get => new Vector3(m_AnchoredPosition.x, m_AnchoredPosition.y, m_LocalPosition.z);
+            set { m_AnchoredPosition = value; m_LocalPosition.z = value.z; }
+        }
         public Vector2 anchorMin { get => m_AnchorMin; set => m_AnchorMin = value; }
         public Vector2 anchorMax { get => m_AnchorMax; set => m_AnchorMax = value; }
         public Vector2 pivot { get => m_Pivot; set => m_Pivot = value; }
@@ -200,12 +206,14 @@ namespace UnityEngine
             }
         }
 
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        /// <summary>Anchors to that edge of the parent, inset from it, with that size (Unity's formula).</summary>
+        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
         {
-            Vector2 parentSize = m_parent is RectTransform p ? p.rect.size : Vector2.zero;
-            int i = (int)axis;
-            float stretch = i == 0 ? (m_AnchorMax.x - m_AnchorMin.x) * parentSize.x : (m_AnchorMax.y - m_AnchorMin.y) * parentSize.y;
-            if (i == 0) m_SizeDelta.x = size - stretch; else m_SizeDelta.y = size - stretch;
+            bool vertical = edge == Edge.Top || edge == Edge.Bottom, end = edge == Edge.Top || edge == Edge.Right;
+            float anchor = end ? 1 : 0, pivot = vertical ? m_Pivot.y : m_Pivot.x;
+            float pos = end ? -inset - size * (1 - pivot) : inset + size * pivot;
+            if (vertical) { m_AnchorMin.y = m_AnchorMax.y = anchor; m_SizeDelta.y = size; m_AnchoredPosition.y = pos; }
+            else { m_AnchorMin.x = m_AnchorMax.x = anchor; m_SizeDelta.x = size; m_AnchoredPosition.x = pos; }
         }
     }
 }

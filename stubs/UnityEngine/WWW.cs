@@ -54,7 +54,7 @@ namespace UnityEngine
         public override bool keepWaiting => !m_done;
         public string error => m_done ? m_error : null;
         public byte[] bytes => m_done ? m_bytes : new byte[0];
-        public string text => m_done ? Assets.Utf8(m_bytes) : "";
+        public string text => m_done ? AssetFiles.Utf8(m_bytes) : "";
 
         /// <summary>For a file URL to a bundle folder: that bundle, loaded on first use.</summary>
         public AssetBundle assetBundle
