@@ -148,7 +148,8 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
 
-    /// <summary>A file as an asset: its type from the extension; a request for another type gives null.</summary>
+    /// <summary>A file as an asset: its type from the extension (.prefab a GameObject, images Texture2D or Sprite,
+    /// .mat, .shader, audio; anything else a TextAsset); a request for another type gives null.</summary>
     internal static class AssetFiles
     {
         internal static string Utf8(byte[] b) =>
@@ -160,7 +161,9 @@ namespace UnityEngine
             switch (Path.GetExtension(file).ToLowerInvariant())
             {
                 case ".prefab": return typeof(GameObject);
-                case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": case ".bmp": return typeof(Texture2D);
+                case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": case ".bmp":
+                    // An image imported as a sprite: a placeholder file whose text is "sprite".
+                    return new FileInfo(file).Length < 16 && File.ReadAllText(file).Trim() == "sprite" ? typeof(Sprite) : typeof(Texture2D);
                 case ".mat": return typeof(Material);
                 case ".shader": return typeof(Shader);
                 case ".ogg": case ".mp3": case ".wav": return typeof(AudioClip);
@@ -172,8 +175,9 @@ namespace UnityEngine
         {
             Type natural = NaturalType(file);
             string name = Path.GetFileNameWithoutExtension(file);
-            if (type == typeof(Sprite) && natural == typeof(Texture2D))
+            if ((type == typeof(Sprite) && natural == typeof(Texture2D)) || (natural == typeof(Sprite) && type.IsAssignableFrom(natural)))
                 return new Sprite { m_name = name, m_texture = new Texture2D { m_name = name } };
+            if (natural == typeof(Sprite) && type.IsAssignableFrom(typeof(Texture2D))) natural = typeof(Texture2D);
             if (typeof(Component).IsAssignableFrom(type) && natural == typeof(GameObject))
                 return ((GameObject)Load(file, typeof(GameObject))).GetComponent(type);
             if (!type.IsAssignableFrom(natural)) return null;

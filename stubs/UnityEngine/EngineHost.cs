@@ -1,13 +1,16 @@
 // Stand-in host side of the engine: what Player and the tests call to run frames, feed input and read the "screen".
 using System;
 using System.IO;
+using System.Text;
 using System.Threading;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
     public static class EngineHost
     {
         const float FrameSeconds = 1f / 30f;
+        const int DragSteps = 5;
 
         /// <summary>Sets Application.dataPath and persistentDataPath; null keeps the current one.</summary>
         public static void SetPaths(string dataPath, string persistentDataPath)
@@ -31,16 +34,87 @@ namespace UnityEngine
         public static bool RunUntil(Func<bool> done, float timeoutSeconds)
         {
             float end = Time.realtimeSinceStartup + timeoutSeconds;
-            while (true)
+            while (!done())
             {
-                if (done()) return true;
                 if (Time.realtimeSinceStartup >= end) return false;
-                float next = Time.realtimeSinceStartup + FrameSeconds;
-                Frame();
-                int wait = (int)((next - Time.realtimeSinceStartup) * 1000);
-                if (wait > 0) Thread.Sleep(wait);
+                PacedFrame();
             }
+            return true;
         }
+
+        static void PacedFrame()
+        {
+            float next = Time.realtimeSinceStartup + FrameSeconds;
+            Frame();
+            int wait = (int)((next - Time.realtimeSinceStartup) * 1000);
+            if (wait > 0) Thread.Sleep(wait);
+        }
+
+        /// <summary>The key is down for the next frame and released after it.</summary>
+        public static void KeyDown(KeyCode key)
+        {
+            Input.QueueKey(key);
+        }
+
+        /// <summary>Press, release and click on the active object at that path (mouse and touch 0 alike); false if none.</summary>
+        public static bool Click(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            if (go == null) return false;
+            Vector2 p = Pointer.ScreenPoint(go);
+            Input.PlanPointer(TouchPhase.Began, p);
+            Pointer.Aim(go);
+            PacedFrame();
+            Input.PlanPointer(TouchPhase.Ended, p);
+            Pointer.Aim(go);
+            PacedFrame();
+            return true;
+        }
+
+        /// <summary>Press on the active object at that path, move by (dx, dy) over a few frames, release; false if none.</summary>
+        public static bool Drag(string path, float dx, float dy)
+        {
+            GameObject go = GameObject.Find(path);
+            if (go == null) return false;
+            Vector2 p = Pointer.ScreenPoint(go), d = new Vector2(dx, dy);
+            Input.PlanPointer(TouchPhase.Began, p);
+            Pointer.Aim(go);
+            PacedFrame();
+            for (int i = 1; i <= DragSteps; i++)
+            {
+                Input.PlanPointer(TouchPhase.Moved, p + d * ((float)i / DragSteps));
+                PacedFrame();
+            }
+            Input.PlanPointer(TouchPhase.Ended, p + d);
+            PacedFrame();
+            return true;
+        }
+
+        /// <summary>The active UI objects by path, with their texts, images and slider values; then a count of other active objects.</summary>
+        public static string Screen()
+        {
+            var sb = new StringBuilder();
+            int world = 0;
+            foreach (GameObject g in Scene.AllInScene())
+            {
+                if (!g.activeInHierarchy) continue;
+                if (!(g.transform is RectTransform)) { world++; continue; }
+                sb.Append(PathOf(g.transform));
+                if (g.GetComponent<UI.Text>() is UI.Text t && t.enabled) sb.Append(" text=\"").Append(t.text).Append('"');
+                if (g.GetComponent<UI.Image>() is UI.Image i && i.enabled)
+                {
+                    sb.Append(" image=").Append(i.sprite != null ? i.sprite.name : "none");
+                    if (i.fillAmount < 1) sb.Append(" fill=").Append(i.fillAmount.ToString("0.##"));
+                }
+                if (g.GetComponent<UI.RawImage>() is UI.RawImage r && r.enabled) sb.Append(" texture=").Append(r.texture != null ? r.texture.name : "none");
+                if (g.GetComponent<UI.Slider>() is UI.Slider s) sb.Append(" slider=").Append(s.value.ToString("0.##"));
+                if (g.GetComponent<UI.Button>() != null) sb.Append(" [button]");
+                sb.Append('\n');
+            }
+            return sb.Append("(").Append(world).Append(" other active objects)\n").ToString();
+        }
+
+        static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 
         /// <summary>Parses a plain-text GameObject file (GameObjectText.cs) and creates it in the scene (messages run).</summary>
         public static GameObject LoadView(string file)
@@ -54,8 +128,11 @@ namespace UnityEngine
             Scene.Reset();
             Loop.Reset();
             Time.Reset();
+            Input.Reset();
+            Pointer.Reset();
             AssetBundle.Reset();
             PlayerPrefs.Forget();
+            EventSystem.current = null;
         }
     }
 }
