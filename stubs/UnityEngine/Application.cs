@@ -20,7 +20,6 @@ namespace UnityEngine
         /// <summary>The game's build target; the host may change it.</summary>
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static bool isPlaying => true;
 
         /// <summary>Raised by Quit: the host decides what ending means.</summary>
         public static event Action quitting;

@@ -12,7 +12,6 @@ namespace UnityEngine
         public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
         internal override string GetName() => m_gameObject?.m_name;
         internal override void SetName(string value) { m_gameObject.m_name = value; }
-        public bool CompareTag(string t) => m_gameObject.tag == t;
 
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => m_gameObject.GetComponent(type);

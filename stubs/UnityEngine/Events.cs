@@ -15,8 +15,6 @@ namespace UnityEngine.Events
         [NonSerialized] readonly List<Delegate> m_listeners = new List<Delegate>();
 
         protected void Add(Delegate d) { m_listeners.Add(d); }
-        protected void Remove(Delegate d) { m_listeners.Remove(d); }
-        public void RemoveAllListeners() { m_listeners.Clear(); }
 
         protected void Raise(params object[] args)
         {
@@ -32,7 +30,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
         public void Invoke() { Raise(); }
     }
 
@@ -40,7 +37,6 @@ namespace UnityEngine.Events
     public abstract class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0) { Raise(arg0); }
     }
 }

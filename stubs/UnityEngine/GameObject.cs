@@ -37,7 +37,6 @@ namespace UnityEngine
         public int layer { get; set; }
         public bool activeSelf => m_activeSelf;
         public bool activeInHierarchy => m_activeSelf && (m_transform.m_parent == null || m_transform.m_parent.m_gameObject.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -134,14 +133,6 @@ namespace UnityEngine
                 Transform t = g.m_transform.Find(rest);
                 if (t != null && t.m_gameObject.activeInHierarchy) return t.m_gameObject;
             }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject g in Scene.AllInScene())
-                if (g.tag == tag && g.activeInHierarchy) return g;
             return null;
         }
     }

@@ -8,11 +8,8 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Screen
@@ -41,7 +38,7 @@ namespace UnityEngine
         public static Touch GetTouch(int index)
         {
             if (index != 0 || !s_phase.HasValue) throw new System.ArgumentException("Index out of bounds.");
-            return new Touch { fingerId = 0, position = s_pos, deltaPosition = s_delta, phase = s_phase.Value, tapCount = 1 };
+            return new Touch { position = s_pos, phase = s_phase.Value };
         }
 
         /// <summary>Host: the key is down for the next frame only (released in the one after).</summary>

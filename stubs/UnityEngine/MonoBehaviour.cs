@@ -17,7 +17,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Loop.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Loop.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Loop.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) => Loop.IsInvoking(this, methodName);
 
         public static void print(object message) { Debug.Log(message); }
     }

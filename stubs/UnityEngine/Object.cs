@@ -18,7 +18,6 @@ namespace UnityEngine
         internal virtual string GetName() => m_name;
         internal virtual void SetName(string value) { m_name = value; }
         public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() => m_id;
 
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.m_destroyed;
         public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);

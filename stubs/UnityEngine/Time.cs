@@ -10,8 +10,6 @@ namespace UnityEngine
 
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup => (float)s_clock.Elapsed.TotalSeconds;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
@@ -24,8 +22,6 @@ namespace UnityEngine
             float dt = s_lastFrameReal < 0 ? 0f : now - s_lastFrameReal;
             s_lastFrameReal = now;
             if (dt > maximumDeltaTime) dt = maximumDeltaTime;
-            unscaledDeltaTime = dt;
-            unscaledTime += dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
             frameCount++;
@@ -34,7 +30,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_lastFrameReal = -1;
-            time = deltaTime = unscaledTime = unscaledDeltaTime = 0;
+            time = deltaTime = 0;
             timeScale = 1f;
             frameCount = 0;
         }

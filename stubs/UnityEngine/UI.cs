@@ -13,7 +13,6 @@ namespace UnityEngine
         public RenderMode renderMode { get; set; }
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
-        public Camera worldCamera { get; set; }
 
         void OnEnable()
         {
@@ -187,11 +186,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class CanvasScaler : UIBehaviour
-    {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        public ScaleMode uiScaleMode { get; set; }
-        public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
-        public float matchWidthOrHeight { get; set; }
-    }
+    /// <summary>No scaling in the stand-in: UI units are screen pixels.</summary>
+    public class CanvasScaler : UIBehaviour { }
 }
