@@ -243,10 +243,10 @@ namespace UnityEngine
 
         static void SetMember(Component c, string name, Val val, GameObject root, Dictionary<(Type, string), Object> assets, string where)
         {
-            bool engine = c.GetType().Assembly == typeof(Object).Assembly;
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (Type t = c.GetType(); t != null && t != typeof(Object); t = t.BaseType)
             {
-                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+                bool engine = t.Assembly == typeof(Object).Assembly;
                 FieldInfo f = t.GetField(name, flags);
                 if (f != null)
                 {

@@ -29,6 +29,7 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out string v) ? v : defaultValue;
         public static void SetString(string key, string value) { Values[key] = value; Save(); }
+        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
     }
 }

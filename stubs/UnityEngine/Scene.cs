@@ -201,7 +201,7 @@ namespace UnityEngine
             if (parent != null) { t.m_parent = parent; parent.m_children.Add(t); }
             else s_roots.Add(root);
             if (pos.HasValue) { t.position = pos.Value; t.rotation = rot.Value; }
-            else if (worldStays) { t.position = src.m_transform.position; t.rotation = src.m_transform.rotation; }
+            else if (worldStays || parent == null) { t.position = src.m_transform.position; t.rotation = src.m_transform.rotation; }
             Refresh(root);
             return (Object)map[original];
         }
