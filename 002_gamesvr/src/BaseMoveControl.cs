@@ -1,7 +1,5 @@
 using UnityEngine;
 using Pacman;
-using DG.Tweening;
-using GameData;
 
 public class BaseMoveControl : MonoBehaviour
 {

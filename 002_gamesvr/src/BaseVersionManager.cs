@@ -13,6 +13,12 @@ public class VersionJsonPost{
 }
 
 [Serializable]
+public class versionservers{
+	public string ip;
+	public int port;
+}
+
+[Serializable]
 public class VersionJsonGet{
 	public int state;
 	public string auto_download_url;

@@ -65,7 +65,7 @@ public class BeanManager : Singleton<BeanManager>
             }
         }
 
-        BeanResource config = ConfigManager.GetConfig().widget(TID);
+        Pro.widgetConfig config = ConfigManager.GetConfig().widget(TID);
         string bundleName = config.model;
 
         // Fallback when the pool is empty or loading is off; the object is named after its config

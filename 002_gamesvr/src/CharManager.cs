@@ -10,13 +10,13 @@ public class CharManager : SingletonComponent<CharManager>
 	{
     public GameObject m_mainRole;
     public GameObject m_charRoot;
-    public static string Right = "right";
+    public const string Right = "right";
 
-    public static string Left = "left";
+    public const string Left = "left";
 
-    public static string Up = "up";
+    public const string Up = "up";
 
-    public static string Down = "down";
+    public const string Down = "down";
 
     public static string Idle = "idle";
 

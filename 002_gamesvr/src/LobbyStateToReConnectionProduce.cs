@@ -1,6 +1,5 @@
 using UnityEngine;
 using Pro;
-using Msg.ClientMessage;
 
 /// <summary>
 /// While offline, retries the login through the ticker; gives up with a disconnect once it reports

@@ -2,7 +2,6 @@ using UnityEngine;
 using Pacman;
 using PacmanOL;
 using home.MemoryEncrypt;
-using DG.Tweening;
 
 public class ProjectMain:GameMain
 {
@@ -111,7 +110,7 @@ public class ProjectMain:GameMain
 			GameObject.Find("UI_Root/lenggengxin").SetActive(false);
 		}
 
-		m_hotSlider.GetComponent<UnityEngine.UI.Slider>().value = 1.0f - (m_vc.m_iMaxCount - m_vc.m_iCurCount) / m_vc.m_iMaxCount;
+		m_hotSlider.GetComponent<UnityEngine.UI.Slider>().value = 1.0f - (float)(m_vc.m_iMaxCount - m_vc.m_iCurCount) / m_vc.m_iMaxCount;
 		
 		// Hides the bar when the current count reaches 1.
 		if (m_vc.m_iCurCount == 1)

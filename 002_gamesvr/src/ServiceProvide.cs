@@ -12,6 +12,11 @@ public class ChannelJsonGet{
 }
 
 [Serializable]
+public class ChannelJsonGetData{
+	public string token;
+}
+
+[Serializable]
 public class ServerJsonPost{
 	public string appvers;
 	public string token;

@@ -1,4 +1,3 @@
-using ProjectX;
 using System;
 using System.Collections.Generic;
 using System.IO;

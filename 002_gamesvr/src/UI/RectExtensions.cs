@@ -3,12 +3,12 @@ using UnityEngine;
 namespace UI
 {
     #region RectExtensions
-    public class RectExtensions
+    public static class RectExtensions
     {
         /// <summary>
         /// Edges that touch count as intersecting; comparisons are strict.
         /// </summary>
-        public static bool IsInterSectioned(Rect lhs, Rect rhs)
+        public static bool IsInterSectioned(this Rect lhs, Rect rhs)
         {
             return !(lhs.x > rhs.x + rhs.width ||
                 lhs.x + lhs.width < rhs.x ||
@@ -20,7 +20,7 @@ namespace UI
         /// Returns the overlap of the two rects, or an empty rect at the origin when they are
         /// disjoint.
         /// </summary>
-        public static Rect InterSection(Rect lhs, Rect rhs)
+        public static Rect InterSection(this Rect lhs, Rect rhs)
         {
             float x = Mathf.Max(lhs.x, rhs.x);
             float xMax = Mathf.Min(lhs.x + lhs.width, rhs.x + rhs.width);

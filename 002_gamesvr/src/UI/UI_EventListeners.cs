@@ -60,5 +60,10 @@ namespace UI
 
             m_Events.Add(callback);
         }
+
+        public void Remove(Action<GameObject, UI_EventContext> callback)
+        {
+            m_Events.Remove(callback);
+        }
     }
 }
