@@ -76,6 +76,7 @@ return class, find";
             L.Encoding = Encoding.UTF8;
             lua.LoadCLRPackage();
             s_states[L.Handle] = this;
+            Latest = this;
 
             L.NewTable();
             L.PushCopy(-1);
@@ -89,6 +90,8 @@ return class, find";
             findRef = L.Ref(LuaRegistry.Index);
             classRef = L.Ref(LuaRegistry.Index);
         }
+
+        internal static LuaState Latest { get; private set; }
 
         internal static LuaState Get(IntPtr L)
         {
@@ -229,6 +232,8 @@ return class, find";
         public void Dispose()
         {
             s_states.Remove(L.Handle);
+            if (Latest == this)
+                Latest = null;
             lua.Dispose();
         }
 
