@@ -176,7 +176,7 @@ namespace UnityEngine
             Type natural = NaturalType(file);
             string name = Path.GetFileNameWithoutExtension(file);
             if ((type == typeof(Sprite) && natural == typeof(Texture2D)) || (natural == typeof(Sprite) && type.IsAssignableFrom(natural)))
-                return new Sprite { m_name = name, m_texture = new Texture2D { m_name = name } };
+                return new Sprite { m_name = name };
             if (natural == typeof(Sprite) && type.IsAssignableFrom(typeof(Texture2D))) natural = typeof(Texture2D);
             if (typeof(Component).IsAssignableFrom(type) && natural == typeof(GameObject))
                 return ((GameObject)Load(file, typeof(GameObject))).GetComponent(type);

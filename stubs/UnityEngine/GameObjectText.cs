@@ -312,7 +312,6 @@ namespace UnityEngine
                     {
                         asset = (Object)Activator.CreateInstance(type == typeof(Texture) ? typeof(Texture2D) : type, true);
                         asset.m_name = s;
-                        if (asset is Sprite sp) sp.m_texture = new Texture2D { m_name = s };
                         assets[(type, s)] = asset;
                     }
                     return asset;
