@@ -11,7 +11,6 @@ namespace UnityEngine
         [NonSerialized] internal Transform m_transform;
         [NonSerialized] internal bool m_activeSelf = true;
         [NonSerialized] internal bool m_inScene;
-        [NonSerialized] internal bool m_dontDestroy;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }

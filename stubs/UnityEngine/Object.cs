@@ -32,8 +32,8 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Scene.QueueDestroy(obj, t); }
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Scene.DestroyNow(obj); }
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
-        /// <summary>No scene loads in the stand-in: only a flag.</summary>
-        public static void DontDestroyOnLoad(Object target) { if (target is GameObject g) g.m_dontDestroy = true; else if (target is Component c) c.gameObject.m_dontDestroy = true; }
+        /// <summary>No scene is ever unloaded in the stand-in: nothing to do.</summary>
+        public static void DontDestroyOnLoad(Object target) { }
 
         public static Object Instantiate(Object original) => Scene.Clone(original, null, false, null, null);
         public static T Instantiate<T>(T original) where T : Object => (T)Scene.Clone(original, null, false, null, null);
