@@ -3,9 +3,77 @@ using System;
 
 namespace UnityEngine
 {
-    public class Texture : Object { }
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+        public int height { get; protected set; }
+    }
 
-    public class Texture2D : Texture { }
+    /// <summary>Holds its pixels (white until set) so that code can draw into it and save it as PNG.</summary>
+    public class Texture2D : Texture
+    {
+        [NonSerialized] Color[] m_pixels = new Color[0];
+
+        public Texture2D() { }
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            m_pixels = new Color[width * height];
+            for (int i = 0; i < m_pixels.Length; i++) m_pixels[i] = Color.white;
+        }
+
+        public void SetPixel(int x, int y, Color color) { m_pixels[y * width + x] = color; }
+        public Color GetPixel(int x, int y) => m_pixels[y * width + x];
+        public void Apply() { }
+
+        /// <summary>An RGBA PNG, rows from the top (y = height - 1) down, as Unity writes it.</summary>
+        public byte[] EncodeToPNG()
+        {
+            var raw = new System.IO.MemoryStream();
+            for (int y = height - 1; y >= 0; y--)
+            {
+                raw.WriteByte(0);
+                for (int x = 0; x < width; x++)
+                {
+                    Color c = m_pixels[y * width + x];
+                    raw.WriteByte(Byte(c.r)); raw.WriteByte(Byte(c.g)); raw.WriteByte(Byte(c.b)); raw.WriteByte(Byte(c.a));
+                }
+            }
+            var z = new System.IO.MemoryStream();
+            using (var zs = new System.IO.Compression.ZLibStream(z, System.IO.Compression.CompressionLevel.Optimal, true))
+                raw.WriteTo(zs);
+            var png = new System.IO.MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+            byte[] header = new byte[13];
+            BigEndian(header, 0, width); BigEndian(header, 4, height);
+            header[8] = 8; header[9] = 6;
+            Chunk(png, "IHDR", header);
+            Chunk(png, "IDAT", z.ToArray());
+            Chunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        static byte Byte(float v) => (byte)Math.Round(Mathf.Clamp01(v) * 255);
+
+        static void BigEndian(byte[] b, int at, int v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }
+
+        static void Chunk(System.IO.Stream png, string type, byte[] data)
+        {
+            byte[] b = new byte[12 + data.Length];
+            BigEndian(b, 0, data.Length);
+            for (int i = 0; i < 4; i++) b[4 + i] = (byte)type[i];
+            Array.Copy(data, 0, b, 8, data.Length);
+            uint crc = 0xffffffff;
+            for (int i = 4; i < 8 + data.Length; i++)
+            {
+                crc ^= b[i];
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xedb88320 ^ (crc >> 1) : crc >> 1;
+            }
+            BigEndian(b, 8 + data.Length, (int)~crc);
+            png.Write(b, 0, b.Length);
+        }
+    }
 
     public class Sprite : Object { }
 

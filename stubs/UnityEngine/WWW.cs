@@ -31,6 +31,8 @@ namespace UnityEngine
 
     public class WWW : CustomYieldInstruction, IDisposable
     {
+        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
+
         static readonly HttpClient s_http = new HttpClient();
         volatile bool m_done;
         byte[] m_bytes = new byte[0];
