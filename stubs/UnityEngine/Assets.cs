@@ -13,7 +13,7 @@ namespace UnityEngine
         public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
         public byte[] bytes => m_bytes;
-        public string text => Assets.Utf8(m_bytes);
+        public string text => AssetFiles.Utf8(m_bytes);
         public override string ToString() => text;
     }
 
@@ -68,10 +68,10 @@ namespace UnityEngine
                 if (n == want || Path.GetFileName(n) == want || Path.GetFileNameWithoutExtension(n) == want) { file = f; break; }
             }
             if (file == null) return null;
-            Type natural = Assets.NaturalType(file);
+            Type natural = AssetFiles.NaturalType(file);
             string key = file.ToLowerInvariant() + "|" + (type.IsAssignableFrom(natural) ? natural : type).FullName;
             if (m_loaded.TryGetValue(key, out Object o)) return o;
-            o = Assets.Load(Path.Combine(m_dir, file), type);
+            o = AssetFiles.Load(Path.Combine(m_dir, file), type);
             if (o != null) m_loaded[key] = o;
             return o;
         }
@@ -136,7 +136,7 @@ namespace UnityEngine
             foreach (string f in Directory.GetFiles(dir))
                 if (string.Equals(Path.GetFileNameWithoutExtension(f), stem, StringComparison.OrdinalIgnoreCase))
                 {
-                    Object o = Assets.Load(f, type);
+                    Object o = AssetFiles.Load(f, type);
                     if (o != null) return o;
                 }
             return null;
@@ -148,8 +148,9 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
 
-    /// <summary>A file as an asset: its type from the extension; a request for another type gives null.</summary>
-    internal static class Assets
+    /// <summary>A file as an asset: its type from the extension (.prefab a GameObject, images Texture2D or Sprite,
+    /// .mat, .shader, audio; anything else a TextAsset); a request for another type gives null.</summary>
+    internal static class AssetFiles
     {
         internal static string Utf8(byte[] b) =>
             b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? Encoding.UTF8.GetString(b, 3, b.Length - 3) : Encoding.UTF8.GetString(b);
@@ -160,7 +161,9 @@ namespace UnityEngine
             switch (Path.GetExtension(file).ToLowerInvariant())
             {
                 case ".prefab": return typeof(GameObject);
-                case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": case ".bmp": return typeof(Texture2D);
+                case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": case ".bmp":
+                    // An image imported as a sprite: a placeholder file whose text is "sprite".
+                    return new FileInfo(file).Length < 16 && File.ReadAllText(file).Trim() == "sprite" ? typeof(Sprite) : typeof(Texture2D);
                 case ".mat": return typeof(Material);
                 case ".shader": return typeof(Shader);
                 case ".ogg": case ".mp3": case ".wav": return typeof(AudioClip);
@@ -172,8 +175,9 @@ namespace UnityEngine
         {
             Type natural = NaturalType(file);
             string name = Path.GetFileNameWithoutExtension(file);
-            if (type == typeof(Sprite) && natural == typeof(Texture2D))
-                return new Sprite { m_name = name, m_texture = new Texture2D { m_name = name } };
+            if ((type == typeof(Sprite) && natural == typeof(Texture2D)) || (natural == typeof(Sprite) && type.IsAssignableFrom(natural)))
+                return new Sprite { m_name = name };
+            if (natural == typeof(Sprite) && type.IsAssignableFrom(typeof(Texture2D))) natural = typeof(Texture2D);
             if (typeof(Component).IsAssignableFrom(type) && natural == typeof(GameObject))
                 return ((GameObject)Load(file, typeof(GameObject))).GetComponent(type);
             if (!type.IsAssignableFrom(natural)) return null;

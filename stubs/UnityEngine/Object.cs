@@ -18,7 +18,6 @@ namespace UnityEngine
         internal virtual string GetName() => m_name;
         internal virtual void SetName(string value) { m_name = value; }
         public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() => m_id;
 
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.m_destroyed;
         public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
@@ -33,8 +32,8 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Scene.QueueDestroy(obj, t); }
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Scene.DestroyNow(obj); }
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
-        /// <summary>No scene loads in the stand-in: only a flag.</summary>
-        public static void DontDestroyOnLoad(Object target) { if (target is GameObject g) g.m_dontDestroy = true; else if (target is Component c) c.gameObject.m_dontDestroy = true; }
+        /// <summary>No scene is ever unloaded in the stand-in: nothing to do.</summary>
+        public static void DontDestroyOnLoad(Object target) { }
 
         public static Object Instantiate(Object original) => Scene.Clone(original, null, false, null, null);
         public static T Instantiate<T>(T original) where T : Object => (T)Scene.Clone(original, null, false, null, null);

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         [NonSerialized] internal Transform m_parent;
@@ -23,7 +21,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => GetLocalPosition(); set => SetLocalPosition(value); }
         public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
-        public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => m_LocalRotation = Quaternion.Euler(value); }
 
         public Vector3 position
         {
@@ -37,7 +34,6 @@ namespace UnityEngine
             set => m_LocalRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => m_parent == null ? m_LocalScale : Vector3.Scale(m_parent.lossyScale, m_LocalScale);
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
@@ -58,15 +54,6 @@ namespace UnityEngine
 
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
-        public Matrix4x4 localToWorldMatrix
-        {
-            get
-            {
-                Matrix4x4 m = Matrix4x4.TRS(localPosition, m_LocalRotation, m_LocalScale);
-                return m_parent == null ? m : m_parent.localToWorldMatrix * m;
-            }
-        }
-
         public Matrix4x4 worldToLocalMatrix
         {
             get
@@ -78,25 +65,14 @@ namespace UnityEngine
             }
         }
 
-        public void Translate(Vector3 v) { Translate(v, Space.Self); }
-        public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
         public void Rotate(Vector3 euler) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(euler); }
+        public void Rotate(Vector3 axis, float angle) { m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis); }
 
         // Hierarchy
         public Transform parent { get => m_parent; set => SetParent(value, true); }
         public Transform root => m_parent == null ? this : m_parent.root;
         public int childCount => m_children.Count;
         public Transform GetChild(int index) => m_children[index];
-        public int GetSiblingIndex() => m_parent == null ? Scene.s_roots.IndexOf(m_gameObject) : m_parent.m_children.IndexOf(this);
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetSiblingIndex(int index)
-        {
-            if (m_parent == null) return;
-            List<Transform> list = m_parent.m_children;
-            list.Remove(this);
-            list.Insert(Math.Clamp(index, 0, list.Count), this);
-        }
 
         public bool IsChildOf(Transform p)
         {
@@ -154,7 +130,7 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        public enum Axis { Horizontal, Vertical }
+        public enum Edge { Left, Right, Top, Bottom }
 
         internal Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f), m_AnchorMax = new Vector2(0.5f, 0.5f);
         internal Vector2 m_Pivot = new Vector2(0.5f, 0.5f), m_SizeDelta = new Vector2(100, 100);
@@ -184,6 +160,11 @@ namespace UnityEngine
         }
 
         public Vector2 anchoredPosition { get => m_AnchoredPosition; set => m_AnchoredPosition = value; }
+        public Vector3 anchoredPosition3D
+        {
+            get => new Vector3(m_AnchoredPosition.x, m_AnchoredPosition.y, m_LocalPosition.z);
+            set { m_AnchoredPosition = value; m_LocalPosition.z = value.z; }
+        }
         public Vector2 anchorMin { get => m_AnchorMin; set => m_AnchorMin = value; }
         public Vector2 anchorMax { get => m_AnchorMax; set => m_AnchorMax = value; }
         public Vector2 pivot { get => m_Pivot; set => m_Pivot = value; }
@@ -200,12 +181,14 @@ namespace UnityEngine
             }
         }
 
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        /// <summary>Anchors to that edge of the parent, inset from it, with that size (Unity's formula).</summary>
+        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
         {
-            Vector2 parentSize = m_parent is RectTransform p ? p.rect.size : Vector2.zero;
-            int i = (int)axis;
-            float stretch = i == 0 ? (m_AnchorMax.x - m_AnchorMin.x) * parentSize.x : (m_AnchorMax.y - m_AnchorMin.y) * parentSize.y;
-            if (i == 0) m_SizeDelta.x = size - stretch; else m_SizeDelta.y = size - stretch;
+            bool vertical = edge == Edge.Top || edge == Edge.Bottom, end = edge == Edge.Top || edge == Edge.Right;
+            float anchor = end ? 1 : 0, pivot = vertical ? m_Pivot.y : m_Pivot.x;
+            float pos = end ? -inset - size * (1 - pivot) : inset + size * pivot;
+            if (vertical) { m_AnchorMin.y = m_AnchorMax.y = anchor; m_SizeDelta.y = size; m_AnchoredPosition.y = pos; }
+            else { m_AnchorMin.x = m_AnchorMax.x = anchor; m_SizeDelta.x = size; m_AnchoredPosition.x = pos; }
         }
     }
 }
