@@ -68,23 +68,22 @@ namespace SimpleJSON
 
         public float AsFloat
         {
-            get
-            {
-                double d;
-                if (m_element.ValueKind == JsonValueKind.Number)
-                    return (float)m_element.GetDouble();
-                return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? (float)d : 0f;
-            }
+            get { return (float)AsDouble; }
         }
 
         public int AsInt
+        {
+            get { return (int)AsDouble; }
+        }
+
+        private double AsDouble
         {
             get
             {
                 double d;
                 if (m_element.ValueKind == JsonValueKind.Number)
-                    return (int)m_element.GetDouble();
-                return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? (int)d : 0;
+                    return m_element.GetDouble();
+                return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0;
             }
         }
 
