@@ -54,11 +54,25 @@ public class LoginState : BaseState
     }
 }
 
+/// <summary>
+/// The lobby shows its view (UI/prefab/Home.prefab) while it is the current state.
+/// </summary>
 public class LobbyState : BaseState
 {
     public LobbyState()
     {
         m_iKey = EGameState.eLobbyState;
+    }
+
+    public override void In()
+    {
+        Singleton<UIManager>.GetInstance().Init();
+        Singleton<UIManager>.GetInstance().LoadUI("UI/prefab/Home.prefab");
+    }
+
+    public override void Out()
+    {
+        Singleton<UIManager>.GetInstance().HideUI("Home");
     }
 }
 

@@ -1,0 +1,194 @@
+-- The game's Lua: the login through the login and gate servers to the lobby, the start of a
+-- battle, the drop handling, and the other functions the C# calls by name. Messages are the
+-- game's own C# message classes, reached through NLua.
+luanet.load_assembly('Game')
+luanet.load_assembly('protobuf-net')
+local LuaNet = luanet.import_type('LuaNet')
+local PacManUtil = luanet.import_type('PacManUtil')
+local GameMain = luanet.import_type('GameMain')
+local GameModeManager = luanet.import_type('GameModeManager')
+local PacManOffLineManager = luanet.import_type('PacManOffLineManager')
+local UIManager = luanet.import_type('UIManager')
+local Button = luanet.import_type('UnityEngine.UI.Button')
+local MemoryStream = luanet.import_type('System.IO.MemoryStream')
+local RuntimeTypeModel = luanet.import_type('ProtoBuf.Meta.RuntimeTypeModel')
+local NullReq = luanet.import_type('common.NullReq')
+local BATTLE_MODE_TYPE = luanet.import_type('common.BATTLE_MODE_TYPE')
+local LoginPlayerLoginReq = luanet.import_type('loginsvr.LoginPlayerLoginReq')
+local LoginPlayerLoginAck = luanet.import_type('loginsvr.LoginPlayerLoginAck')
+local GatePlayerRegisterAck = luanet.import_type('gatesvr.GatePlayerRegisterAck')
+local CliStartBattleReq = luanet.import_type('gamesvr.CliStartBattleReq')
+local CliStartBattleAck = luanet.import_type('gamesvr.CliStartBattleAck')
+
+-- message ids (dbsvr/ProtoEnums.cs) and states (EGameState)
+local LOGIN, GATE_REGISTER, CLI_LOGIN, START_BATTLE = 40001, 50001, 1001, 1501
+local LOBBY, PLAY, RECONNECTION = 3, 4, 5
+
+-- read by HeartController: the user id the login server gave, 0 until logged in
+PacManUserId = 0
+-- the message ids this Lua handles (PbManager sends their answers to ProcessMsg)
+pbsMsg = {}
+
+local login = {}      -- the login in progress: servers, token, account
+local inPlay = false
+local handlers = {}
+
+local function decode(class, buf)
+	if buf == nil then
+		return class()
+	end
+	return RuntimeTypeModel.Default:Deserialize(MemoryStream(buf), nil, luanet.ctype(class))
+end
+
+local function connect(key, ip, port)
+	local net = LuaNet.GetInstance()
+	net:SaveServerInfo(key, '', ip, port)
+	return net:Connect(key)
+end
+
+function Initialize()
+	print('Lua initialized')
+end
+
+function InitPbs(path)
+	pbsMsg = { [LOGIN] = true, [GATE_REGISTER] = true, [CLI_LOGIN] = true, [START_BATTLE] = true }
+end
+
+function ProcessMsg(id, err, buf)
+	local handler = handlers[tonumber(id)]
+	if handler then
+		handler(tonumber(err), buf)
+	end
+end
+
+function LoadLoginPrefab(server, count, token, userId, channel, appid, area, device, deviceuuid, os, osvers, cpscid)
+	login.server, login.count, login.token, login.account = server, count, token, userId
+	LoginServerInit.LoginServer(0)
+end
+
+LoginServerInit = {}
+
+-- Logs in at the n-th login server of the list (ip, port pairs), wrapping round.
+function LoginServerInit.LoginServer(n)
+	if login.server == nil then
+		return
+	end
+	local i = (n % (login.count // 2)) * 2
+	local ip, port = login.server[i], tonumber(login.server[i + 1])
+	if not connect('LoginServer', ip, port) then
+		print('login server ' .. ip .. ':' .. port .. ' unreachable')
+		return
+	end
+	local req = LoginPlayerLoginReq()
+	req.account_id = login.account
+	req.token = login.token
+	LuaNet.GetInstance():Request('LoginServer', req, LOGIN)
+end
+
+handlers[LOGIN] = function(err, buf)
+	if err ~= 0 then
+		print('login refused: ' .. err)
+		return
+	end
+	local ack = decode(LoginPlayerLoginAck, buf)
+	LuaNet.GetInstance():NotifyDisconnect('LoginServer')
+	PacManUserId = ack.user_id
+	if not connect('GateServer', ack.gate_ip, ack.gate_port) then
+		print('gate ' .. ack.gate_ip .. ':' .. ack.gate_port .. ' unreachable')
+		return
+	end
+	LuaNet.GetInstance():Request('GateServer', NullReq(), GATE_REGISTER)
+end
+
+handlers[GATE_REGISTER] = function(err, buf)
+	if err ~= 0 then
+		print('gate register refused: ' .. err)
+		return
+	end
+	print('registered at the gate as ' .. decode(GatePlayerRegisterAck, buf).client_ip)
+	LuaNet.GetInstance():Request('GateServer', NullReq(), CLI_LOGIN)
+end
+
+handlers[CLI_LOGIN] = function(err, buf)
+	if err ~= 0 then
+		print('gate login refused: ' .. err)
+		return
+	end
+	LuaNet.GetInstance():LuaRegistEvent(CLI_LOGIN, GATE_REGISTER, LOGIN)
+	local offLine = PacManOffLineManager.GetInstance()
+	if offLine.Line then
+		JumpToLobbyState()
+	else
+		-- logged in again after a drop: the reconnection produce goes back where it came from
+		offLine:LineFunc()
+	end
+end
+
+function JumpToLobbyState()
+	PacManUtil.Lua_ChangeToState(LOBBY)
+	if login.lobbyWired then
+		return
+	end
+	local home = UIManager.GetInstance():GetUI('Home')
+	if home ~= nil then
+		local start = home.transform:Find('default/Start')
+		start:GetComponent(luanet.ctype(Button)).onClick:AddListener(function() JumpToPlayState() end)
+		login.lobbyWired = true
+	end
+end
+
+-- Asks the gate for a battle; its answer sets the mode, map and AI, then the play state follows.
+function JumpToPlayState()
+	local req = CliStartBattleReq()
+	req.mode = BATTLE_MODE_TYPE.BT_LIMIT_MODE
+	LuaNet.GetInstance():Request('GateServer', req, START_BATTLE)
+end
+
+handlers[START_BATTLE] = function(err, buf)
+	if err ~= 0 then
+		print('start battle refused: ' .. err)
+		return
+	end
+	local ack = decode(CliStartBattleAck, buf)
+	local gameMode = GameModeManager.GetInstance()
+	-- GameModeManager's mode ids 1, 2, 3 are the battle modes in this order
+	gameMode.m_GameModeTID = luanet.enum(ack.mode) == luanet.enum(BATTLE_MODE_TYPE.BT_UNLIMIT_MODE) and 2
+		or (luanet.enum(ack.mode) == luanet.enum(BATTLE_MODE_TYPE.BT_ONLINE_MODE) and 3 or 1)
+	gameMode.m_iMapId = ack.map_id
+	gameMode.m_iAIId = ack.ai_type
+	GameMain.GetInstance().m_IsOnline = gameMode.m_GameModeTID == 3
+	PacManUtil.Lua_ChangeToState(PLAY)
+end
+
+function OnInPlayState()
+	inPlay = true
+end
+
+function OnOutPlayState()
+	inPlay = false
+end
+
+-- The heartbeat is lost: go offline once, keep a running battle for the return, show the offline
+-- view and let the reconnection state log in again.
+function OffLIneStart()
+	local offLine = PacManOffLineManager.GetInstance()
+	if not offLine.Line then
+		return
+	end
+	offLine:OffLineFunc()
+	offLine.PlayStop = inPlay
+	UIManager.GetInstance():LoadUI('UI/prefab/duanxian.prefab', 4)
+	PacManUtil.Lua_ChangeToState(RECONNECTION)
+end
+
+UIOffLineController = {}
+
+function UIOffLineController.Close()
+	UIManager.GetInstance():HideUI('duanxian')
+end
+
+ShareController = {}
+
+function ShareController.ShareSuccessCallBack()
+	print('share success')
+end
