@@ -155,7 +155,11 @@ namespace StandIn
 							+ h.nMsgID + " " + (ack == null ? "empty" : ack.GetType().Name) + " (" + answer.Length + "B, ret 0)");
 					}
 				}
-				catch (Exception e) when (e is EndOfStreamException || e is IOException || e is OperationCanceledException) { }
+				catch (Exception e) when (!(e is EndOfStreamException || e is OperationCanceledException))
+				{
+					Log(name, e.GetType().Name + ": " + e.Message);
+				}
+				catch (Exception) { }
 			}
 			Log(name, "closed " + peer);
 		}
