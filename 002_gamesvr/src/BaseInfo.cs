@@ -5,8 +5,8 @@ public class BaseInfo {
 	public bool m_bTest = true;
 	public string appid = "YOUR_APP_ID";
 	public string appSecret = "YOUR_APP_SECRET";
-	public string url = "http://192.168.1.31/pacman/versionserver/version.php";
-	public string phpVersion = "http://192.168.1.31/pacman/loginserver/login.php";
+	public string url = ServerSettings.Http + "/pacman/versionserver/version.php";
+	public string phpVersion = ServerSettings.Http + "/pacman/loginserver/login.php";
 	public int type = 1;
 	public string appvers = "1.0.0";
 	public int channel = 100000;

@@ -32,8 +32,8 @@ public class PacManMelleVikIOSInfo : BaseInfo
 		appid = "YOUR_APP_ID";
 		appSecret = "YOUR_APP_SECRET";
 		channel = 100000;
-		url = "http://192.168.1.31/pacman/versionserver/version.php";
-		phpVersion = "http://192.168.1.31/pacman/loginserver/login.php";
+		url = ServerSettings.Http + "/pacman/versionserver/version.php";
+		phpVersion = ServerSettings.Http + "/pacman/loginserver/login.php";
 		type = 1;
 	}
 	

@@ -58,7 +58,7 @@ public class PacLoginState : LoginState
 				else
 				{
 					//测试代码
-					server = new string[] { "192.168.1.31", "11003" };
+					server = new string[] { ServerSettings.Get().host, ServerSettings.Get().loginPort.ToString() };
 					token = "YOUR_TEST_TOKEN";
 					userId = "YOUR_TEST_USER_ID";
 					channel = 100000;

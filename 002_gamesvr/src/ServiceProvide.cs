@@ -63,7 +63,7 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 			              + baseInfo.os + baseInfo.osvers + baseInfo.passport + baseInfo.source + baseInfo.time + baseInfo.appSecret;
 			string sign = Encryption.md5 (temp).ToLower();
 			postForm.AddField ("sign", sign);
-			string url = "http://sdk.game-studio.example/OAuth1/User/TouristRegist";
+			string url = ServerSettings.Http + "/OAuth1/User/TouristRegist";
 			WWW www = new WWW(url,postForm);
 			this.StartCoroutine(WaitForRequestChannel(www,url,postForm));
 		}
@@ -215,7 +215,7 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 			+ baseInfo.os + baseInfo.osvers + timeStamp + baseInfo.appSecret;
 		string sign = Encryption.md5 (temp).ToLower();
 		postForm.AddField ("sign", sign);
-		string url = "https://oapi.game-studio.example/OAuth1/Game/PostData";
+		string url = ServerSettings.Http + "/OAuth1/Game/PostData";
 
 		HTTPRequester.SendHTTPPostRequest (url, postForm.data, null, 0);
 	}

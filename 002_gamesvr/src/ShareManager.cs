@@ -7,8 +7,8 @@ public class ShareManager:Singleton<ShareManager>
 	public List<string> MList;
 	public Sprite sprite;
 	protected GameObject m_Obj = null;
-	public string Url = "http://api.t.sina.com.cn/short_url/shorten.json";
-	public string Longurl = "http://act.game-studio.example/she/2016yq/ulink.html?uid=";
+	public string Url = ServerSettings.Http + "/short_url/shorten.json";
+	public string Longurl = ServerSettings.Http + "/she/2016yq/ulink.html?uid=";
 	public string AppId = "YOUR_WEIBO_APP_KEY";
 	public string Uid = "1234";
 	public virtual GameObject GetSharePicture(string file, UnityEngine.Events.UnityAction<string,string> cb)
