@@ -140,8 +140,8 @@ public class BaseSocket
             // check runs again on the next tick.
             if ((m_RecvBuffer.Length - m_RecvPtr) > 0)
             {
-                m_Socket.BeginReceive(m_RecvBuffer, m_RecvPtr, m_RecvBuffer.Length - m_RecvPtr, SocketFlags.None, new AsyncCallback(OnSocketRecvData), m_Socket);
                 m_bBegin = true;
+                m_Socket.BeginReceive(m_RecvBuffer, m_RecvPtr, m_RecvBuffer.Length - m_RecvPtr, SocketFlags.None, new AsyncCallback(OnSocketRecvData), m_Socket);
             }
         }
         catch
