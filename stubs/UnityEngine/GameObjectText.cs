@@ -243,10 +243,10 @@ namespace UnityEngine
 
         static void SetMember(Component c, string name, Val val, GameObject root, Dictionary<(Type, string), Object> assets, string where)
         {
-            bool engine = c.GetType().Assembly == typeof(Object).Assembly;
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (Type t = c.GetType(); t != null && t != typeof(Object); t = t.BaseType)
             {
-                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+                bool engine = t.Assembly == typeof(Object).Assembly;
                 FieldInfo f = t.GetField(name, flags);
                 if (f != null)
                 {
@@ -312,7 +312,6 @@ namespace UnityEngine
                     {
                         asset = (Object)Activator.CreateInstance(type == typeof(Texture) ? typeof(Texture2D) : type, true);
                         asset.m_name = s;
-                        if (asset is Sprite sp) sp.m_texture = new Texture2D { m_name = s };
                         assets[(type, s)] = asset;
                     }
                     return asset;
