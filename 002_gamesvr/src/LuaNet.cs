@@ -85,12 +85,9 @@ public class LuaNet : Singleton<LuaNet>
         SocketMgr.GetInstance().DisconnectAll();
     }
 
-    /// <summary>
-    /// Sends a message object under the user id that Lua holds (PacManUserId).
-    /// </summary>
     public void Request<T>(string serverKey, T t, UInt16 nCommand)
     {
-        SocketMgr.GetInstance().Request<T>(serverKey, t, nCommand, Singleton<LuaManager>.GetInstance().GetUInt64Value("PacManUserId"));
+
     }
     
     public void Request4Lua(string serverKey, LuaInterface.LuaByteBuffer buff, UInt16 nCommand, UInt64 nUserID)

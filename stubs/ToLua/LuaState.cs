@@ -252,7 +252,8 @@ return class, find";
         {
             object e = lua.Pop();
             L.SetTop(top);
-            return new LuaException(e == null ? "error" : e.ToString());
+            Exception inner = (e as Exception)?.InnerException;
+            return new LuaException(e == null ? "error" : inner == null ? e.ToString() : e + " " + inner);
         }
 
         /// <summary>Calls the function above the traceback at top + 1; results, or null when none.</summary>

@@ -3,6 +3,8 @@
 -- game's own C# message classes, reached through NLua.
 luanet.load_assembly('Game')
 luanet.load_assembly('protobuf-net')
+luanet.load_assembly('ToLua')
+luanet.load_assembly('UnityEngine')
 local LuaNet = luanet.import_type('LuaNet')
 local PacManUtil = luanet.import_type('PacManUtil')
 local GameMain = luanet.import_type('GameMain')
@@ -10,6 +12,7 @@ local GameModeManager = luanet.import_type('GameModeManager')
 local PacManOffLineManager = luanet.import_type('PacManOffLineManager')
 local UIManager = luanet.import_type('UIManager')
 local Button = luanet.import_type('UnityEngine.UI.Button')
+local LuaByteBuffer = luanet.import_type('LuaInterface.LuaByteBuffer')
 local MemoryStream = luanet.import_type('System.IO.MemoryStream')
 local RuntimeTypeModel = luanet.import_type('ProtoBuf.Meta.RuntimeTypeModel')
 local NullReq = luanet.import_type('common.NullReq')
@@ -23,6 +26,8 @@ local CliStartBattleAck = luanet.import_type('gamesvr.CliStartBattleAck')
 -- message ids (dbsvr/ProtoEnums.cs) and states (EGameState)
 local LOGIN, GATE_REGISTER, CLI_LOGIN, START_BATTLE = 40001, 50001, 1001, 1501
 local LOBBY, PLAY, RECONNECTION = 3, 4, 5
+-- GameModeManager's mode ids for the battle modes
+local MODE_TID = { BT_LIMIT_MODE = 1, BT_UNLIMIT_MODE = 2, BT_ONLINE_MODE = 3 }
 
 -- read by HeartController: the user id the login server gave, 0 until logged in
 PacManUserId = 0
@@ -38,6 +43,13 @@ local function decode(class, buf)
 		return class()
 	end
 	return RuntimeTypeModel.Default:Deserialize(MemoryStream(buf), nil, luanet.ctype(class))
+end
+
+-- Sends a message object, encoded here, under the user id this Lua holds.
+local function send(key, msg, cmd)
+	local stream = MemoryStream()
+	RuntimeTypeModel.Default:Serialize(stream, msg)
+	LuaNet.GetInstance():Request4Lua(key, LuaByteBuffer(stream:ToArray()), cmd, PacManUserId)
 end
 
 local function connect(key, ip, port)
@@ -82,7 +94,7 @@ function LoginServerInit.LoginServer(n)
 	local req = LoginPlayerLoginReq()
 	req.account_id = login.account
 	req.token = login.token
-	LuaNet.GetInstance():Request('LoginServer', req, LOGIN)
+	send('LoginServer', req, LOGIN)
 end
 
 handlers[LOGIN] = function(err, buf)
@@ -97,7 +109,7 @@ handlers[LOGIN] = function(err, buf)
 		print('gate ' .. ack.gate_ip .. ':' .. ack.gate_port .. ' unreachable')
 		return
 	end
-	LuaNet.GetInstance():Request('GateServer', NullReq(), GATE_REGISTER)
+	send('GateServer', NullReq(), GATE_REGISTER)
 end
 
 handlers[GATE_REGISTER] = function(err, buf)
@@ -106,7 +118,7 @@ handlers[GATE_REGISTER] = function(err, buf)
 		return
 	end
 	print('registered at the gate as ' .. decode(GatePlayerRegisterAck, buf).client_ip)
-	LuaNet.GetInstance():Request('GateServer', NullReq(), CLI_LOGIN)
+	send('GateServer', NullReq(), CLI_LOGIN)
 end
 
 handlers[CLI_LOGIN] = function(err, buf)
@@ -141,7 +153,7 @@ end
 function JumpToPlayState()
 	local req = CliStartBattleReq()
 	req.mode = BATTLE_MODE_TYPE.BT_LIMIT_MODE
-	LuaNet.GetInstance():Request('GateServer', req, START_BATTLE)
+	send('GateServer', req, START_BATTLE)
 end
 
 handlers[START_BATTLE] = function(err, buf)
@@ -151,9 +163,7 @@ handlers[START_BATTLE] = function(err, buf)
 	end
 	local ack = decode(CliStartBattleAck, buf)
 	local gameMode = GameModeManager.GetInstance()
-	-- GameModeManager's mode ids 1, 2, 3 are the battle modes in this order
-	gameMode.m_GameModeTID = luanet.enum(ack.mode) == luanet.enum(BATTLE_MODE_TYPE.BT_UNLIMIT_MODE) and 2
-		or (luanet.enum(ack.mode) == luanet.enum(BATTLE_MODE_TYPE.BT_ONLINE_MODE) and 3 or 1)
+	gameMode.m_GameModeTID = MODE_TID[tostring(ack.mode)]
 	gameMode.m_iMapId = ack.map_id
 	gameMode.m_iAIId = ack.ai_type
 	GameMain.GetInstance().m_IsOnline = gameMode.m_GameModeTID == 3
