@@ -12,6 +12,8 @@ public class LuaTests : IDisposable
     {
         LuaConst.luaDir = Path.Combine(AppContext.BaseDirectory, "lua");
         lua.Init();
+        // PbManager keeps the ProcessMsg of the Lua state it first called; each test has a new one.
+        typeof(PbManager).GetField("ProcessMsglua", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Singleton<PbManager>.GetInstance(), null);
     }
 
     public void Dispose()

@@ -43,6 +43,7 @@ public class ServerStandInTests
 	void Connect(string key, string ip, int port)
 	{
 		bool connected = false;
+		Singleton<ServerMgr>.GetInstance().RemoveServerInfo(key);
 		Singleton<ServerMgr>.GetInstance().AddServerInfo(key, "", ip, port);
 		Singleton<SocketMgr>.GetInstance().OnConnect.AddListener(s => connected |= s.key == key);
 		Singleton<SocketMgr>.GetInstance().ConnectSocketImm(Singleton<ServerMgr>.GetInstance().GetServerInfo(key));

@@ -54,6 +54,7 @@ end
 
 local function connect(key, ip, port)
 	local net = LuaNet.GetInstance()
+	net:RemoveServerInfo(key)
 	net:SaveServerInfo(key, '', ip, port)
 	return net:Connect(key)
 end
