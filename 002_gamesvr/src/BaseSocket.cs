@@ -87,11 +87,11 @@ public class BaseSocket
         try
         {
             AsyncCallback asyncSendCallback = new AsyncCallback(OnSendComp);
-            m_Socket.BeginSend(data, 0, message_size, SocketFlags.None, asyncSendCallback, m_Socket);
-            // Message ids are queued in the order BeginSend was called. OnSendComp dequeues one id
-            // per completion, which pairs each completion with its id only if completions arrive
-            // in that order.
+            // Message ids are queued in the order BeginSend is called, before it, since a send can
+            // complete at once. OnSendComp dequeues one id per completion, which pairs each
+            // completion with its id only if completions arrive in that order.
             m_queMsg.Enqueue(msgID);
+            m_Socket.BeginSend(data, 0, message_size, SocketFlags.None, asyncSendCallback, m_Socket);
 
 
         }

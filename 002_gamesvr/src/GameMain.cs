@@ -54,6 +54,7 @@ public class GameMain : MonoBehaviour, IVersionInterface
 
     protected virtual void Start()
     {
+        UtilityFun.CreatCache();
         OnLineCharRoot = new GameObject("OnLineCharRoot");
         DontDestroyOnLoad(OnLineCharRoot);
         m_vc = gameObject.AddComponent<VersionComponent>();
