@@ -52,6 +52,17 @@ local function send(key, msg, cmd)
 	LuaNet.GetInstance():Request4Lua(key, LuaByteBuffer(stream:ToArray()), cmd, PacManUserId)
 end
 
+-- Registers the handler of an answer; an answer with an error code is only reported.
+local function answer(id, what, handler)
+	handlers[id] = function(err, buf)
+		if err ~= 0 then
+			print(what .. ' refused: ' .. err)
+			return
+		end
+		handler(buf)
+	end
+end
+
 local function connect(key, ip, port)
 	local net = LuaNet.GetInstance()
 	net:RemoveServerInfo(key)
@@ -98,11 +109,7 @@ function LoginServerInit.LoginServer(n)
 	send('LoginServer', req, LOGIN)
 end
 
-handlers[LOGIN] = function(err, buf)
-	if err ~= 0 then
-		print('login refused: ' .. err)
-		return
-	end
+answer(LOGIN, 'login', function(buf)
 	local ack = decode(LoginPlayerLoginAck, buf)
 	LuaNet.GetInstance():NotifyDisconnect('LoginServer')
 	PacManUserId = ack.user_id
@@ -111,22 +118,14 @@ handlers[LOGIN] = function(err, buf)
 		return
 	end
 	send('GateServer', NullReq(), GATE_REGISTER)
-end
+end)
 
-handlers[GATE_REGISTER] = function(err, buf)
-	if err ~= 0 then
-		print('gate register refused: ' .. err)
-		return
-	end
+answer(GATE_REGISTER, 'gate register', function(buf)
 	print('registered at the gate as ' .. decode(GatePlayerRegisterAck, buf).client_ip)
 	send('GateServer', NullReq(), CLI_LOGIN)
-end
+end)
 
-handlers[CLI_LOGIN] = function(err, buf)
-	if err ~= 0 then
-		print('gate login refused: ' .. err)
-		return
-	end
+answer(CLI_LOGIN, 'gate login', function(buf)
 	LuaNet.GetInstance():LuaRegistEvent(CLI_LOGIN, GATE_REGISTER, LOGIN)
 	local offLine = PacManOffLineManager.GetInstance()
 	if offLine.Line then
@@ -135,7 +134,7 @@ handlers[CLI_LOGIN] = function(err, buf)
 		-- logged in again after a drop: the reconnection produce goes back where it came from
 		offLine:LineFunc()
 	end
-end
+end)
 
 function JumpToLobbyState()
 	PacManUtil.Lua_ChangeToState(LOBBY)
@@ -157,11 +156,7 @@ function JumpToPlayState()
 	send('GateServer', req, START_BATTLE)
 end
 
-handlers[START_BATTLE] = function(err, buf)
-	if err ~= 0 then
-		print('start battle refused: ' .. err)
-		return
-	end
+answer(START_BATTLE, 'start battle', function(buf)
 	local ack = decode(CliStartBattleAck, buf)
 	local gameMode = GameModeManager.GetInstance()
 	gameMode.m_GameModeTID = MODE_TID[tostring(ack.mode)]
@@ -169,7 +164,7 @@ handlers[START_BATTLE] = function(err, buf)
 	gameMode.m_iAIId = ack.ai_type
 	GameMain.GetInstance().m_IsOnline = gameMode.m_GameModeTID == 3
 	PacManUtil.Lua_ChangeToState(PLAY)
-end
+end)
 
 function OnInPlayState()
 	inPlay = true
