@@ -1,4 +1,4 @@
-// Stand-in for Unity rendering (textures, sprites, materials, shaders, meshes, renderers, cameras): plain data holders, nothing is drawn.
+// Stand-in for Unity rendering (textures, sprites, materials, shaders, meshes, renderers, cameras): plain data holders, nothing is drawn; a Texture2D keeps its pixels and writes them as PNG.
 using System;
 
 namespace UnityEngine
