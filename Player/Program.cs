@@ -1,6 +1,6 @@
 // The start: loads the start-up view, puts ProjectMain on its root and runs frames in real time,
 // taking one command a line from standard input:
-//   wait <seconds> | click <path> | key <KeyCode> | drag <path> <dx> <dy> | screen | quit
+//   wait <seconds> | click <path> | key <KeyCode> | drag <path> <dx> <dy> | swipe <x> <y> <dx> <dy> | screen | quit
 // At the end of its input it goes on running until quit, or until the seconds given as its first
 // argument have passed.
 using System;
@@ -56,6 +56,9 @@ static class Program
                     if (!EngineHost.Drag(word[1], float.Parse(word[2], CultureInfo.InvariantCulture), float.Parse(word[3], CultureInfo.InvariantCulture)))
                         Console.WriteLine("no active object at " + word[1]);
                     break;
+                case "swipe":
+                    EngineHost.Swipe(F(word[1]), F(word[2]), F(word[3]), F(word[4]));
+                    break;
                 case "screen":
                     Console.WriteLine(EngineHost.Screen());
                     break;
@@ -68,4 +71,6 @@ static class Program
         }
         return 0;
     }
+
+    static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 }

@@ -234,25 +234,26 @@ public class BaseSocket
     /// </summary>
     public void Close()
     {
+        // m_Socket is cleared before the shutdown, so the receive that the shutdown completes
+        // finds the socket replaced and does not report a failure (which would close every
+        // connection).
+        Socket socket = m_Socket;
+        m_Socket = null;
         try
         {
-            if (m_Socket != null )
+            if (socket != null )
             {
-                if(m_Socket.Connected)
+                if(socket.Connected)
                 {
-                    m_Socket.Shutdown(SocketShutdown.Both);
+                    socket.Shutdown(SocketShutdown.Both);
                     Debug.LogError("断开连接1:" + strKey);
                 }
-              m_Socket.Close();
+              socket.Close();
                 Debug.LogError("断开连接2:" + strKey);
             }
         }
         catch (Exception)
         {
-        }
-        finally
-        {
-            m_Socket = null;
         }
 
        

@@ -150,7 +150,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
                     // Whole seconds since the round started; for example, 37.8 s is sent as 37.
                     req.game_tm = (int)(Time.realtimeSinceStartup - m_StartTime);
                     req.score = objInfo.GetInfo<int>(PacObjInfo.SCORE, 0);
-                    Singleton<SocketMgr>.GetInstance().Request<CliBattleInfoSynchrReq>("GateServer", req, (ushort)1004, SingletonComponent<HeartController>.GetInstance().userId);
+                    Singleton<SocketMgr>.GetInstance().Request<CliBattleInfoSynchrReq>("GateServer", req, (ushort)gamesvr_message_cmd.cli_battle_info_synchr_cmd, SingletonComponent<HeartController>.GetInstance().userId);
                     // The timestamp is reset only after a send, so a missing hero keeps the check
                     // ready to fire on the next frame.
                     lastSendTime = UtilityFun.GetTime();

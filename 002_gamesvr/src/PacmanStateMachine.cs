@@ -343,7 +343,7 @@ public class LoginToBattleProduce : BaseStateProduce
         f = Singleton<PreLoad>.GetInstance().LoadPercent();
         if (m_loadSlider != null)
 	    {
-		    m_loadSlider.value = f;
+		    m_loadSlider.value = 1 - f;
 	    }
 
 		// Completion is taken as LoadPercent returning exactly 0. Only then is s_bLoaded set, the

@@ -76,7 +76,18 @@ namespace UnityEngine
         {
             GameObject go = GameObject.Find(path);
             if (go == null) return false;
-            Vector2 p = Pointer.ScreenPoint(go), d = new Vector2(dx, dy);
+            Move(Pointer.ScreenPoint(go), new Vector2(dx, dy), go);
+            return true;
+        }
+
+        /// <summary>Press at the screen point (x, y), move by (dx, dy) over a few frames, release (a swipe, or a held press moved).</summary>
+        public static void Swipe(float x, float y, float dx, float dy)
+        {
+            Move(new Vector2(x, y), new Vector2(dx, dy), null);
+        }
+
+        static void Move(Vector2 p, Vector2 d, GameObject go)
+        {
             Input.PlanPointer(TouchPhase.Began, p);
             Pointer.Aim(go);
             PacedFrame();
@@ -87,7 +98,6 @@ namespace UnityEngine
             }
             Input.PlanPointer(TouchPhase.Ended, p + d);
             PacedFrame();
-            return true;
         }
 
         /// <summary>The active UI objects by path, with their texts, images and slider values; then a count of other active objects.</summary>

@@ -11,6 +11,9 @@ local GameMain = luanet.import_type('GameMain')
 local GameModeManager = luanet.import_type('GameModeManager')
 local PacManOffLineManager = luanet.import_type('PacManOffLineManager')
 local UIManager = luanet.import_type('UIManager')
+local ControlType = luanet.import_type('UIManager+ControlType')
+local PlayerPrefs = luanet.import_type('UnityEngine.PlayerPrefs')
+local Text = luanet.import_type('UnityEngine.UI.Text')
 local Button = luanet.import_type('UnityEngine.UI.Button')
 local LuaByteBuffer = luanet.import_type('LuaInterface.LuaByteBuffer')
 local MemoryStream = luanet.import_type('System.IO.MemoryStream')
@@ -136,6 +139,17 @@ answer(CLI_LOGIN, 'gate login', function(buf)
 	end
 end)
 
+-- The lobby's switches: a PlayerPrefs key that AudioManager reads, "close" for off.
+local function showSwitch(home, name, key)
+	local on = PlayerPrefs.GetString(key) ~= 'close'
+	home.transform:Find('default/' .. name .. '/Text'):GetComponent(luanet.ctype(Text)).text = name .. (on and ': on' or ': off')
+end
+
+local function flipSwitch(home, name, key)
+	PlayerPrefs.SetString(key, PlayerPrefs.GetString(key) == 'close' and 'open' or 'close')
+	showSwitch(home, name, key)
+end
+
 function JumpToLobbyState()
 	PacManUtil.Lua_ChangeToState(LOBBY)
 	if login.lobbyWired then
@@ -143,25 +157,39 @@ function JumpToLobbyState()
 	end
 	local home = UIManager.GetInstance():GetUI('Home')
 	if home ~= nil then
-		local start = home.transform:Find('default/Start')
-		start:GetComponent(luanet.ctype(Button)).onClick:AddListener(function() JumpToPlayState() end)
+		local function onClick(name, f)
+			home.transform:Find('default/' .. name):GetComponent(luanet.ctype(Button)).onClick:AddListener(f)
+		end
+		onClick('Start', function() JumpToPlayState(BATTLE_MODE_TYPE.BT_LIMIT_MODE) end)
+		onClick('StartSurvival', function() JumpToPlayState(BATTLE_MODE_TYPE.BT_UNLIMIT_MODE) end)
+		onClick('StartOnline', function() JumpToPlayState(BATTLE_MODE_TYPE.BT_ONLINE_MODE) end)
+		onClick('Cross', function() UIManager.GetInstance():SetControl(ControlType.CT_Cross) end)
+		onClick('Sliding', function() UIManager.GetInstance():SetControl(ControlType.CT_Sliding) end)
+		onClick('Rocker', function() UIManager.GetInstance():SetControl(ControlType.CT_Roker) end)
+		onClick('Music', function() flipSwitch(home, 'Music', 'isMusicOn') end)
+		onClick('Sound', function() flipSwitch(home, 'Sound', 'isSoundOn') end)
+		showSwitch(home, 'Music', 'isMusicOn')
+		showSwitch(home, 'Sound', 'isSoundOn')
 		login.lobbyWired = true
 	end
 end
 
--- Asks the gate for a battle; its answer sets the mode, map and AI, then the play state follows.
-function JumpToPlayState()
+-- Asks the gate for a battle in that mode (none: the last one asked, as after a reconnection); its
+-- answer sets the mode, map and AI, then the play state follows.
+function JumpToPlayState(mode)
+	login.mode = mode or login.mode or BATTLE_MODE_TYPE.BT_LIMIT_MODE
 	local req = CliStartBattleReq()
-	req.mode = BATTLE_MODE_TYPE.BT_LIMIT_MODE
+	req.mode = login.mode
 	send('GateServer', req, START_BATTLE)
 end
 
 answer(START_BATTLE, 'start battle', function(buf)
 	local ack = decode(CliStartBattleAck, buf)
 	local gameMode = GameModeManager.GetInstance()
-	gameMode.m_GameModeTID = MODE_TID[tostring(ack.mode)]
+	gameMode.m_GameModeTID = MODE_TID[ack.mode:ToString()]
 	gameMode.m_iMapId = ack.map_id
 	gameMode.m_iAIId = ack.ai_type
+	gameMode.m_iUserID = PacManUserId
 	GameMain.GetInstance().m_IsOnline = gameMode.m_GameModeTID == 3
 	PacManUtil.Lua_ChangeToState(PLAY)
 end)
