@@ -1,6 +1,6 @@
 // The start: loads the start-up view, puts ProjectMain on its root and runs frames in real time,
 // taking one command a line from standard input:
-//   wait <seconds> | click <path> | key <KeyCode> | drag <path> <dx> <dy> | swipe <x> <y> <dx> <dy> | screen | quit
+//   wait <seconds> | click <path> | key <KeyCode> | drag <path> <dx> <dy> | swipe <x> <y> <dx> <dy> | screen [<path>] | quit
 // At the end of its input it goes on running until quit, or until the seconds given as its first
 // argument have passed.
 using System;
@@ -60,7 +60,7 @@ static class Program
                     EngineHost.Swipe(F(word[1]), F(word[2]), F(word[3]), F(word[4]));
                     break;
                 case "screen":
-                    Console.WriteLine(EngineHost.Screen());
+                    Console.WriteLine(EngineHost.Screen(word.Length > 1 ? word[1] : null));
                     break;
                 case "quit":
                     return 0;

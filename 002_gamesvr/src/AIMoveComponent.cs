@@ -140,9 +140,7 @@ public class AIMoveComponent : MonoBehaviour
 
                     transform.position = transform.position + offset * deltaDis;
 
-                    // This compares distance to squared distance, so the idle test only
-                    // approximates arrival.
-                    if (deltaDis > sqrLen)
+                    if (deltaDis * deltaDis > sqrLen)
                     {
                         roleInfo.SetInfo(PacObjInfo.ANIMATIONSTATE, CharManager.Idle);
                     }
@@ -207,7 +205,7 @@ public class AIMoveComponent : MonoBehaviour
 
             // Once close, the agent moves on to the next point without snapping, so small offsets
             // can carry over.
-            if (deltaDis > sqrLen)
+            if (deltaDis * deltaDis > sqrLen)
             {
                 ++curPosition;
             }

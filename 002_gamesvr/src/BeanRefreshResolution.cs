@@ -151,7 +151,8 @@ public class BeanRefreshResolution {
                     realRan = ran;
                 }
 
-                dic[ran] = totalCount-1;
+                int last;
+                dic[ran] = dic.TryGetValue(totalCount - 1, out last) ? last : totalCount - 1;
                 totalCount --;
                 GameObject bean = BeanManager.Instance.CreateBean(beanType, origPositions[realRan]);
                 BeanScaleComponent bsComponent = bean.AddComponent<BeanScaleComponent>();

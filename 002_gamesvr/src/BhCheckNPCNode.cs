@@ -40,15 +40,15 @@ public class BhCheckNPCNode : BhBaseNode
         }
 
         int range = info.GetInfo<int>(GetName(RANGE), 0);
-        // It asks for at most two results. If the first result is not an NPC the node fails, even
-        // if the second one is.
-        int ret = state.GetNearItems(MapManager.PLAY, -1, position.X, position.Y, range, 2);
+        // The AI itself is an item near its own cell: the two nearest others are the candidates.
+        // If the first of them is not an NPC the node fails, even if the second one is.
+        int ret = state.GetNearItems(MapManager.PLAY, -1, position.X, position.Y, range, 3);
+        ulong[] ids = System.Array.FindAll(state.GetIDs(ret), id => id != info.GetInfo<ulong>(PacObjInfo.ID, 0u));
+        ret = ids.Length;
         if (ret == 0)
         {
             return false;
         }
-
-        ulong[] ids = state.GetIDs(ret);
 
         ItemInfo item = state.GetItemInfo(ids[0]);
         if (!IsNPC(item, info.GetInfo<ulong>(PacObjInfo.ID, 0u)))
@@ -56,7 +56,7 @@ public class BhCheckNPCNode : BhBaseNode
             return false;
         }
 
-        if (ret == 2)
+        if (ret > 1)
         {
             ItemInfo item1 = state.GetItemInfo(ids[1]);
             if (IsNPC(item1, info.GetInfo<ulong>(PacObjInfo.ID, 0u)))

@@ -24,7 +24,7 @@ public class BhMoveNode : BhBaseNode
             return true;
         }
 
-        int range = info.GetInfo<int>(GetName("range"), 5);
+        int range = info.GetInfo<int>(GetName(".range"), 5);
         Position position = info.GetInfo<Position>(PacObjInfo.POSITION, default(Position));
         Position randomPos = state.RandomPosition(position.X, position.Y, range);
         // A negative X means no random tile was found.

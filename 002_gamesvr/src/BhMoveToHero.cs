@@ -30,7 +30,7 @@ class BhMoveToHero : BhBaseNode
         Position position = info.GetInfo<Position>(PacObjInfo.POSITION, default(Position));
 
         Position heroPos = heroInfo.GetInfo<Position>(PacObjInfo.POSITION, default(Position));
-        int range = info.GetInfo<int>(GetName("range"), 10);
+        int range = info.GetInfo<int>(GetName(".range"), 10);
         if (System.Math.Abs(position.X - heroPos.X) <= range &&
             System.Math.Abs(position.Y - heroPos.Y) <= range)
         {
@@ -41,7 +41,7 @@ class BhMoveToHero : BhBaseNode
         if (state_name == m_prefix)
         {
             m_time += Time.deltaTime;
-            return m_time < info.GetInfo<float>(GetName("duration"), 5f);
+            return m_time < info.GetInfo<float>(GetName(".duration"), 5f);
         }
 
         // It only starts from an empty AI state, not from a null or any other state.

@@ -100,16 +100,20 @@ namespace UnityEngine
             PacedFrame();
         }
 
-        /// <summary>The active UI objects by path, with their texts, images and slider values; then a count of other active objects.</summary>
-        public static string Screen()
+        /// <summary>The active UI objects by path, with their texts, images and slider values; then a count of other active objects.
+        /// With a path: the active objects at and under it, world objects too, with their positions.</summary>
+        public static string Screen(string path = null)
         {
             var sb = new StringBuilder();
             int world = 0;
+            GameObject under = path == null ? null : GameObject.Find(path);
+            if (path != null && under == null) return "no active object at " + path + "\n";
             foreach (GameObject g in Scene.AllInScene())
             {
-                if (!g.activeInHierarchy) continue;
-                if (!(g.transform is RectTransform)) { world++; continue; }
+                if (!g.activeInHierarchy || (under != null && !g.transform.IsChildOf(under.transform))) continue;
+                if (!(g.transform is RectTransform) && under == null) { world++; continue; }
                 sb.Append(PathOf(g.transform));
+                if (!(g.transform is RectTransform)) sb.Append(" pos=").Append(g.transform.position.x.ToString("0.##")).Append(',').Append(g.transform.position.y.ToString("0.##")).Append(',').Append(g.transform.position.z.ToString("0.##"));
                 if (g.GetComponent<UI.Text>() is UI.Text t && t.enabled) sb.Append(" text=\"").Append(t.text).Append('"');
                 if (g.GetComponent<UI.Image>() is UI.Image i && i.enabled)
                 {
@@ -121,7 +125,7 @@ namespace UnityEngine
                 if (g.GetComponent<UI.Button>() != null) sb.Append(" [button]");
                 sb.Append('\n');
             }
-            return sb.Append("(").Append(world).Append(" other active objects)\n").ToString();
+            return under != null ? sb.ToString() : sb.Append("(").Append(world).Append(" other active objects)\n").ToString();
         }
 
         static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;

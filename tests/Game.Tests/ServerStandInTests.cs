@@ -72,6 +72,14 @@ public class ServerStandInTests
 		Assert.NotEqual(0ul, ack.user_id);
 
 		Connect("GateServer", ack.gate_ip, (int)ack.gate_port);
+		// Closing a connection, as the Lua closes the login server's after its answer, leaves the others open.
+		for (int i = 0; i < 50; i++)
+		{
+			Connect("LoginServer", "127.0.0.1", login);
+			Thread.Sleep(20);
+			sockets.DisconnectSocket(Singleton<ServerMgr>.GetInstance().GetServerInfo("LoginServer"));
+		}
+		Thread.Sleep(100);
 		sockets.Request("GateServer", null, 0, 50001, ack.user_id);
 		Assert.Equal("127.0.0.1", Serializer.Deserialize<gatesvr.GatePlayerRegisterAck>(Await(50001).m_Stream).client_ip);
 		sockets.Request("GateServer", new common.NullReq(), 1004, ack.user_id);

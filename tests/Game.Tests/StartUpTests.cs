@@ -11,9 +11,7 @@ public class StartUpTests
 	[Fact]
 	public void StartUpGoesThroughVersionAndSignInToTheLobby()
 	{
-		EngineHost.Reset();
-		EngineHost.SetPaths(null, Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid()));
-		LuaConst.luaDir = Application.dataPath + "/LuaFramework/Lua";
+		Lobby.NewGame();
 		using StandIn.Server server = StandIn.Server.Start(Application.dataPath + "/ServerSettings.json", Path.GetTempPath());
 		StateManager states = Singleton<StateManager>.GetInstance();
 		var seen = new List<EGameState>();
