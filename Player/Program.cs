@@ -1,6 +1,6 @@
 // The start: loads the start-up view, puts ProjectMain on its root and runs frames in real time,
 // taking one command a line from standard input:
-//   wait <seconds> | click <path> | key <KeyCode> | drag <path> <dx> <dy> | screen | quit
+//   wait <seconds> | click <path> | key <KeyCode> | drag <path> <dx> <dy> | pause | resume | screen | quit
 // At the end of its input it goes on running until quit, or until the seconds given as its first
 // argument have passed.
 using System;
@@ -55,6 +55,12 @@ static class Program
                 case "drag":
                     if (!EngineHost.Drag(word[1], float.Parse(word[2], CultureInfo.InvariantCulture), float.Parse(word[3], CultureInfo.InvariantCulture)))
                         Console.WriteLine("no active object at " + word[1]);
+                    break;
+                case "pause":
+                    EngineHost.Pause(true);
+                    break;
+                case "resume":
+                    EngineHost.Pause(false);
                     break;
                 case "screen":
                     Console.WriteLine(EngineHost.Screen());

@@ -90,7 +90,15 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>The active UI objects by path, with their texts, images and slider values; then a count of other active objects.</summary>
+        /// <summary>The application goes to the background (true) or comes back (false): OnApplicationPause on every active behaviour.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (MonoBehaviour mb in Scene.s_live.ToArray())
+                if (mb.m_onEnabled && !mb.m_destroyed) Scene.Call(mb, "OnApplicationPause", paused);
+        }
+
+        /// <summary>The active UI objects by path, with their texts, images and slider values; the active sounds; what OnGUI
+        /// drew; then a count of other active objects.</summary>
         public static string Screen()
         {
             var sb = new StringBuilder();
@@ -98,7 +106,12 @@ namespace UnityEngine
             foreach (GameObject g in Scene.AllInScene())
             {
                 if (!g.activeInHierarchy) continue;
-                if (!(g.transform is RectTransform)) { world++; continue; }
+                if (!(g.transform is RectTransform))
+                {
+                    if (g.GetComponent<AudioSource>() is AudioSource a && a.enabled) sb.Append(PathOf(g.transform)).Append(" sound=").Append(a.clip != null ? a.clip.name : "none").Append('\n');
+                    else world++;
+                    continue;
+                }
                 sb.Append(PathOf(g.transform));
                 if (g.GetComponent<UI.Text>() is UI.Text t && t.enabled) sb.Append(" text=\"").Append(t.text).Append('"');
                 if (g.GetComponent<UI.Image>() is UI.Image i && i.enabled)
@@ -111,6 +124,7 @@ namespace UnityEngine
                 if (g.GetComponent<UI.Button>() != null) sb.Append(" [button]");
                 sb.Append('\n');
             }
+            foreach (string text in GUI.s_drawn) sb.Append("GUI \"").Append(text).Append("\"\n");
             return sb.Append("(").Append(world).Append(" other active objects)\n").ToString();
         }
 
@@ -132,6 +146,7 @@ namespace UnityEngine
             Pointer.Reset();
             AssetBundle.Reset();
             PlayerPrefs.Forget();
+            GUI.s_drawn.Clear();
             EventSystem.current = null;
         }
     }

@@ -1,4 +1,6 @@
-// Stand-in for the immediate-mode GUI and Gizmos (GUI, GUIStyle, Gizmos): nothing is drawn, buttons are never pressed.
+// Stand-in for the immediate-mode GUI and Gizmos (GUI, GUIStyle, Gizmos): a frame's GUI texts are kept for the host's screen, buttons are never pressed.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class GUIStyleState
@@ -15,8 +17,11 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static bool Button(Rect position, string text) => false;
-        public static bool Button(Rect position, string text, GUIStyle style) => false;
+        /// <summary>What OnGUI drew in the last frame (Loop.Frame clears it).</summary>
+        internal static readonly List<string> s_drawn = new List<string>();
+
+        public static bool Button(Rect position, string text) { s_drawn.Add(text); return false; }
+        public static bool Button(Rect position, string text, GUIStyle style) => Button(position, text);
     }
 
     public static class Gizmos

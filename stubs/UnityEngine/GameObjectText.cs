@@ -10,7 +10,7 @@
 //   1,2  1,2,3  1,2,3,4 (Vector2/3/4, Color, Rect; Euler angles for a Quaternion)   #RRGGBB[AA] (Color)   null
 //   @  @Panel/Title  @Panel/Title:Text (the root, or an object/component by path from the root; a Transform or
 //   component field takes that of the object)   a bare name in an asset field (Sprite, Texture, AudioClip, ...)
-//   = a placeholder asset of that name   [v1 v2 ...] (array or List)
+//   = a placeholder asset of that name   [v1 v2 ...] (array or List)   {field=value ...} (a [Serializable] class)
 // Game components take only the fields Unity serializes (public or [SerializeField]); engine ones any member.
 // An object has a RectTransform when it lists :RectTransform or a UI component, or its parent has one.
 // Example:
@@ -32,7 +32,7 @@ namespace UnityEngine
 {
     internal static class GameObjectText
     {
-        sealed class Val { public string Text; public bool Quoted; public List<Val> Items; }
+        sealed class Val { public string Text; public bool Quoted; public List<Val> Items; public List<(string, Val)> Fields; }
         sealed class Comp { public string Type; public int Line; public readonly List<(string name, Val val)> Values = new List<(string, Val)>(); }
         sealed class Node
         {
@@ -177,8 +177,23 @@ namespace UnityEngine
                     list.Items.Add(ReadValue(s, ref pos, where));
                 }
             }
+            if (pos < s.Length && s[pos] == '{')
+            {
+                var obj = new Val { Fields = new List<(string, Val)>() };
+                for (pos++; ;)
+                {
+                    while (pos < s.Length && s[pos] == ' ') pos++;
+                    if (pos >= s.Length) throw new FormatException(where + ": unclosed {");
+                    if (s[pos] == '}') { pos++; return obj; }
+                    int eq = s.IndexOf('=', pos);
+                    if (eq < 0) throw new FormatException(where + ": expected name=value in {");
+                    string key = s.Substring(pos, eq - pos);
+                    pos = eq + 1;
+                    obj.Fields.Add((key, ReadValue(s, ref pos, where)));
+                }
+            }
             int start = pos;
-            while (pos < s.Length && s[pos] != ' ' && s[pos] != ']') pos++;
+            while (pos < s.Length && s[pos] != ' ' && s[pos] != ']' && s[pos] != '}') pos++;
             return new Val { Text = s.Substring(start, pos - start) };
         }
 
@@ -285,6 +300,17 @@ namespace UnityEngine
                     var list = (IList)Activator.CreateInstance(type);
                     foreach (object o in items) list.Add(o);
                     return list;
+                }
+                if (v.Fields != null)
+                {
+                    object o = Activator.CreateInstance(type, true);
+                    foreach (var (name, fv) in v.Fields)
+                    {
+                        FieldInfo f = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        if (f == null || !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) throw new FormatException(type.Name + " has no serialized field " + name);
+                        f.SetValue(o, Convert(fv, f.FieldType, root, assets, where));
+                    }
+                    return o;
                 }
                 string s = v.Text;
                 if (!v.Quoted && s == "null" && !type.IsValueType) return null;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop: one frame = input and UI events, Start, Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines, destroys.
+// Stand-in for Unity's player loop: one frame = input and UI events, Start, Update, Invoke, coroutines, LateUpdate, OnGUI, end-of-frame coroutines, destroys.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,6 +30,9 @@ namespace UnityEngine
             RunCoroutines(false);
             foreach (MonoBehaviour mb in live)
                 if (mb.m_onEnabled && mb.m_started && !mb.m_destroyed) Scene.Call(mb, "LateUpdate");
+            GUI.s_drawn.Clear();
+            foreach (MonoBehaviour mb in live)
+                if (mb.m_onEnabled && mb.m_started && !mb.m_destroyed) Scene.Call(mb, "OnGUI");
             RunCoroutines(true);
             Scene.ProcessDestroyQueue();
         }

@@ -44,4 +44,34 @@ public class StartUpTests
 			EngineHost.Reset();
 		}
 	}
+
+	// The start-up view's debug overlay shows what the version check logs, and a resume plays sound 10002.
+	[Fact]
+	public void TheStartUpViewShowsTheVersionLogAndPlaysTheResumeSound()
+	{
+		EngineHost.Reset();
+		string files = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
+		Directory.CreateDirectory(files);
+		File.WriteAllText(Path.Combine(files, "Version.txt"), "1.0.0");
+		EngineHost.SetPaths(null, Path.Combine(files, "persistent"));
+		LuaConst.luaDir = Application.dataPath + "/LuaFramework/Lua";
+		using StandIn.Server server = StandIn.Server.Start(Application.dataPath + "/ServerSettings.json", files);
+		try
+		{
+			EngineHost.LoadView(Application.dataPath + "/Scenes/Start.view").AddComponent<ProjectMain>();
+			Assert.True(EngineHost.RunUntil(() => GameObject.Find("UI_Root/ChannelLoginUI") != null, 20));
+			EngineHost.Frame();
+			Assert.Contains("GUI \"Log:\nserverVersion:1.0.0", EngineHost.Screen());
+
+			EngineHost.Pause(true);
+			EngineHost.Pause(false);
+			Assert.True(EngineHost.RunUntil(() => GameObject.Find("audio/battlebgm/battlebgm") != null, 5));
+			Assert.Equal("battlebgm", GameObject.Find("audio/battlebgm/battlebgm").GetComponent<AudioSource>().clip.name);
+		}
+		finally
+		{
+			Singleton<SocketMgr>.GetInstance().DisconnectAll();
+			EngineHost.Reset();
+		}
+	}
 }
