@@ -379,9 +379,8 @@ public class UI_Grid : UI_ComponentBase
     }
 
     /// <summary>
-    /// Uses the last item's row and column to get the grid extent, so 5 items with 2 per line
-    /// (Horizontal) give 3 rows and 2 columns. Mathf.Min(0, …) is never positive here, so padding
-    /// adds nothing to the size.
+    /// The grid extent: 5 items with 2 per line (Horizontal) give 3 rows and 2 columns, with
+    /// Padding between neighbouring items.
     /// </summary>
     private Vector2 CalculateSize()
     {
@@ -390,12 +389,11 @@ public class UI_Grid : UI_ComponentBase
         var itemCount = m_Data.Count;
         int row;
         int line;
-        GetRowLine(itemCount - 1, out row, out line);
-        row++;
-        line++;
-        line *= ItemWidth + Padding*Mathf.Min(0, row - 1);
-        row *= ItemHeight + Padding*Mathf.Min(0, line - 1);
-        return new Vector2(line, row);
+        GetRowLine(Mathf.Min(itemCount, PerLineItemCount) - 1, out row, out line);
+        GetRowLine(itemCount - 1, out var lastRow, out var lastLine);
+        row = Mathf.Max(row, lastRow) + 1;
+        line = Mathf.Max(line, lastLine) + 1;
+        return new Vector2(line*ItemWidth + Padding*Mathf.Max(0, line - 1), row*ItemHeight + Padding*Mathf.Max(0, row - 1));
     }
 
     /// <summary>
@@ -463,7 +461,7 @@ public class UI_Grid : UI_ComponentBase
         var leftTopPosition = new Vector2(0, 0);
         // Position grows right and down: inset = line*(ItemWidth+Padding) from the left and
         // row*(ItemHeight+Padding) from the top.
-        leftTopPosition.y -= Padding*row;
+        leftTopPosition.y += Padding*row;
         leftTopPosition.x += Padding*line;
         var position = new Vector2(leftTopPosition.x + line*ItemWidth, leftTopPosition.y + row*ItemHeight);
         rectTransform.SetInsetAndSizeFromParentEdge(RectTransform.Edge.Left, position.x, rectTransform.sizeDelta.x);

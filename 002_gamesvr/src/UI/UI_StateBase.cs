@@ -27,16 +27,14 @@ namespace UI
             }
             // Marked first so reentry during the initial callback cannot register twice.
             m_Inited = true;
+            // Fetched first, so the initial callback below already finds the subclass's components.
+            FetchComponents();
             if (Controller != null)
             {
                 Controller.OnChange.Add(HandleControllerChanged);
                 // Applies the current control at once rather than waiting for the first change.
                 HandleControllerChanged(null, null);
             }
-
-            // Runs after the initial callback, so subclasses see their components only from the
-            // next change on; UI_StateAlpha returns early on that first call.
-            FetchComponents();
         }
 
         void HandleControllerChanged(GameObject arg1, UI_EventContext arg2)
