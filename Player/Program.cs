@@ -1,6 +1,7 @@
 // The start: loads the start-up view, puts ProjectMain on its root and runs frames in real time,
 // taking one command a line from standard input:
-//   wait <seconds> | click <path> | key <KeyCode> | drag <path> <dx> <dy> | swipe <x> <y> <dx> <dy> | screen [<path>] | quit
+//   wait <seconds> | click <path> | key <KeyCode> | drag <path> <dx> <dy> | swipe <x> <y> <dx> <dy> | pause | resume
+//   | screen [<path>] | quit
 // At the end of its input it goes on running until quit, or until the seconds given as its first
 // argument have passed.
 using System;
@@ -58,6 +59,12 @@ static class Program
                     break;
                 case "swipe":
                     EngineHost.Swipe(F(word[1]), F(word[2]), F(word[3]), F(word[4]));
+                    break;
+                case "pause":
+                    EngineHost.Pause(true);
+                    break;
+                case "resume":
+                    EngineHost.Pause(false);
                     break;
                 case "screen":
                     Console.WriteLine(EngineHost.Screen(word.Length > 1 ? word[1] : null));

@@ -100,8 +100,16 @@ namespace UnityEngine
             PacedFrame();
         }
 
-        /// <summary>The active UI objects by path, with their texts, images and slider values; then a count of other active objects.
-        /// With a path: the active objects at and under it, world objects too, with their positions.</summary>
+        /// <summary>The application goes to the background (true) or comes back (false): OnApplicationPause on every active behaviour.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (MonoBehaviour mb in Scene.s_live.ToArray())
+                if (mb.m_onEnabled && !mb.m_destroyed) Scene.Call(mb, "OnApplicationPause", paused);
+        }
+
+        /// <summary>The active UI objects by path, with their texts, images and slider values; the active sounds; what OnGUI
+        /// drew; then a count of other active objects. With a path: the active objects at and under it, world objects too,
+        /// with their positions.</summary>
         public static string Screen(string path = null)
         {
             var sb = new StringBuilder();
@@ -111,9 +119,12 @@ namespace UnityEngine
             foreach (GameObject g in Scene.AllInScene())
             {
                 if (!g.activeInHierarchy || (under != null && !g.transform.IsChildOf(under.transform))) continue;
-                if (!(g.transform is RectTransform) && under == null) { world++; continue; }
+                AudioSource a = g.GetComponent<AudioSource>();
+                bool sound = a != null && a.enabled;
+                if (!(g.transform is RectTransform) && under == null && !sound) { world++; continue; }
                 sb.Append(PathOf(g.transform));
-                if (!(g.transform is RectTransform)) sb.Append(" pos=").Append(g.transform.position.x.ToString("0.##")).Append(',').Append(g.transform.position.y.ToString("0.##")).Append(',').Append(g.transform.position.z.ToString("0.##"));
+                if (sound) sb.Append(" sound=").Append(a.clip != null ? a.clip.name : "none");
+                if (!(g.transform is RectTransform) && under != null) sb.Append(" pos=").Append(g.transform.position.x.ToString("0.##")).Append(',').Append(g.transform.position.y.ToString("0.##")).Append(',').Append(g.transform.position.z.ToString("0.##"));
                 if (g.GetComponent<UI.Text>() is UI.Text t && t.enabled) sb.Append(" text=\"").Append(t.text).Append('"');
                 if (g.GetComponent<UI.Image>() is UI.Image i && i.enabled)
                 {
@@ -125,7 +136,9 @@ namespace UnityEngine
                 if (g.GetComponent<UI.Button>() != null) sb.Append(" [button]");
                 sb.Append('\n');
             }
-            return under != null ? sb.ToString() : sb.Append("(").Append(world).Append(" other active objects)\n").ToString();
+            if (under != null) return sb.ToString();
+            foreach (string text in GUI.s_drawn) sb.Append("GUI \"").Append(text).Append("\"\n");
+            return sb.Append("(").Append(world).Append(" other active objects)\n").ToString();
         }
 
         static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
@@ -146,6 +159,7 @@ namespace UnityEngine
             Pointer.Reset();
             AssetBundle.Reset();
             PlayerPrefs.Forget();
+            GUI.s_drawn.Clear();
             EventSystem.current = null;
         }
     }
