@@ -23,9 +23,10 @@ public enum VersionType
 
 /// <summary>
 /// The game's root component. Start runs InitNet, InitManager, InitGameState and InitSDK in that
-/// order and enters the version state; the version answer decides between going on at once, a
-/// hot update and a new package; the sign-in then calls InitManager again, which enters the login
-/// state. Update runs the managers that need the main thread every frame.
+/// order and starts the package copy (PackageToSD); once that is done Update enters the version
+/// state; the version answer decides between going on at once, a hot update and a new package;
+/// the sign-in then calls InitManager again, which enters the login state.
+/// Update runs the managers that need the main thread every frame.
 /// </summary>
 public class GameMain : MonoBehaviour, IVersionInterface
 {
@@ -40,6 +41,7 @@ public class GameMain : MonoBehaviour, IVersionInterface
     bool m_bUpdating = false;
     string m_downloadUrl;
     ApkUpdateComponent m_apkUpdate;
+    PackageToSD m_package;
 
     public static GameMain GetInstance()
     {
@@ -63,7 +65,8 @@ public class GameMain : MonoBehaviour, IVersionInterface
         InitManager();
         InitGameState();
         InitSDK();
-        Singleton<StateManager>.GetInstance().ChangeToState(EGameState.eVersionState);
+        m_package = gameObject.AddComponent<PackageToSD>();
+        m_package.Do();
     }
 
     public virtual void InitNet()
@@ -164,6 +167,11 @@ public class GameMain : MonoBehaviour, IVersionInterface
             Singleton<PbManager>.GetInstance().Update();
         }
         Singleton<StateManager>.GetInstance().Update(Time.deltaTime);
+        if (m_package != null && m_package.m_bIsDone)
+        {
+            m_package = null;
+            Singleton<StateManager>.GetInstance().ChangeToState(EGameState.eVersionState);
+        }
 
         if (!m_bUpdating)
             return;
