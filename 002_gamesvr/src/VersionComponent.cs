@@ -258,6 +258,7 @@ public class VersionComponent : MonoBehaviour
         m_iCurCount = m_tmpUrlHotUpdateList.Count;
         if (0 == m_iCurCount)
         {
+            m_hotUpdateResList.Clear();
             TmpVersionToFomalVersion();
             if (false == m_bIsDownloadRemain)
             {
@@ -266,7 +267,10 @@ public class VersionComponent : MonoBehaviour
             }
 
             m_bIsDownloadRemain = false;
-            CompareVersionUpdate();
+            if (VersionType.HotUpdate != CompareVersionUpdate())
+            {
+                m_bIsDone = true;
+            }
         }
     }
 
