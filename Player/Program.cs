@@ -46,8 +46,9 @@ static class Program
                     EngineHost.Run(float.Parse(word[1], CultureInfo.InvariantCulture));
                     break;
                 case "click":
-                    if (!EngineHost.Click(word[1]))
-                        Console.WriteLine("no active object at " + word[1]);
+                    // The rest of the line: a name may hold spaces ("Button (1)").
+                    if (!EngineHost.Click(line.Trim().Substring(5).Trim()))
+                        Console.WriteLine("no active object at " + line.Trim().Substring(5).Trim());
                     break;
                 case "key":
                     EngineHost.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), word[1]));

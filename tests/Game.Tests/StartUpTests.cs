@@ -19,7 +19,8 @@ public class StartUpTests
 		var seen = new List<EGameState>();
 		Func<EGameState, bool> reached = key =>
 		{
-			if (states.GetCurState() != null && !seen.Contains(states.GetCurState().m_iKey))
+			// From the version state on: the state before it is an earlier test's.
+			if (states.GetCurState() != null && !seen.Contains(states.GetCurState().m_iKey) && (seen.Count > 0 || states.GetCurState().m_iKey == EGameState.eVersionState))
 				seen.Add(states.GetCurState().m_iKey);
 			return seen.Contains(key);
 		};
