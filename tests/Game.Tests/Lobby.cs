@@ -11,7 +11,7 @@ static class Lobby
 	public const string Home = "UI_Root/depth1/Home/default/";
 	public const string Hud = "UI_Root/depth1/Zhandou/default/";
 
-	/// <summary>What a new process would start with: no objects, no plain singletons, the preload's flags clear.</summary>
+	/// <summary>What a new process would start with: no objects, no plain singletons, the first values of the statics.</summary>
 	public static void NewGame()
 	{
 		EngineHost.Reset();
@@ -24,6 +24,7 @@ static class Lobby
 				instance.SetValue(null, null);
 		}
 		PreLoad.s_bLoaded = PreLoad.s_stated = false;
+		DebugComponent.s_LogText = "Log:";
 		EngineHost.SetPaths(null, Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid()));
 		LuaConst.luaDir = Application.dataPath + "/LuaFramework/Lua";
 	}

@@ -17,8 +17,7 @@ public class StartUpTests
 		var seen = new List<EGameState>();
 		Func<EGameState, bool> reached = key =>
 		{
-			// From the version state on: the state before it is an earlier test's.
-			if (states.GetCurState() != null && !seen.Contains(states.GetCurState().m_iKey) && (seen.Count > 0 || states.GetCurState().m_iKey == EGameState.eVersionState))
+			if (states.GetCurState() != null && !seen.Contains(states.GetCurState().m_iKey))
 				seen.Add(states.GetCurState().m_iKey);
 			return seen.Contains(key);
 		};
@@ -48,12 +47,10 @@ public class StartUpTests
 	[Fact]
 	public void TheStartUpViewShowsTheVersionLogAndPlaysTheResumeSound()
 	{
-		EngineHost.Reset();
+		Lobby.NewGame();
 		string files = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
 		Directory.CreateDirectory(files);
 		File.WriteAllText(Path.Combine(files, "Version.txt"), "1.0.0");
-		EngineHost.SetPaths(null, Path.Combine(files, "persistent"));
-		LuaConst.luaDir = Application.dataPath + "/LuaFramework/Lua";
 		using StandIn.Server server = StandIn.Server.Start(Application.dataPath + "/ServerSettings.json", files);
 		try
 		{

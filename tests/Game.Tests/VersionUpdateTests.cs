@@ -27,13 +27,8 @@ public class VersionUpdateTests
 	// A start: the version state, then whatever its answer leads to.
 	static void Start(string persistent)
 	{
-		EngineHost.Reset();
-		// UIManager keeps the depth layers of the first view it saw, ResourceManager the views it
-		// loaded: an earlier start's.
-		Singleton<UIManager>.GetInstance().m_UIDepth.Clear();
-		Singleton<ResourceManager>.GetInstance().ClearAllCache();
+		Lobby.NewGame();
 		EngineHost.SetPaths(null, persistent);
-		LuaConst.luaDir = Application.dataPath + "/LuaFramework/Lua";
 		EngineHost.LoadView(Application.dataPath + "/Scenes/Start.view").AddComponent<ProjectMain>();
 		Assert.True(EngineHost.RunUntil(() => InState(EGameState.eVersionState), 10));
 	}
@@ -88,7 +83,6 @@ public class VersionUpdateTests
 		}
 		finally
 		{
-			Singleton<UIManager>.GetInstance().m_UIDepth.Clear();
 			EngineHost.Reset();
 		}
 	}
