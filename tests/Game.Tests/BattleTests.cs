@@ -31,7 +31,10 @@ public class BattleTests
 
 			EngineHost.Run(5);
 
-			Assert.All(ais.Select(Cell).Zip(start), p => Assert.NotEqual(p.Second, p.First));
+			// Every AI moved, but one that was eaten and is not back yet (three seconds later).
+			List<GameObject> moved = ais.Where((c, i) => !Cell(c).Equals(start[i])).ToList();
+			Assert.NotEmpty(moved);
+			Assert.All(ais.Except(moved), c => Assert.False(c.activeSelf));
 			Assert.Contains(chars.m_dicChar.Values, c => c.GetComponent<PacObjInfo>().GetInfo(PacObjInfo.SCORE, 0) > 0);
 			Assert.NotEqual(time, GameObject.Find(Lobby.Hud + "Time").GetComponent<Text>().text);
 			Assert.Equal("1", GameObject.Find(Lobby.Hud + "Rank/Row1/Rank").GetComponent<Text>().text);
