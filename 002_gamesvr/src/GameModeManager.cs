@@ -17,8 +17,8 @@ using common;
 public class GameModeManager : SingletonComponent<GameModeManager>
 {
     /// <summary>
-    /// Per-player result built at round end and keyed by player ID in m_listRewordInfo; Delicacy is
-    /// first the death count and may later be overwritten with a medal flag of 1.
+    /// Per-player result built at round end and keyed by player ID in m_listRewordInfo; the medal
+    /// fields are flags of 1 for the player who earned them.
     /// </summary>
     public class RewordInfo
     {
@@ -232,7 +232,6 @@ public class GameModeManager : SingletonComponent<GameModeManager>
             info.SurvivalTime = (int)SingletonComponent<GameModeManager>.GetInstance().GetLeftTime();
             info.HigestLianSha = objInfo.GetInfo<int>(PacObjInfo.MAXKILLCOMBO);
             info.Legendary = objInfo.GetInfo<int>(PacObjInfo.LEGENDARYCOUNT);
-            info.Delicacy = objInfo.GetInfo<int>(PacObjInfo.DEADCOUNT);
             // Any kill combo of 5 or more earns the Dominate medal.
             if (objInfo.GetInfo<int>(PacObjInfo.MAXKILLCOMBO) >= 5) {
                 info.Dominate = 1;
@@ -266,8 +265,6 @@ public class GameModeManager : SingletonComponent<GameModeManager>
 
         List<GameObject> deadArray = SingletonComponent<CharManager>.GetInstance().GetCharDeadRank(); 
         UInt64 deadId = deadArray[0].GetComponent<PacObjInfo>().GetInfo<UInt64>(PacObjInfo.ID);
-        // Sets the death medal flag, replacing that player's death count with 1; the submitted
-        // death_times then carries this value too.
         m_listRewordInfo[deadId].Delicacy = 1;
     }
 
@@ -298,7 +295,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
             battleInfo.rank = (UInt32)info.FinalRank;
             battleInfo.kill_count = (UInt32)info.KillPersonNum;
             battleInfo.alive_time = (UInt32)info.SurvivalTime;
-            battleInfo.death_times = (UInt32)info.Delicacy;
+            battleInfo.death_times = (UInt32)objInfo.GetInfo<int>(PacObjInfo.DEADCOUNT);
             battleInfo.max_kill = (UInt32)info.HigestLianSha;
             battleInfo.super_god = (UInt32)info.Legendary;
             battleInfo.medal1 = (UInt32)info.BestDiners;
@@ -314,7 +311,9 @@ public class GameModeManager : SingletonComponent<GameModeManager>
     protected void SendMsg(int command, uint nErrCode, MemoryStream buf)
     {
         CliSubmitBattleResultAck ack = new CliSubmitBattleResultAck();
-        ack = Serializer.Deserialize<CliSubmitBattleResultAck>(buf);
+        // An award of 0 is not written, so its answer has no body.
+        if (buf != null)
+            ack = Serializer.Deserialize<CliSubmitBattleResultAck>(buf);
         // Coins awarded by the server; 0 makes the results screen show its no-coin variant.
         m_GetCoin = (int)ack.award_coins;
         print("SendMsg" + ack.award_coins);

@@ -1,4 +1,6 @@
 // Stand-in for the game's login and gate servers (TCP) and its web services (HTTP, WebServices.cs): 127.0.0.1 only, no data kept beyond the run.
+// A submitted battle result (1502) earns coins worked out from it: 1 per 10 points of total score and 5 per kill, so a
+// round under 10 points without a kill earns none.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -205,7 +207,10 @@ namespace StandIn
 			{
 				case gamesvr_message_cmd.cli_login_cmd: note = "cli login"; return null;
 				case gamesvr_message_cmd.cli_keep_alive_cmd: note = "keep-alive"; return null;
-				case gamesvr_message_cmd.cli_statistic_for_client_cmd: note = "client statistic"; return null;
+				case gamesvr_message_cmd.cli_statistic_for_client_cmd:
+					CliStatisticForClientReq stat = Read<CliStatisticForClientReq>(body);
+					note = "client statistic " + stat.stype + " value " + stat.value;
+					return null;
 				case gamesvr_message_cmd.cli_battle_info_synchr_cmd:
 					CliBattleInfoSynchrReq sync = Read<CliBattleInfoSynchrReq>(body);
 					note = "battle sync score " + sync.score + " time " + sync.game_tm;
@@ -216,9 +221,10 @@ namespace StandIn
 					return new CliStartBattleAck { mode = start.mode, map_id = m_mapId, ai_type = m_aiType };
 				case gamesvr_message_cmd.cli_submit_battle_result_cmd:
 					BattleResultInfo r = Read<CliSubmitBattleResultReq>(body).info ?? new BattleResultInfo();
-					// Coins: 1 for a finished battle, 1 per 10 points of total score, 5 per kill.
-					int coins = (int)(1 + r.total_score / 10 + 5 * r.kill_count);
-					note = "result mode " + r.mode + " score " + r.total_score + " rank " + r.rank + " kills " + r.kill_count + " -> coins " + coins;
+					int coins = (int)(r.total_score / 10 + 5 * r.kill_count);
+					note = "result mode " + r.mode + " finish score " + r.finish_score + " total score " + r.total_score + " rank " + r.rank + " kills " + r.kill_count
+						+ " alive " + r.alive_time + " deaths " + r.death_times + " max kill " + r.max_kill + " super god " + r.super_god
+						+ " medals " + r.medal1 + r.medal2 + r.medal3 + r.medal4 + r.medal5 + " -> coins " + coins;
 					return new CliSubmitBattleResultAck { award_coins = coins };
 				default:
 					note = "unknown id";

@@ -68,7 +68,7 @@ namespace UnityEngine
                 if (n == want || Path.GetFileName(n) == want || Path.GetFileNameWithoutExtension(n) == want) { file = f; break; }
             }
             if (file == null) return null;
-            Type natural = AssetFiles.NaturalType(file);
+            Type natural = AssetFiles.NaturalType(Path.Combine(m_dir, file));
             string key = file.ToLowerInvariant() + "|" + (type.IsAssignableFrom(natural) ? natural : type).FullName;
             if (m_loaded.TryGetValue(key, out Object o)) return o;
             o = AssetFiles.Load(Path.Combine(m_dir, file), type);

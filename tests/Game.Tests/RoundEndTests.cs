@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The end of an offline round: the result submitted to the gate (1502, as the stand-in server logs
+// it), the results screen from its answer, and what follows.
+public class RoundEndTests
+{
+	static readonly StringWriter s_log = new StringWriter();
+	const string Results = "UI_Root/depth1/Jiesuan/default/Node/";
+	const string Survival = "UI_Root/depth1/Jiesuan_wuxiamoshi_a/default/Node/";
+
+	// What the stand-in server logs (it writes to the console) while the action runs.
+	static string Logged(Action action)
+	{
+		TextWriter console = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(log));
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
+	[Fact]
+	public void TheTimeModeEndsByTimeThenSubmitsTheHerosResultAndShowsEveryCharactersRow()
+	{
+		StandIn.Server server = Lobby.Enter();
+		try
+		{
+			Lobby.Battle("Cross", "Start");
+			GameModeManager mode = SingletonComponent<GameModeManager>.GetInstance();
+			CharManager chars = SingletonComponent<CharManager>.GetInstance();
+			PacObjInfo hero = chars.m_mainRole.GetComponent<PacObjInfo>();
+			string log = Logged(() =>
+			{
+				// The config's 120 seconds have passed; the hero died three times and scored 5.
+				hero.SetInfo(PacObjInfo.DEADCOUNT, 3);
+				hero.SetInfo(PacObjInfo.SCORETOTAL, 5);
+				mode.m_StartTime -= ConfigManager.GetConfig().gamemode(1).time;
+				Assert.True(EngineHost.RunUntil(() => GameObject.Find(Results + "MyItem") != null, 10));
+			});
+
+			Assert.False(mode.enabled);
+			Assert.False(ObjType.GetRootByTypeID(EObjType.ePlayer).activeSelf);
+			int rank = hero.GetInfo<int>(PacObjInfo.FINALRANK);
+			Assert.Contains("result mode BT_LIMIT_MODE finish score " + hero.GetInfo<int>(PacObjInfo.SCORE) + " total score 5 rank " + rank + " kills 0", log);
+			// The hero died most: the death medal (the fifth), and its three deaths.
+			Assert.Contains(" deaths 3 ", log);
+			Assert.Matches("medals [01]{4}1 -> coins 0", log);
+
+			Assert.Equal(chars.m_charsList.Count, GameObject.Find(Results + "BalanceScrollView/ViewPort/Grid").transform.childCount - 1);
+			Assert.Equal(rank.ToString(), GameObject.Find(Results + "MyItem/rankname").GetComponent<Text>().text);
+			Assert.Equal("hero", GameObject.Find(Results + "MyItem/playername").GetComponent<Text>().text);
+			// No coins (an answer with no body): the badge without them.
+			Assert.Null(GameObject.Find(Results + "MyItem/jinbi_a"));
+			Assert.NotNull(GameObject.Find(Results + "MyItem/jinbi_b"));
+			Image icon = GameObject.Find(Results + "MyItem/Image").GetComponent<Image>();
+			Assert.True(EngineHost.RunUntil(() => icon.sprite != null, 5));
+			Assert.Equal("head01", icon.sprite.name);
+
+			// Return: the lobby, with the battle's characters, beans and views gone; then a second round.
+			Assert.True(EngineHost.Click(Results + "returnLogin"));
+			Assert.True(EngineHost.RunUntil(() => Lobby.State() == EGameState.eLobbyState && GameObject.Find(Lobby.Home + "Start") != null, 10));
+			Assert.Empty(chars.m_dicChar);
+			Assert.Empty(Singleton<BeanManager>.GetInstance().m_dicBean);
+			Assert.Null(GameObject.Find("UI_Root/depth1/Zhandou"));
+			Lobby.Battle("Cross", "Start");
+			Assert.Equal(5, chars.m_dicChar.Count);
+			Assert.True(chars.m_mainRole.activeInHierarchy);
+			Assert.True(mode.GetLeftTime() > 100);
+		}
+		finally
+		{
+			Lobby.Leave(server);
+		}
+	}
+
+	[Fact]
+	public void TheSurvivalModeEndsWithTheHerosDeathThenPlaysAgainInTheSameMode()
+	{
+		StandIn.Server server = Lobby.Enter();
+		try
+		{
+			Lobby.Battle("Cross", "StartSurvival");
+			GameModeManager mode = SingletonComponent<GameModeManager>.GetInstance();
+			CharManager chars = SingletonComponent<CharManager>.GetInstance();
+			GameObject hero = chars.m_mainRole;
+			GameObject ai = chars.m_dicChar.Values.First(c => c != hero);
+			EngineHost.Run(1.5f);
+			string log = Logged(() =>
+			{
+				hero.GetComponent<DeadComponent>().Damage(hero.GetComponent<PacObjInfo>().GetInfo<int>(PacObjInfo.HP), ai);
+				Assert.True(EngineHost.RunUntil(() => GameObject.Find(Survival + "MyItem") != null, 10));
+			});
+
+			Assert.Contains("result mode BT_UNLIMIT_MODE", log);
+			Assert.Matches("^00分0[12]秒$", GameObject.Find(Survival + "MyItem/SurvivalTimeTxt").GetComponent<Text>().text);
+			Assert.Equal("0", GameObject.Find(Survival + "MyItem/KillPersonNumTxt").GetComponent<Text>().text);
+			Assert.Equal(hero.GetComponent<PacObjInfo>().GetInfo<int>(PacObjInfo.SCORETOTAL).ToString(), GameObject.Find(Survival + "MyItem/TotalScoreTxt").GetComponent<Text>().text);
+
+			// Play again: a new round of the same mode, with a new hero.
+			Assert.True(EngineHost.Click(Survival + "returnLogin (1)"));
+			Assert.True(EngineHost.RunUntil(() => chars.m_mainRole != null && chars.m_mainRole != hero && GameObject.Find(Lobby.Hud + "Time") != null, 10));
+			Assert.Equal(EGameState.ePlayState, Lobby.State());
+			Assert.Null(GameObject.Find(Survival + "MyItem"));
+			Assert.Equal(2, mode.m_GameModeTID);
+			Assert.True(mode.enabled);
+			Assert.True(chars.m_mainRole.activeInHierarchy);
+			Assert.True(mode.GetLeftTime() < 2);
+		}
+		finally
+		{
+			Lobby.Leave(server);
+		}
+	}
+}
