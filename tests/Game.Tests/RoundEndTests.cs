@@ -116,4 +116,126 @@ public class RoundEndTests
 			Lobby.Leave(server);
 		}
 	}
+
+	[Fact]
+	public void EscapeOpensTheQuitDialogAndItsConfirmSendsTheLeaveStatisticThenEntersTheLobby()
+	{
+		StandIn.Server server = Lobby.Enter();
+		try
+		{
+			Lobby.Battle("Cross", "Start");
+			EngineHost.Run(1);
+			EngineHost.KeyDown(KeyCode.Escape);
+			Assert.True(EngineHost.RunUntil(() => GameObject.Find(Lobby.Hud + "Quit") != null, 2));
+			Assert.True(EngineHost.Click(Lobby.Hud + "Quit/Cancel"));
+			Assert.Null(GameObject.Find(Lobby.Hud + "Quit"));
+			Assert.Equal(EGameState.ePlayState, Lobby.State());
+
+			EngineHost.KeyDown(KeyCode.Escape);
+			Assert.True(EngineHost.RunUntil(() => GameObject.Find(Lobby.Hud + "Quit") != null, 2));
+			string log = Logged(() =>
+			{
+				Assert.True(EngineHost.Click(Lobby.Hud + "Quit/Confirm"));
+				Assert.True(EngineHost.RunUntil(() => Lobby.State() == EGameState.eLobbyState && GameObject.Find(Lobby.Home + "Start") != null, 10));
+				EngineHost.Run(0.5f);
+			});
+			// The time played, in milliseconds.
+			int played = int.Parse(System.Text.RegularExpressions.Regex.Match(log, "client statistic ST_LEAVE_BATTLE value (\\d+)").Groups[1].Value);
+			Assert.InRange(played, 1000, 10000);
+			Assert.Empty(SingletonComponent<CharManager>.GetInstance().m_dicChar);
+		}
+		finally
+		{
+			Lobby.Leave(server);
+		}
+	}
+
+	[Fact]
+	public void ADropMidRoundKeepsTheBattleAndAfterTheLoginResendsWhatWasSentMeanwhile()
+	{
+		StandIn.Server server = Lobby.Enter();
+		try
+		{
+			Lobby.Battle("Cross", "Start");
+			CharManager chars = SingletonComponent<CharManager>.GetInstance();
+			PacManOffLineManager offLine = SingletonComponent<PacManOffLineManager>.GetInstance();
+			GameObject hero = chars.m_mainRole;
+			ulong user = Singleton<LuaManager>.GetInstance().GetUInt64Value("PacManUserId");
+			// A heartbeat every half second: the drop is seen after two without an answer.
+			SingletonComponent<HeartController>.GetInstance().timeLag = 0.5f;
+			server.Dispose();
+			Assert.True(EngineHost.RunUntil(() => Lobby.State() == EGameState.eReConnectionState && GameObject.Find("UI_Root/depth5/duanxian") != null, 10));
+			Assert.True(offLine.PlayStop);
+			Assert.False(offLine.Line);
+
+			// Sent while the gate is down: a statistic, and a gate login (a no-resend id).
+			SocketMgr sockets = Singleton<SocketMgr>.GetInstance();
+			sockets.Request("GateServer", new gamesvr.CliStatisticForClientReq { stype = common.STATISTIC_TYPE.ST_STICK_TYPE, value = 7 }, 1003, user);
+			sockets.Request("GateServer", new common.NullReq(), 1001, user);
+			string log = Logged(() =>
+			{
+				server = StandIn.Server.Start(Application.dataPath + "/ServerSettings.json", Path.GetTempPath());
+				Assert.True(EngineHost.RunUntil(() => Lobby.State() == EGameState.ePlayState && GameObject.Find("UI_Root/depth5/duanxian") == null, 20));
+				EngineHost.Run(0.5f);
+			});
+
+			Assert.Contains("login account", log);
+			Assert.Contains("start battle mode BT_LIMIT_MODE", log);
+			Assert.Contains("client statistic ST_STICK_TYPE value 7", log);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "cli login"));
+			// The battle was kept: the same hero, the round's clock going on.
+			Assert.Same(hero, chars.m_mainRole);
+			Assert.True(offLine.Line);
+			Assert.False(offLine.PlayStop);
+			Assert.NotNull(GameObject.Find(Lobby.Hud + "Time"));
+		}
+		finally
+		{
+			Lobby.Leave(server);
+		}
+	}
+
+	// The battle music and the round's sounds are made through AudioManager, unless the lobby's
+	// switch of their kind is off.
+	[Fact]
+	public void TheLobbysSwitchesSilenceTheBattlesMusicAndSounds()
+	{
+		StandIn.Server server = Lobby.Enter();
+		try
+		{
+			Func<bool> music = () =>
+			{
+				GameObject played = Singleton<AudioManager>.GetInstance().GetAudioGameObj(ConfigManager.GetConfig().sound(10002).file);
+				return played != null && played.activeInHierarchy;
+			};
+			Action heroDies = () =>
+			{
+				GameObject hero = SingletonComponent<CharManager>.GetInstance().m_mainRole;
+				hero.GetComponent<DeadComponent>().Damage(hero.GetComponent<PacObjInfo>().GetInfo<int>(PacObjInfo.HP), null);
+			};
+			Lobby.Battle("Cross", "Start");
+			Assert.True(music());
+			heroDies();
+			Assert.NotNull(GameObject.Find("audio/death"));
+
+			EngineHost.KeyDown(KeyCode.Escape);
+			Assert.True(EngineHost.RunUntil(() => EngineHost.Click(Lobby.Hud + "Quit/Confirm"), 2));
+			Assert.True(EngineHost.RunUntil(() => GameObject.Find(Lobby.Home + "Music") != null, 10));
+			Assert.False(music());
+			Assert.True(EngineHost.Click(Lobby.Home + "Music"));
+			Assert.True(EngineHost.Click(Lobby.Home + "Sound"));
+			Assert.Equal("Music: off", GameObject.Find(Lobby.Home + "Music/Text").GetComponent<Text>().text);
+			Assert.Equal("close", PlayerPrefs.GetString("isSoundOn"));
+
+			Lobby.Battle("Cross", "Start");
+			Assert.False(music());
+			EngineHost.Run(3.5f);
+			heroDies();
+			Assert.Null(GameObject.Find("audio/death"));
+		}
+		finally
+		{
+			Lobby.Leave(server);
+		}
+	}
 }

@@ -11,6 +11,8 @@ local GameMain = luanet.import_type('GameMain')
 local GameModeManager = luanet.import_type('GameModeManager')
 local PacManOffLineManager = luanet.import_type('PacManOffLineManager')
 local UIManager = luanet.import_type('UIManager')
+local AudioManager = luanet.import_type('AudioManager')
+local ConfigManager = luanet.import_type('ConfigManager')
 local ControlType = luanet.import_type('UIManager+ControlType')
 local PlayerPrefs = luanet.import_type('UnityEngine.PlayerPrefs')
 local Text = luanet.import_type('UnityEngine.UI.Text')
@@ -29,6 +31,8 @@ local CliStartBattleAck = luanet.import_type('gamesvr.CliStartBattleAck')
 -- message ids (dbsvr/ProtoEnums.cs) and states (EGameState)
 local LOGIN, GATE_REGISTER, CLI_LOGIN, START_BATTLE = 40001, 50001, 1001, 1501
 local LOBBY, PLAY, RECONNECTION = 3, 4, 5
+-- the sound config's battle music and the power-up's, which the HUD plays in its place
+local BATTLE_MUSIC, POWER_UP_MUSIC = 10002, 10003
 -- GameModeManager's mode ids for the battle modes
 local MODE_TID = { BT_LIMIT_MODE = 1, BT_UNLIMIT_MODE = 2, BT_ONLINE_MODE = 3 }
 
@@ -134,7 +138,9 @@ answer(CLI_LOGIN, 'gate login', function(buf)
 	if offLine.Line then
 		JumpToLobbyState()
 	else
-		-- logged in again after a drop: the reconnection produce goes back where it came from
+		-- logged in again after a drop: what was sent while the gate was down goes again, and the
+		-- reconnection produce goes back where it came from
+		LuaNet.GetInstance():ReSendMsg()
 		offLine:LineFunc()
 	end
 end)
@@ -196,10 +202,14 @@ end)
 
 function OnInPlayState()
 	inPlay = true
+	AudioManager.GetInstance():PlaySingleAudio(ConfigManager.GetConfig():sound(BATTLE_MUSIC).file)
 end
 
 function OnOutPlayState()
 	inPlay = false
+	local audio = AudioManager.GetInstance()
+	audio:StopSingleAudio(ConfigManager.GetConfig():sound(BATTLE_MUSIC).file)
+	audio:StopSingleAudio(ConfigManager.GetConfig():sound(POWER_UP_MUSIC).file)
 end
 
 -- The heartbeat is lost: go offline once, keep a running battle for the return, show the offline
