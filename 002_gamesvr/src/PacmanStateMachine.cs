@@ -149,7 +149,9 @@ public class PlayState : BasePlayState
 			GameObject hero=SingletonComponent<CharManager>.GetInstance().CreateHero(charId, SingletonComponent<GameModeManager>.GetInstance().m_iSkinId);
 			CharManager.SetRandomPosition(hero);
 			Singleton<BeanManager>.GetInstance().Init();
-			CameraComponent cmr = Camera.main.gameObject.AddComponent<CameraComponent>();
+			CameraComponent cmr = Camera.main.GetComponent<CameraComponent>();
+			if (cmr == null)
+				cmr = Camera.main.gameObject.AddComponent<CameraComponent>();
 			cmr.SetTarget(hero.transform);
 			cmr.ReSetCamera();
 		}

@@ -138,6 +138,7 @@ namespace PacmanOL
             private float m_StartTime;
             private float m_TimeOut;
             private float m_TriggerTime;
+            private float m_Period;
             private TriggerFun m_Fun;
             private bool m_bCanDelete;
 
@@ -146,6 +147,7 @@ namespace PacmanOL
                 m_StartTime = StartTime;
                 m_TimeOut = TimeOut;
                 m_TriggerTime = TriggerTime;
+                m_Period = TriggerTime;
                 m_Fun = Fun;
                 m_bCanDelete = false;
             }
@@ -179,9 +181,7 @@ namespace PacmanOL
                             if (DeltaTime > m_TriggerTime)
                             {
                                 m_Fun(false);
-                                // Adds elapsed time rather than a fixed period: at 1.5 s past
-                                // start with TriggerTime 1, the next tick waits past 2.5 s.
-                                m_TriggerTime += DeltaTime;
+                                m_TriggerTime += m_Period;
                             }
                         }
                         else
@@ -193,12 +193,9 @@ namespace PacmanOL
                     else
                     {
                         // With TriggerTime <= 0, fires Fun(true) once on the first update after
-                        // start if still before timeout.
-                        if (DeltaTime < m_TimeOut)
-                        {
-                            m_Fun(true);
-                            m_bCanDelete = true;
-                        }
+                        // start, and ends.
+                        m_Fun(true);
+                        m_bCanDelete = true;
                     }
                 }
             }

@@ -25,9 +25,8 @@ namespace PacmanOL
             Role.SetMoveDirAndPos(Vector2.right, pos);
 
             Camera MainCamera = Camera.main;
-            // Adds another CameraComponent every time Init runs. CreatePlayerChar adds one too
-            // when IsRole is true.
-            CameraComponent CamCom = MainCamera.gameObject.AddComponent<CameraComponent>();
+            // The CameraComponent CreatePlayerChar gave the main camera for the role.
+            CameraComponent CamCom = MainCamera.GetComponent<CameraComponent>();
             CamCom.SetTarget(Role.GetCharRoot().transform);
         }
 

@@ -64,7 +64,10 @@ namespace PacmanOL
             {
                 m_RoleCharID = CharID;
                 Camera MainCamera = Camera.main;
-                CameraComponent CamCom = MainCamera.gameObject.AddComponent<CameraComponent>();
+                // The main camera has one CameraComponent, kept from round to round.
+                CameraComponent CamCom = MainCamera.GetComponent<CameraComponent>();
+                if (CamCom == null)
+                    CamCom = MainCamera.gameObject.AddComponent<CameraComponent>();
                 CamCom.SetTarget(GO.transform);
 
             }
@@ -125,9 +128,13 @@ namespace PacmanOL
             for(int i = m_DeleteCharList.Count - 1; i >= 0; i--)
             {
                 UInt64 CharID = m_DeleteCharList[i].GetBaseCharInfo().GetCharID();
-                // Every character here has the static type BaseChar, so the BaseChar overload is
-                // the one called.
-                Singleton<COnlineMain>.GetInstance().FreeChar(m_DeleteCharList[i]);
+                // Each character goes back to the pool of its own type.
+                if (m_DeleteCharList[i] is PlayerChar)
+                    Singleton<COnlineMain>.GetInstance().FreeChar((PlayerChar)m_DeleteCharList[i]);
+                else if (m_DeleteCharList[i] is BeanChar)
+                    Singleton<COnlineMain>.GetInstance().FreeChar((BeanChar)m_DeleteCharList[i]);
+                else
+                    Singleton<COnlineMain>.GetInstance().FreeChar(m_DeleteCharList[i]);
                 m_DeleteCharList[i].Clear();
                 m_BaseCharDic.Remove(CharID);
             }

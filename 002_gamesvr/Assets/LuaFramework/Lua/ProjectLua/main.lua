@@ -25,6 +25,8 @@ local LoginPlayerLoginAck = luanet.import_type('loginsvr.LoginPlayerLoginAck')
 local GatePlayerRegisterAck = luanet.import_type('gatesvr.GatePlayerRegisterAck')
 local CliStartBattleReq = luanet.import_type('gamesvr.CliStartBattleReq')
 local CliStartBattleAck = luanet.import_type('gamesvr.CliStartBattleAck')
+local Charmanager = luanet.import_type('PacmanOL.Charmanager')
+local ConfigManager = luanet.import_type('ConfigManager')
 
 -- message ids (dbsvr/ProtoEnums.cs) and states (EGameState)
 local LOGIN, GATE_REGISTER, CLI_LOGIN, START_BATTLE = 40001, 50001, 1001, 1501
@@ -194,8 +196,15 @@ answer(START_BATTLE, 'start battle', function(buf)
 	PacManUtil.Lua_ChangeToState(PLAY)
 end)
 
+-- Online, the play state's COnlineMain places and follows the user's own character (the role):
+-- it is made here, with the hero's model and speed from the npc config.
 function OnInPlayState()
 	inPlay = true
+	if GameMain.GetInstance().m_IsOnline then
+		local skin = GameModeManager.GetInstance().m_iSkinId
+		local role = Charmanager.GetInstance():CreatePlayerChar(PacManUserId, skin, true)
+		role:GetBaseCharInfo():SetMoveSpeed(ConfigManager.GetConfig():npc(skin).speed)
+	end
 end
 
 function OnOutPlayState()
