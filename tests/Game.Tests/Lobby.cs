@@ -24,6 +24,8 @@ static class Lobby
 				instance.SetValue(null, null);
 		}
 		PreLoad.s_bLoaded = PreLoad.s_stated = false;
+		FieldInfo luaIds = typeof(PbManager).GetField("s_setLuaPb", BindingFlags.NonPublic | BindingFlags.Static);
+		luaIds.FieldType.GetMethod("Clear").Invoke(luaIds.GetValue(null), null);
 		DebugComponent.s_LogText = "Log:";
 		EngineHost.SetPaths(null, Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid()));
 		LuaConst.luaDir = Application.dataPath + "/LuaFramework/Lua";
