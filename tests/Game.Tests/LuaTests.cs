@@ -19,6 +19,8 @@ public class LuaTests : IDisposable
     public void Dispose()
     {
         lua.Close();
+        // PbManager keeps the ids its Lua handles for the process: the next game's answers go to C# again.
+        ((System.Collections.Generic.HashSet<int>)typeof(PbManager).GetField("s_setLuaPb", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
     }
 
     [Fact]
