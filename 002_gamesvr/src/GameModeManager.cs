@@ -535,8 +535,8 @@ public class GameModeManager : SingletonComponent<GameModeManager>
     }
 
     /// <summary>
-    /// Encodes every UTF-8 byte, even plain letters, as % plus lowercase hex without padding; for
-    /// example byte 0x41 becomes %41 and byte 0x0A becomes %a.
+    /// Encodes every UTF-8 byte, even plain letters, as % plus two lowercase hex digits; for
+    /// example byte 0x41 becomes %41 and byte 0x0A becomes %0a.
     /// </summary>
     public string UrlEncode(string str)
     {
@@ -544,7 +544,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
         byte[] data = System.Text.Encoding.UTF8.GetBytes(str);
         for (int i = 0; i < data.Length; i++)
         {
-            strBuilder.Append("%" + System.Convert.ToString(data[i], 16));
+            strBuilder.Append("%" + System.Convert.ToString(data[i], 16).PadLeft(2, '0'));
         }
         return strBuilder.ToString();
     }

@@ -138,7 +138,7 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 		byte[] byStr = System.Text.Encoding.UTF8.GetBytes(str);
 		for (int i = 0; i < byStr.Length; i++)
 		{
-			sb.Append(@"%" + Convert.ToString(byStr[i],16));
+			sb.Append(@"%" + Convert.ToString(byStr[i],16).PadLeft(2, '0'));
 		}
 
 		return (sb.ToString());

@@ -196,6 +196,7 @@ answer(START_BATTLE, 'start battle', function(buf)
 	gameMode.m_iMapId = ack.map_id
 	gameMode.m_iAIId = ack.ai_type
 	gameMode.m_iUserID = PacManUserId
+	gameMode.m_HeroName = luanet.import_type('CharManager').HeroName
 	GameMain.GetInstance().m_IsOnline = gameMode.m_GameModeTID == 3
 	PacManUtil.Lua_ChangeToState(PLAY)
 end)
