@@ -56,6 +56,17 @@ static class Lobby
 		return state == null ? (EGameState)(-1) : state.m_iKey;
 	}
 
+	/// <summary>What the stand-in server logs (it writes to the console) while the action runs.</summary>
+	public static string Logged(Action action)
+	{
+		TextWriter console = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(log));
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
 	public static void Leave(StandIn.Server server)
 	{
 		Singleton<SocketMgr>.GetInstance().DisconnectAll();

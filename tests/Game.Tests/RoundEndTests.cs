@@ -9,20 +9,8 @@ using Xunit;
 // it), the results screen from its answer, and what follows.
 public class RoundEndTests
 {
-	static readonly StringWriter s_log = new StringWriter();
 	const string Results = "UI_Root/depth1/Jiesuan/default/Node/";
 	const string Survival = "UI_Root/depth1/Jiesuan_wuxiamoshi_a/default/Node/";
-
-	// What the stand-in server logs (it writes to the console) while the action runs.
-	static string Logged(Action action)
-	{
-		TextWriter console = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(log));
-		try { action(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
-	}
 
 	[Fact]
 	public void TheTimeModeEndsByTimeThenSubmitsTheHerosResultAndShowsEveryCharactersRow()
@@ -34,7 +22,7 @@ public class RoundEndTests
 			GameModeManager mode = SingletonComponent<GameModeManager>.GetInstance();
 			CharManager chars = SingletonComponent<CharManager>.GetInstance();
 			PacObjInfo hero = chars.m_mainRole.GetComponent<PacObjInfo>();
-			string log = Logged(() =>
+			string log = Lobby.Logged(() =>
 			{
 				// The config's 120 seconds have passed; the hero died three times and scored 5.
 				hero.SetInfo(PacObjInfo.DEADCOUNT, 3);
@@ -90,7 +78,7 @@ public class RoundEndTests
 			GameObject hero = chars.m_mainRole;
 			GameObject ai = chars.m_dicChar.Values.First(c => c != hero);
 			EngineHost.Run(1.5f);
-			string log = Logged(() =>
+			string log = Lobby.Logged(() =>
 			{
 				hero.GetComponent<DeadComponent>().Damage(hero.GetComponent<PacObjInfo>().GetInfo<int>(PacObjInfo.HP), ai);
 				Assert.True(EngineHost.RunUntil(() => GameObject.Find(Survival + "MyItem") != null, 10));
@@ -133,7 +121,7 @@ public class RoundEndTests
 
 			EngineHost.KeyDown(KeyCode.Escape);
 			Assert.True(EngineHost.RunUntil(() => GameObject.Find(Lobby.Hud + "Quit") != null, 2));
-			string log = Logged(() =>
+			string log = Lobby.Logged(() =>
 			{
 				Assert.True(EngineHost.Click(Lobby.Hud + "Quit/Confirm"));
 				Assert.True(EngineHost.RunUntil(() => Lobby.State() == EGameState.eLobbyState && GameObject.Find(Lobby.Home + "Start") != null, 10));
@@ -172,7 +160,7 @@ public class RoundEndTests
 			SocketMgr sockets = Singleton<SocketMgr>.GetInstance();
 			sockets.Request("GateServer", new gamesvr.CliStatisticForClientReq { stype = common.STATISTIC_TYPE.ST_STICK_TYPE, value = 7 }, 1003, user);
 			sockets.Request("GateServer", new common.NullReq(), 1001, user);
-			string log = Logged(() =>
+			string log = Lobby.Logged(() =>
 			{
 				server = StandIn.Server.Start(Application.dataPath + "/ServerSettings.json", Path.GetTempPath());
 				Assert.True(EngineHost.RunUntil(() => Lobby.State() == EGameState.ePlayState && GameObject.Find("UI_Root/depth5/duanxian") == null, 20));

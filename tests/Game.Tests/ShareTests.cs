@@ -23,16 +23,6 @@ public class ShareTests
 	static string Picture => Application.persistentDataPath + "/SharePicture.png";
 	static string Small => Application.persistentDataPath + "/SharePictureSmall.png";
 
-	static string Logged(Action action)
-	{
-		TextWriter console = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(log));
-		try { action(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
-	}
-
 	// A share button clicked: the share ends with both pictures written.
 	static void Share(string button)
 	{
@@ -77,7 +67,7 @@ public class ShareTests
 			Assert.True(EngineHost.RunUntil(() => GameObject.Find(Panel) != null, 5));
 			GameObject panel = GameObject.Find(Panel);
 
-			string log = Logged(() =>
+			string log = Lobby.Logged(() =>
 			{
 				Share("WXFriendButton");
 				Share("WXFriendsButton");
@@ -109,7 +99,7 @@ public class ShareTests
 			Assert.False(panel.activeSelf);
 			Assert.True(EngineHost.Click(Results + "fenxiang"));
 			Assert.Same(panel, GameObject.Find(Panel));
-			log = Logged(() => Share("WBButton"));
+			log = Lobby.Logged(() => Share("WBButton"));
 			Assert.Single(Regex.Matches(log, "GET /short_url/shorten.json"));
 		}
 		finally
@@ -132,7 +122,7 @@ public class ShareTests
 			ServiceProvide sdk = SingletonComponent<ServiceProvide>.GetInstance();
 			sdk.baseInfo.m_bTest = false;
 
-			string log = Logged(() =>
+			string log = Lobby.Logged(() =>
 			{
 				Share("WXFriendsButton");
 				Share("WBButton");
