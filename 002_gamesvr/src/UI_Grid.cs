@@ -390,7 +390,9 @@ public class UI_Grid : UI_ComponentBase
         int row;
         int line;
         GetRowLine(Mathf.Min(itemCount, PerLineItemCount) - 1, out row, out line);
-        GetRowLine(itemCount - 1, out var lastRow, out var lastLine);
+        int lastRow;
+        int lastLine;
+        GetRowLine(itemCount - 1, out lastRow, out lastLine);
         row = Mathf.Max(row, lastRow) + 1;
         line = Mathf.Max(line, lastLine) + 1;
         return new Vector2(line*ItemWidth + Padding*Mathf.Max(0, line - 1), row*ItemHeight + Padding*Mathf.Max(0, row - 1));

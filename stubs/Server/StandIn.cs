@@ -152,9 +152,9 @@ namespace StandIn
 						string note;
 						object ack = handler(h, body, peer, out note);
 						byte[] answer = Frame(h.nMsgID, h.nUserID, ack);
-						await stream.WriteAsync(answer, m_stop.Token);
 						Log(name, h.nMsgID + " user " + h.nUserID + " body " + body.Length + "B: " + note + " -> "
 							+ h.nMsgID + " " + (ack == null ? "empty" : ack.GetType().Name) + " (" + answer.Length + "B, ret 0)");
+						await stream.WriteAsync(answer, m_stop.Token);
 					}
 				}
 				catch (Exception e) when (!(e is EndOfStreamException || e is OperationCanceledException))

@@ -74,13 +74,13 @@ namespace StandIn
 				status = 400;
 				answer = JsonSerializer.Serialize(new { error = e.Message });
 			}
+			Server.Log("http", req.HttpMethod + " " + req.Url.PathAndQuery + " " + Short(body) + " -> " + status + " " + answer);
 			byte[] bytes = Encoding.UTF8.GetBytes(answer);
 			ctx.Response.StatusCode = status;
 			ctx.Response.ContentType = "application/json";
 			ctx.Response.ContentLength64 = bytes.Length;
 			ctx.Response.OutputStream.Write(bytes);
 			ctx.Response.Close();
-			Server.Log("http", req.HttpMethod + " " + req.Url.PathAndQuery + " " + Short(body) + " -> " + status + " " + answer);
 		}
 
 		static string Short(string s)

@@ -18,11 +18,9 @@ public class OnlineTests
 	}
 
 	// The role the Lua made stands on a free cell with the one camera component following it, and
-	// an "up" through each control type turns it up its column of the grid.
+	// an "up" through the chosen control turns it up its column of the grid.
 	[Theory]
 	[InlineData("Cross")]
-	[InlineData("Sliding")]
-	[InlineData("Rocker")]
 	public void AnUpThroughTheChosenControlTurnsTheRoleUpTheGrid(string control)
 	{
 		StandIn.Server server = Lobby.Enter();

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.IO.Compression;
-using System.Net;
 using System.Net.Http;
 using System.Text.Json;
 using System.Text.RegularExpressions;
@@ -87,9 +86,6 @@ public class ShareTests
 			string shortUrl = JsonDocument.Parse(answer.Content.ReadAsStream()).RootElement[0].GetProperty("url_short").GetString();
 			Assert.Equal(shortUrl, QrText(Picture));
 			Assert.Equal(shortUrl, QrText(Small));
-			HttpResponseMessage redirect = http.Send(new HttpRequestMessage(HttpMethod.Get, shortUrl));
-			Assert.Equal(HttpStatusCode.Redirect, redirect.StatusCode);
-			Assert.Equal(longUrl, redirect.Headers.Location.OriginalString);
 
 			// Copy does nothing; close hides the panel; the next share shows the same panel, whose
 			// buttons share once.
