@@ -18,15 +18,14 @@ public class OnlineTests
 	}
 
 	// The role the Lua made stands on a free cell with the one camera component following it, and
-	// an "up" through the chosen control turns it up its column of the grid.
-	[Theory]
-	[InlineData("Cross")]
-	public void AnUpThroughTheChosenControlTurnsTheRoleUpTheGrid(string control)
+	// an "up" through the chosen control (the cross) turns it up its column of the grid.
+	[Fact]
+	public void AnUpThroughTheChosenControlTurnsTheRoleUpTheGrid()
 	{
 		StandIn.Server server = Lobby.Enter();
 		try
 		{
-			Lobby.Battle(control, "StartOnline");
+			Lobby.Battle("Cross", "StartOnline");
 			Assert.True(GameMain.GetInstance().m_IsOnline);
 			PlayerChar role = Charmanager.GetInstance().GetRoleChar();
 			Assert.Equal(Singleton<LuaManager>.GetInstance().GetUInt64Value("PacManUserId"), role.GetBaseCharInfo().GetCharID());
@@ -38,10 +37,7 @@ public class OnlineTests
 
 			// (4, 4): open up, down, left and right.
 			role.SetMoveDirAndPos(Vector3.zero, new Pacman.Position(4, 4));
-			if (control == "Cross")
-				Assert.True(EngineHost.Click(Lobby.Hud + "CrossControl/Up"));
-			else
-				EngineHost.Swipe(900, 100, 0, 100);
+			Assert.True(EngineHost.Click(Lobby.Hud + "CrossControl/Up"));
 			EngineHost.Run(0.6f);
 
 			Assert.Equal(4f, role.GetBaseCharInfo().GetPosition().x);
