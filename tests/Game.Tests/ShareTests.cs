@@ -81,7 +81,7 @@ public class ShareTests
 			string link = null;
 			ConfigManager.GetConfig().sharelist(s => s.sharetype == 2 && (link = s.sharelink) != null);
 			string longUrl = link + Singleton<LuaManager>.GetInstance().GetUInt64Value("PacManUserId") + "&n=%68%65%72%6f";
-			using var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+			using var http = new HttpClient();
 			HttpResponseMessage answer = http.Send(new HttpRequestMessage(HttpMethod.Get, ServerSettings.Http + "/short_url/shorten.json?url_long=" + Uri.EscapeDataString(longUrl)));
 			string shortUrl = JsonDocument.Parse(answer.Content.ReadAsStream()).RootElement[0].GetProperty("url_short").GetString();
 			Assert.Equal(shortUrl, QrText(Picture));
