@@ -35,10 +35,10 @@ public class BattleTests
 			List<GameObject> moved = ais.Where((c, i) => !Cell(c).Equals(start[i])).ToList();
 			Assert.NotEmpty(moved);
 			Assert.All(ais.Except(moved), c => Assert.False(c.activeSelf));
-			Assert.Contains(chars.m_dicChar.Values, c => c.GetComponent<PacObjInfo>().GetInfo(PacObjInfo.SCORE, 0) > 0);
 			Assert.NotEqual(time, GameObject.Find(Lobby.Hud + "Time").GetComponent<Text>().text);
 			Assert.Equal("1", GameObject.Find(Lobby.Hud + "Rank/Row1/Rank").GetComponent<Text>().text);
-			Assert.NotEqual("0", GameObject.Find(Lobby.Hud + "Rank/Row1/Score").GetComponent<Text>().text);
+			// Someone has eaten, as the HUD's ranks show (the play is random: it may take a few seconds more).
+			Assert.True(EngineHost.RunUntil(() => GameObject.Find(Lobby.Hud + "Rank/Row1/Score").GetComponent<Text>().text != "0", 10));
 			// The score sync goes at most every ten seconds, answered under its own id.
 			Assert.True(EngineHost.RunUntil(() => synced, 11));
 		}

@@ -77,7 +77,8 @@ public class RoundEndTests
 			CharManager chars = SingletonComponent<CharManager>.GetInstance();
 			GameObject hero = chars.m_mainRole;
 			GameObject ai = chars.m_dicChar.Values.First(c => c != hero);
-			EngineHost.Run(1.5f);
+			// The hero has survived 1.5 s, with no play that could decide the round first.
+			mode.m_StartTime -= 1.5f;
 			string log = Lobby.Logged(() =>
 			{
 				hero.GetComponent<DeadComponent>().Damage(hero.GetComponent<PacObjInfo>().GetInfo<int>(PacObjInfo.HP), ai);
