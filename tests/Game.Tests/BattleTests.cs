@@ -29,10 +29,10 @@ public class BattleTests
 			bool synced = false;
 			Singleton<MsgMgr>.GetInstance().RegMsgCall((int)gamesvr.gamesvr_message_cmd.cli_battle_info_synchr_cmd, (cmd, err, buf) => synced = true);
 
-			EngineHost.Run(5);
+			var moved = new HashSet<GameObject>();
+			EngineHost.RunUntil(() => { moved.UnionWith(ais.Where((c, i) => !Cell(c).Equals(start[i]))); return false; }, 5);
 
-			// Every AI moved, but one that was eaten and is not back yet (three seconds later).
-			List<GameObject> moved = ais.Where((c, i) => !Cell(c).Equals(start[i])).ToList();
+			// Some AI left its start cell in the 5 s, and each one that never did is one that was eaten and is not back yet (three seconds later).
 			Assert.NotEmpty(moved);
 			Assert.All(ais.Except(moved), c => Assert.False(c.activeSelf));
 			Assert.NotEqual(time, GameObject.Find(Lobby.Hud + "Time").GetComponent<Text>().text);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +16,9 @@ static class Lobby
 	public static void NewGame()
 	{
 		EngineHost.Reset();
+		// Each new game queues a receive loop that never ends on the pool (the game starts once, this run many times): one more thread keeps the pool from waiting to grow.
+		ThreadPool.GetMinThreads(out int workers, out int ports);
+		ThreadPool.SetMinThreads(workers + 1, ports);
 		foreach (Type t in typeof(GameMain).Assembly.GetTypes())
 		{
 			if (!t.IsClass || t.IsAbstract || t.ContainsGenericParameters || t.GetConstructor(Type.EmptyTypes) == null)
