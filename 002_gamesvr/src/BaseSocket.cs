@@ -53,6 +53,10 @@ public class BaseSocket
                     // connections.
                     Close();
                 }
+                // The new connection starts with an empty buffer and no receive posted, whatever
+                // the earlier one left behind.
+                m_RecvPtr = 0;
+                m_bBegin = false;
                 // The socket's address family must match the resolved address, or Connect would
                 // fail.
                 if (ipAddress.AddressFamily == AddressFamily.InterNetworkV6)
@@ -73,6 +77,8 @@ public class BaseSocket
             }
             catch (Exception)
             {
+                // The socket that failed to connect is closed, so IsConnect reports false.
+                Close();
                 OnConnectComp(false);
                 return false;
 
@@ -89,8 +95,12 @@ public class BaseSocket
             AsyncCallback asyncSendCallback = new AsyncCallback(OnSendComp);
             // Message ids are queued in the order BeginSend is called, before it, since a send can
             // complete at once. OnSendComp dequeues one id per completion, which pairs each
-            // completion with its id only if completions arrive in that order.
-            m_queMsg.Enqueue(msgID);
+            // completion with its id only if completions arrive in that order. Completions run on
+            // I/O threads, so the queue is locked.
+            lock (m_queMsg)
+            {
+                m_queMsg.Enqueue(msgID);
+            }
             m_Socket.BeginSend(data, 0, message_size, SocketFlags.None, asyncSendCallback, m_Socket);
 
 
@@ -103,16 +113,22 @@ public class BaseSocket
 
     void OnSendComp(IAsyncResult result)
     {
+        // Each completion takes its id once, whether the send succeeded or failed.
+        UInt16 msgID;
+        lock (m_queMsg)
+        {
+            msgID = m_queMsg.Dequeue();
+        }
         try
         {
             m_Socket.EndSend(result);
-            SocketMgr.GetInstance().OnSendMsgSuccess(strKey, m_queMsg.Dequeue());
+            SocketMgr.GetInstance().OnSendMsgSuccess(strKey, msgID);
 
         }
         catch (Exception)
         {
             // Any send failure is reported as a lost connection for this key.
-            SocketMgr.GetInstance().OnSendMsgFailed(strKey, m_queMsg.Dequeue());
+            SocketMgr.GetInstance().OnSendMsgFailed(strKey, msgID);
         }
     }
 

@@ -54,7 +54,13 @@ public class MsgMgr : Singleton<MsgMgr>
             bufs = null;
         }
         if (PbManager.GetInstance().LuaProcessMessage(command, nErrCode, bufs)) return;
-        if (m_dicCprocessMsg.ContainsKey(command))
+        bool registered;
+        // Handlers are registered on the main thread while this runs on the receive thread.
+        lock (m_dicCprocessMsg)
+        {
+            registered = m_dicCprocessMsg.ContainsKey(command);
+        }
+        if (registered)
         {
             lock (m_listMsgCS)
             {
@@ -68,7 +74,10 @@ public class MsgMgr : Singleton<MsgMgr>
     /// </summary>
     public void RegMsgCall(int command, DelegateMethod fun)
     {
-        m_dicCprocessMsg[command] = fun;
+        lock (m_dicCprocessMsg)
+        {
+            m_dicCprocessMsg[command] = fun;
+        }
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
@@ -60,8 +61,8 @@ public class SocketMgr : Singleton<SocketMgr>
     private Dictionary<string, GameSocket> m_socketList = new Dictionary<string, GameSocket>();
 
     /// <summary>
-    /// One queue per server, in send order. Success callbacks dequeue from the front, so they must
-    /// arrive in that same order.
+    /// One queue per server, in send order. A success callback frees the oldest request with its
+    /// id, so those of one id must complete in that same order.
     /// </summary>
     private Dictionary<string, Queue<RequstObj>> m_RequstListDic = new Dictionary<string, Queue<RequstObj>>();
 
@@ -71,8 +72,7 @@ public class SocketMgr : Singleton<SocketMgr>
 
     #region 大厅断线重连的机制
     /// <summary>
-    /// Commands listed here skip the resend queue. OnSendMsgSuccess must skip the same ids, or it
-    /// would dequeue some other request.
+    /// Commands listed here skip the resend queue, and OnSendMsgSuccess skips the same ids.
     /// </summary>
     public static HashSet<UInt16> s_NoReSendMsg = new HashSet<UInt16>();
     #endregion
@@ -105,9 +105,9 @@ public class SocketMgr : Singleton<SocketMgr>
             try
             {
                 List<GameSocket> Rec = null;
-                // Locks the dictionary, while add and remove lock lockObj. The list is copied so
-                // sockets are updated without holding a lock.
-                lock (m_socketList)
+                // Takes lockObj, as add and remove do. The list is copied so sockets are updated
+                // without holding a lock.
+                lock (lockObj)
                 {
                     Rec = new List<GameSocket>(m_socketList.Values);
                 }
@@ -278,9 +278,22 @@ public class SocketMgr : Singleton<SocketMgr>
             Queue<RequstObj> Requstlist;
             if (m_RequstListDic.TryGetValue(Key, out Requstlist))
             {
-                // Returns the oldest request for this server to the pool.
-                RequstObj obj = Requstlist.Dequeue();
-                Protocol.FreeProtocol(obj.m_pro);
+                // Returns the oldest request with this id to the pool; a request queued unsent
+                // ahead of it keeps its place for the resend.
+                RequstObj obj = null;
+                foreach (RequstObj item in Requstlist)
+                {
+                    if (item.m_id == msgID)
+                    {
+                        obj = item;
+                        break;
+                    }
+                }
+                if (obj != null)
+                {
+                    m_RequstListDic[Key] = new Queue<RequstObj>(Requstlist.Where(item => item != obj));
+                    Protocol.FreeProtocol(obj.m_pro);
+                }
             }
         }
 

@@ -59,6 +59,8 @@ public class ServerStandInTests
 		string settings = Path.Combine(Path.GetTempPath(), "ServerSettings-" + Guid.NewGuid() + ".json");
 		File.WriteAllText(settings, "{\"host\":\"127.0.0.1\",\"loginPort\":" + login + ",\"gatePort\":" + gate + ",\"httpPort\":" + http + "}");
 		using StandIn.Server server = StandIn.Server.Start(settings, Path.GetTempPath());
+		// No request left queued by an earlier test.
+		Lobby.NewGame();
 		NoLuaIds.Clear();
 		SocketMgr sockets = Singleton<SocketMgr>.GetInstance();
 		sockets.Init();
@@ -92,6 +94,32 @@ public class ServerStandInTests
 		gamesvr.CliSubmitBattleResultReq result = new gamesvr.CliSubmitBattleResultReq { info = new common.BattleResultInfo { total_score = 200, kill_count = 3 } };
 		sockets.Request("GateServer", result, 1502, ack.user_id);
 		Await(1502);
+
+		// A request made while the gate is gone waits for the resend, whatever is sent after the reconnect.
+		sockets.DisconnectSocket(Singleton<ServerMgr>.GetInstance().GetServerInfo("GateServer"));
+		m_got.Clear();
+		sockets.Request("GateServer", new gamesvr.CliStartBattleReq(), 1501, ack.user_id);
+		Connect("GateServer", ack.gate_ip, (int)ack.gate_port);
+		sockets.Request("GateServer", result, 1502, ack.user_id);
+		Await(1502);
+		Assert.False(m_got.ContainsKey(1501));
+		sockets.DoReSend();
+		Await(1501);
+
+		// A socket connected again after a close, with a receive still pending, reads the new connection.
+		var again = new GameSocket();
+		Assert.True(again.ConnectByIP("GateServer", ack.gate_ip, (int)ack.gate_port));
+		Thread.Sleep(100);
+		again.Close();
+		Assert.True(again.ConnectByIP("GateServer", ack.gate_ip, (int)ack.gate_port));
+		m_got.Clear();
+		sockets.Request("GateServer", new common.NullReq(), 1004, ack.user_id);
+		Await(1004);
+
+		// A connect that is refused leaves no socket behind.
+		var refused = new GameSocket();
+		Assert.False(refused.ConnectByIP("LoginServer", "127.0.0.1", FreePort()));
+		Assert.False(refused.IsConnect());
 		sockets.DisconnectAll();
 	}
 }
