@@ -129,7 +129,7 @@ public class AngerComponet : MonoBehaviour
             if (role != null)
             {
                 PacObjInfo mainInfo = role.GetComponent<PacObjInfo>();
-                if (mainInfo != null)
+                if (mainInfo != null && info != null)
                 {
                     int mainAttack = mainInfo.GetInfo<int>(PacObjInfo.ATTACK);
                     mainAttack += CharManager.GetAtkPlusByScore(mainInfo.GetInfo<int>(PacObjInfo.SCORE));

@@ -126,6 +126,10 @@ public class AnimationComponent : MonoBehaviour
             return;
         }
         PacObjInfo info = this.GetComponent<PacObjInfo>();
+        if (info == null)
+        {
+            return;
+        }
         
         Animation anim = info.GetInfo<Animation>(PacObjInfo.U3DANIM);
         
@@ -177,11 +181,16 @@ public class AnimationComponent : MonoBehaviour
                 if (m_dirAnimation.Contains(stateAnimation))
                 {
                     // A direction change always restarts the clip, whatever the transition table
-                    // says.
+                    // says; the state and the clip to wait for are kept as below.
                     if (!direType.Equals(m_lastDir))
                     {
                         anim.Play(animName);
                         m_lastDir = direType;
+                        m_lastAnimState = stateAnimation;
+                        if (m_needWaitEndList.Contains(stateAnimation))
+                        {
+                            m_needWaitEndAnim = animName;
+                        }
                     }
                     else
                     {

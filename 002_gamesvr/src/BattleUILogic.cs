@@ -364,8 +364,12 @@ public class BattleUILogic : UIMessage
             m_lastPreDire.transform.position = new Vector3(1000, 1000, 1000);
         }
         var mainRole = SingletonComponent<CharManager>.GetInstance().m_mainRole;
+        // No hint before the main role exists or after it is gone.
+        if (mainRole == null)
+        {
+            return;
+        }
 
-        // mainRole is used without a null check here, so this method needs the main role to exist.
         var info = mainRole.GetComponent<PacObjInfo>();
         if(info != null)
         {
@@ -505,10 +509,10 @@ public class BattleUILogic : UIMessage
                             m_killCombo.text = "X" + cou.ToString();
                         }
 
-                        // A combo of 1 shows no effect. Combos past the array length reuse the
-                        // last effect and sound 4.
+                        // A combo of 1 or less shows no effect. Combos past the array length reuse
+                        // the last effect and sound 4.
                         int index = cou - 1;
-                        if (index == 0)
+                        if (index <= 0)
                         {
                             return;
                         }

@@ -228,15 +228,22 @@ public class BeanManager : Singleton<BeanManager>
 
             for (int t = 0; t < count; t++)
             {
+                // No free position is left to draw from: the scatter ends.
+                if (totalCount <= minPosIndex)
+                {
+                    return;
+                }
                 // Swap-remove sampling: listPosition remaps a picked slot to the current last
-                // slot, so each free position is used at most once without shuffling the array.
-                int r = UnityEngine.Random.Range(minPosIndex, totalCount - 1);
+                // slot (or to what that slot was remapped to), so each free position is used at
+                // most once without shuffling the array.
+                int r = UnityEngine.Random.Range(minPosIndex, totalCount);
                 int vr;
                 if (!listPosition.TryGetValue(r, out vr))
                 {
                     vr = r;
                 }
-                listPosition[r] = totalCount - 1;
+                int last;
+                listPosition[r] = listPosition.TryGetValue(totalCount - 1, out last) ? last : totalCount - 1;
                 totalCount--;
 
                 GameObject bean = CreateBean(id, origPositions[vr]);

@@ -14,10 +14,9 @@ class BeanMoveComponet : MonoBehaviour {
 	float totalDis;
 	public void MoveToTarget(Pacman.Position targetPosition, ulong sid, int beanType,float speed = 10 )
 	{
-		System.Random rd = new System.Random();
 		// The speed argument is ignored; each bean gets a random speed from 20 to 39 world units
-		// per second.
-		m_speed = rd.Next(20,40);
+		// per second, from the engine's generator, so beans launched together differ.
+		m_speed = Random.Range(20,40);
         m_targetPosition = targetPosition;
 		m_targetVec = MapManager.Instance.PositionToVector(targetPosition);
 		m_SID = sid;

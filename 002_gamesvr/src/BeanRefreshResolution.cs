@@ -141,10 +141,16 @@ public class BeanRefreshResolution {
             int beanCount = bri.m_beanCount[i];
             for(int j = 0; j < beanCount; j ++)
             {
+                // No slot is left to draw from: the refresh ends.
+                if (totalCount <= star)
+                {
+                    return;
+                }
                 System.Random rd = new System.Random();
-                // This is a partial Fisher-Yates draw: the chosen slot is remapped to the last
-                // unused index, so no cell is picked twice.
-                int ran = Random.Range(star, totalCount - 1);
+                // This is a partial Fisher-Yates draw over the slots from star to the last unused
+                // one: the chosen slot is remapped to the last unused index, so no cell is picked
+                // twice.
+                int ran = Random.Range(star, totalCount);
                 int realRan;
                 if(!dic.TryGetValue(ran, out realRan))
                 {

@@ -75,7 +75,7 @@ public class BhCheckBigBeanNode : BhBaseNode
             float distancHero = p.magnitude;
             float distanceSelf = (self.transform.position - itemPos).magnitude;
             if (distancHero <= info.GetInfo<float>(GetName(LIMIT), 0f) &&
-                distanceSelf - distancHero < info.GetInfo<float>(GetName(DELTA), 0f))
+                distancHero - distanceSelf < info.GetInfo<float>(GetName(DELTA), 0f))
             {
                 return false;
             }

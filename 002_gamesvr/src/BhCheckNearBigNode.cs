@@ -115,7 +115,7 @@ public class BhCheckNearBigNode : BhBaseNode
             // The push grows as (range/d)^2 along the offset. With range 4, a threat 2 tiles away
             // pushes 4 times as hard as one at the range edge.
             ratio = range / distance.magnitude;
-            sum += distance * ratio * ratio;
+            sum += distance.normalized * ratio * ratio;
         }
 
         if (sum.magnitude < 0.000001f)

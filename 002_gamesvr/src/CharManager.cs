@@ -432,12 +432,16 @@ public class CharManager : SingletonComponent<CharManager>
 						{
 								return 1;
 						}
-						// Equal scores put the higher ID first.
+						// Equal scores put the higher ID first; the same ID is the same character.
 						if (component.GetInfo(PacObjInfo.ID, 0uL) > component2.GetInfo(PacObjInfo.ID, 0uL))
 						{
 								return -1;
 						}
-						return 1;
+						if (component.GetInfo(PacObjInfo.ID, 0uL) < component2.GetInfo(PacObjInfo.ID, 0uL))
+						{
+								return 1;
+						}
+						return 0;
 				}
 				return 0;
 		}
@@ -466,7 +470,11 @@ public class CharManager : SingletonComponent<CharManager>
 						{
 								return -1;
 						}
-						return 1;
+						if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+						{
+								return 1;
+						}
+						return 0;
 				}
 				return 0;
 		}
@@ -495,7 +503,11 @@ public class CharManager : SingletonComponent<CharManager>
 						{
 								return -1;
 						}
-						return 1;
+						if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+						{
+								return 1;
+						}
+						return 0;
 				}
 				return 0;
 		}
@@ -524,7 +536,11 @@ public class CharManager : SingletonComponent<CharManager>
 						{
 								return -1;
 						}
-						return 1;
+						if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+						{
+								return 1;
+						}
+						return 0;
 				}
 				return 0;
 		}
@@ -572,7 +588,11 @@ public class CharManager : SingletonComponent<CharManager>
 				{
 						return -1;
 				}
-				return 1;
+				if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+				{
+						return 1;
+				}
+				return 0;
 		}
 		
 		public List<GameObject> GetCharDeadRank()
@@ -599,7 +619,11 @@ public class CharManager : SingletonComponent<CharManager>
 						{
 								return -1;
 						}
-						return 1;
+						if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+						{
+								return 1;
+						}
+						return 0;
 				}
 				return 0;
 		}

@@ -316,6 +316,10 @@ public class DeadComponent : MonoBehaviour
         int index = 0;
         foreach (KeyValuePair<int, int> kvp in releases_beanid) {
             for (int i = 0; i < kvp.Value; ++i) {
+                // Fewer free cells were found than beans to release: the rest are not dropped.
+                if (index >= findcount) {
+                    return;
+                }
                 // IMPORTANT !!, find the nearest and reuse it
                 Position checkpos = alreadypos[index];
                 int itemscount = mapmanager.m_pacmanState.GetItems(checkpos.X, checkpos.Y, 1,

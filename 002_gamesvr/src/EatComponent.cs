@@ -88,9 +88,10 @@ public class EatComponent : MonoBehaviour
             // A target with no ATTACK value defaults to int.MaxValue and can never be eaten.
             int eatenAttact = ebinfo.GetInfo<int>(PacObjInfo.ATTACK, int.MaxValue);
 
-            // angry level
+            // angry level; none for a target that can never be eaten, whose value would wrap
             int scoreeat = ebinfo.GetInfo<int>(PacObjInfo.SCORE, 0);
-            eatenAttact += CharManager.GetAtkPlusByScore(scoreeat);
+            if (eatenAttact != int.MaxValue)
+                eatenAttact += CharManager.GetAtkPlusByScore(scoreeat);
 
             // if the eaten is in free distance
             float dis = (checkobj.transform.position - pos1).magnitude;

@@ -227,9 +227,9 @@ public class GameModeManager : SingletonComponent<GameModeManager>
             info.TotalScore = objInfo.GetInfo<int>(PacObjInfo.SCORETOTAL);
             info.FinalRank = i + 1;
             info.KillPersonNum = objInfo.GetInfo<int>(PacObjInfo.KILLCOUNT);
-            // Every player gets the same value: the round's remaining or elapsed time, not each
+            // Every player gets the same value: the seconds since the round started, not each
             // player's own survival.
-            info.SurvivalTime = (int)SingletonComponent<GameModeManager>.GetInstance().GetLeftTime();
+            info.SurvivalTime = (int)(Time.realtimeSinceStartup - m_StartTime);
             info.HigestLianSha = objInfo.GetInfo<int>(PacObjInfo.MAXKILLCOMBO);
             info.Legendary = objInfo.GetInfo<int>(PacObjInfo.LEGENDARYCOUNT);
             // Any kill combo of 5 or more earns the Dominate medal.

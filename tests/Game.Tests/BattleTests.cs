@@ -163,6 +163,38 @@ public class BattleTests
 			}, 5));
 			Assert.True(nearest <= step, "nearest " + nearest + " step " + step);
 
+			// A big bean nearer the AI than the weak hero is the AI's to take; one nearer the hero is given up.
+			Pacman.PacmanState state = MapManager.GetInstance().m_pacmanState;
+			foreach (var bean in Singleton<BeanManager>.GetInstance().m_dicBean.ToList())
+			{
+				state.DeleteItem(bean.Key);
+				Singleton<BeanManager>.GetInstance().RemoveBean(bean.Value);
+			}
+			int big = 0;
+			Assert.True(ConfigManager.GetConfig().widget(w => (big = w.id) != 0 && w.skillid != 0));
+			hero.GetComponent<PacObjInfo>().SetInfo(PacObjInfo.ATTACK, 100);
+			Place(a, 5, 17);
+			Place(hero, 9, 17);
+			info.SetInfo("bigbean.possibility", 1f);
+			info.SetInfo("bigbean.range", 8);
+			info.SetInfo("bigbean.limit", 5f);
+			info.SetInfo("bigbean.delta", 0.5f);
+			foreach (int x in new[] { 6, 8 })
+			{
+				GameObject bigBean = Singleton<BeanManager>.GetInstance().CreateBean(big, new Pacman.Position(x, 17));
+				info.SetInfo(PacObjInfo.AISTATE, string.Empty);
+				Assert.Equal(x == 6, new BhCheckBigBeanNode("bigbean").Do(tree));
+				state.DeleteItem(bigBean.GetComponent<PacObjInfo>().GetInfo<ulong>(PacObjInfo.ID));
+				Singleton<BeanManager>.GetInstance().RemoveBean(bigBean);
+			}
+
+			// An AI with a high score that dies in a corner drops as many beans as there are cells around it, and its death goes on.
+			GameObject rich = ais[3];
+			rich.GetComponent<PacObjInfo>().SetInfo(PacObjInfo.SCORE, 30000);
+			rich.GetComponent<DeadComponent>().Damage(rich.GetComponent<PacObjInfo>().GetInfo<int>(PacObjInfo.HP), null);
+			Assert.True(rich.GetComponent<PacObjInfo>().GetInfo<bool>(PacObjInfo.DEAD));
+			Assert.NotEmpty(Singleton<BeanManager>.GetInstance().m_dicBean);
+
 			// Twenty refreshes over twenty cells, each placing seventeen beans: never two on a cell.
 			var cells = Enumerable.Range(1, 18).Select(x => new Pacman.Position(x, 17)).Concat(new[] { new Pacman.Position(1, 16), new Pacman.Position(18, 16) }).ToArray();
 			var refresh = new BeanRefreshResolution.BeanRefreshInfo { m_beanIDList = new List<int> { 1001 }, m_beanCount = new List<int> { 17 } };
@@ -177,6 +209,14 @@ public class BattleTests
 				foreach (GameObject bean in beans.m_dicBean.Where(kv => !before.Contains(kv.Key)).Select(kv => kv.Value).ToList())
 					beans.RemoveBean(bean);
 			}
+			// A second kind once the cells are used up places nothing more.
+			var known = new HashSet<ulong>(beans.m_dicBean.Keys);
+			refresh.m_beanIDList.Add(1001);
+			refresh.m_beanCount.Add(17);
+			new BeanRefreshResolution().CreateRandomBean(cells, cells.Length, refresh);
+			var all = beans.m_dicBean.Where(kv => !known.Contains(kv.Key)).Select(kv => kv.Value.transform.position).ToList();
+			Assert.Equal(17, all.Count);
+			Assert.Equal(17, all.Distinct().Count());
 		}
 		finally
 		{

@@ -35,8 +35,9 @@ public class RoundEndTests
 			Assert.False(ObjType.GetRootByTypeID(EObjType.ePlayer).activeSelf);
 			int rank = hero.GetInfo<int>(PacObjInfo.FINALRANK);
 			Assert.Contains("result mode BT_LIMIT_MODE finish score " + hero.GetInfo<int>(PacObjInfo.SCORE) + " total score 5 rank " + rank + " kills 0", log);
-			// The hero died most: the death medal (the fifth), and its three deaths.
+			// The hero died most: the death medal (the fifth), and its three deaths; it was alive the round's 120 s.
 			Assert.Contains(" deaths 3 ", log);
+			Assert.Matches(" alive 12[01] ", log);
 			Assert.Matches("medals [01]{4}1 -> coins 0", log);
 
 			Assert.Equal(chars.m_charsList.Count, GameObject.Find(Results + "BalanceScrollView/ViewPort/Grid").transform.childCount - 1);
