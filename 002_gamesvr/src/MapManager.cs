@@ -129,9 +129,8 @@ public class MapManager : Singleton<MapManager> {
     /// </summary>
     public bool CanUsePosition(int X,int Y)
     {
-        // This overload needs a weight of exactly 0, while the Position overload accepts anything
-        // except NOWALK.
-        if(m_pacmanState.GetWeight(X,Y)==0)
+        // Like the Position overload, anything except NOWALK is usable.
+        if(m_pacmanState.GetWeight(X,Y)!=NOWALK)
         {
             return true;
         }

@@ -41,21 +41,20 @@ public class MapMeshSingle : IClearable {
         // it; keep each case's order when editing.
         switch( Type )
         {
-            // The top face gets a downward normal and the left face a rightward one, pointing
-            // inward.
+            // Each normal points to the side that the corner order faces.
             case MESH_TYPE.MESH_TYPE_TOP:
                 corners[0] = StartPos + Vector3.up*Height + Vector3.left*Width/2 + Vector3.back * Length/2;
                 corners[1] = StartPos + Vector3.up*Height + Vector3.left*Width/2 + Vector3.forward * Length/2;
                 corners[2] = StartPos + Vector3.up*Height + Vector3.right*Width/2 + Vector3.forward * Length/2;
                 corners[3] = StartPos + Vector3.up*Height + Vector3.right*Width/2 + Vector3.back * Length/2;
-                normal = Vector3.down;
+                normal = Vector3.up;
                 break;
             case MESH_TYPE.MESH_TYPE_BOTTOM:
                 corners[0] = StartPos + Vector3.left*Width/2 + Vector3.back * Length/2;
                 corners[1] = StartPos + Vector3.right*Width/2 + Vector3.back * Length/2;
                 corners[2] = StartPos + Vector3.right*Width/2 + Vector3.forward * Length/2;
                 corners[3] = StartPos + Vector3.left*Width/2 + Vector3.forward * Length/2;
-                normal = Vector3.up;
+                normal = Vector3.down;
                 break;
             case MESH_TYPE.MESH_TYPE_LEFT:
                 corners[0] = StartPos + Vector3.left*Width/2 + Vector3.forward * Length/2;
@@ -64,14 +63,14 @@ public class MapMeshSingle : IClearable {
                 corners[1] = corners[0] + Vector3.up*Height;
                 corners[2] = corners[1] + Vector3.back*Length;
                 corners[3] = corners[2] + Vector3.down*Height;
-                normal = Vector3.right;
+                normal = Vector3.left;
                 break;
             case MESH_TYPE.MESH_TYPE_RIGHT:
                 corners[0] = StartPos + Vector3.right*Width/2 + Vector3.forward * Length/2;
                 corners[1] = corners[0] + Vector3.back*Length;
                 corners[2] = corners[1] + Vector3.up*Height;
                 corners[3] = corners[2] + Vector3.forward*Length;
-                normal = Vector3.left;
+                normal = Vector3.right;
                 break;
             case MESH_TYPE.MESH_TYPE_FORWAR:
                 corners[0] = StartPos + Vector3.left*Width/2 + Vector3.back * Length/2;

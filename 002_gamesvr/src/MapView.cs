@@ -69,7 +69,10 @@ public class MapView : LoadComponentPromise
 
         }
 		{
-		var col= gameObject.AddComponent<BoxCollider>();
+		// A rebuild of the map resizes the collider it has.
+		var col= gameObject.GetComponent<BoxCollider>();
+		if (col == null)
+			col = gameObject.AddComponent<BoxCollider>();
 		col.center = center;
 		col.size = size;
 		// Meshes are created as each material arrives; this call does not block on them.

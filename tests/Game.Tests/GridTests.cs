@@ -81,6 +81,9 @@ public class GridTests
             ItemInfo info;
             Assert.Equal(4, state.GetItemInfo(1).Y);
             Assert.False(state.GetItemInfo(2, out info));
+            // A missing item is placed nowhere, not at the origin.
+            Assert.Equal(new Position(-1, -1), new Position(info.X, info.Y));
+            Assert.Equal(-1, state.GetItemInfo(2).X);
             Assert.Equal(MapManager.NOBEAN, state.GetWeight(1, 1));
             Assert.Equal(MapManager.NOBEAN, state.GetWeight(3, 1));
             Assert.Equal(new ulong[] { 1 }, state.GetIDs(state.GetItems(3, 3, 2, 2)));
@@ -122,12 +125,23 @@ public class GridTests
             Assert.Equal(20, state.Height);
             Assert.Equal(MapManager.NOWALK, state.GetWeight(0, 0));
             Assert.Equal(MapManager.NOBEAN, state.GetWeight(1, 1));
+            Assert.True(manager.CanUsePosition(1, 1));
+            Assert.False(manager.CanUsePosition(0, 0));
             Assert.Equal(manager.Current.heightCache_.Count(h => h == 0), state.GetNearPositions(MapManager.NOBEAN, 0, 0, 40, 400));
 
             // The tile material arrives through the resource manager's frames; the baked mesh then
             // reports the map loaded.
             Assert.True(EngineHost.RunUntil(() => { resources.Update(); return manager.m_Loaded; }, 5));
-            Assert.NotNull(manager.MapRoot.transform.GetChild(0).GetComponent<MeshFilter>().mesh);
+            Mesh mesh = manager.MapRoot.transform.GetChild(0).GetComponent<MeshFilter>().mesh;
+            Assert.NotNull(mesh);
+            // Each face's normal is on the side its triangles face.
+            for (int t = 0; t < mesh.triangles.Length; t += 3)
+            {
+                Vector3 a = mesh.vertices[mesh.triangles[t]];
+                Vector3 u = mesh.vertices[mesh.triangles[t + 1]] - a, v = mesh.vertices[mesh.triangles[t + 2]] - a;
+                Vector3 face = new Vector3(u.y * v.z - u.z * v.y, u.z * v.x - u.x * v.z, u.x * v.y - u.y * v.x);
+                Assert.True(Vector3.Dot(face, mesh.normals[mesh.triangles[t]]) > 0, "triangle " + t / 3);
+            }
         }
         finally
         {

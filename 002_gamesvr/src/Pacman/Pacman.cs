@@ -160,8 +160,9 @@ namespace Pacman
             int y = -1;
             int w = 0;
             bool b = CInterface.pm_getItemInfo(S, id, out x, out y, out w);
-            // When the lookup fails, info holds the default of ID 0 at (-1,-1).
-            info = b ? new ItemInfo(id, x, y, w) : new ItemInfo();
+            // When the lookup fails, info holds the default of ID 0 at (-1,-1); new ItemInfo() would
+            // leave the struct zeroed, at (0,0).
+            info = b ? new ItemInfo(id, x, y, w) : new ItemInfo(0);
             return b;
         }
         public ItemInfo GetItemInfo(ulong id)
@@ -170,7 +171,7 @@ namespace Pacman
             if (GetItemInfo(id, out info))
                 return info;
             else
-                return new ItemInfo();
+                return new ItemInfo(0);
         }
 
         public int GetItems(int x=0, int y=0, int w=1, int h=1)
