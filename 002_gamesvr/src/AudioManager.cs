@@ -132,6 +132,12 @@ public class AudioManager : Singleton<AudioManager>
     {
         foreach (GameObject thisGo in new List<GameObject>(m_dicAudioList.Keys))
         {
+            // A sound that AudioLoadComponent destroyed at its end is no longer tracked.
+            if (thisGo == null)
+            {
+                m_dicAudioList.Remove(thisGo);
+                continue;
+            }
             float time = m_dicAudioList[thisGo];
             if (time < s_MaxAudioTimeC)
             {
@@ -163,6 +169,9 @@ public class AudioManager : Singleton<AudioManager>
                     goList = new List<GameObject>();
                     m_dicAudioUnList.Add(thisGo.name, goList);
                 }
+                // Kept inactive for the next play of the same sound (PlayAudio reactivates it).
+                thisGo.SetActive(false);
+                goList.Add(thisGo);
             }
             m_steplg.Clear();
         }

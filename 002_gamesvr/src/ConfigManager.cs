@@ -14,11 +14,13 @@ public class ConfigManager
         if (m_instance == null) {
             lock (locker) {
                 if (m_instance == null) {
-                    m_instance = new ConfigManager();
-                    if (m_instance.Initialize() == false) {
+                    // Published only once loaded, so no other thread sees it half loaded.
+                    ConfigManager instance = new ConfigManager();
+                    if (instance.Initialize() == false) {
                         Debug.LogError("can not initialize configs!");
-                        m_instance = null;
+                        instance = null;
                     }
+                    m_instance = instance;
                 }
             }
         }

@@ -8,6 +8,10 @@ public class DependencyRef
 {
     public int m_iRef;
     public AssetBundle m_kBundle;
+    /// <summary>
+    /// Set once the load has been tried, so a bundle that failed to load (null) is not waited for.
+    /// </summary>
+    public bool m_bDone;
     public void OnDestroy()
     {
         if (null != m_kBundle)

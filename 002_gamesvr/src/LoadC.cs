@@ -235,7 +235,7 @@ public class LoadC : MonoBehaviour
 
         DependencyRef dref = null;
         // The entry is added to the dictionary before any yield, so a second request for the same
-        // bundle takes the else branch and waits on m_kBundle instead of loading it twice.
+        // bundle takes the else branch and waits on m_bDone instead of loading it twice.
         if (!m_dicDependencyRef.TryGetValue(path, out dref))
         {
             dref = new DependencyRef();
@@ -253,8 +253,8 @@ public class LoadC : MonoBehaviour
                 if (!m_dicDependencyRef.ContainsKey(dep[i]))
                 {
                     DependencyRef dr = new DependencyRef();
-                    // Null marks the dependency as still loading; other coroutines spin on this
-                    // until it is set.
+                    // The dependency is still loading until m_bDone is set; other coroutines spin
+                    // on this, and a failed load leaves the bundle null.
                     dr.m_kBundle = null;
 
                     ObjectRef depOref;
@@ -276,8 +276,8 @@ public class LoadC : MonoBehaviour
 
                             yield return 0; // 等待锁
                         }
-                        // A failed download leaves the bundle null, and any coroutine waiting on
-                        // this entry then never finishes.
+                        // A failed download leaves the bundle null; the entry goes with the unused
+                        // ones in ClearUnuseCache, after which the bundle is loaded again.
                         dr.m_kBundle = dwww.assetBundle;
                         dwww.Dispose();
                     }
@@ -286,6 +286,7 @@ public class LoadC : MonoBehaviour
 
                         dr.m_kBundle = AssetBundle.LoadFromFile(UtilityFun.LoadFromFilePath(dep[i]));
                     }
+                    dr.m_bDone = true;
                 }
                 else
                 {
@@ -296,7 +297,7 @@ public class LoadC : MonoBehaviour
                         depOref.AddDependency(dep[i], dr);
                     }
 
-                    while (null == dr.m_kBundle)
+                    while (!dr.m_bDone)
                     {
                         yield return 0; // 等待锁
                     }
@@ -325,6 +326,7 @@ public class LoadC : MonoBehaviour
             {
                 dref.m_kBundle = AssetBundle.LoadFromFile(UtilityFun.LoadFromFilePath(path));
             }
+            dref.m_bDone = true;
         }
         else
         {
@@ -334,7 +336,7 @@ public class LoadC : MonoBehaviour
                 oref.AddDependency(path, dref);
             }
 
-            while (null == dref.m_kBundle)
+            while (!dref.m_bDone)
             {
                 yield return 0; // 等待锁
             }

@@ -159,6 +159,8 @@ public class ResourceManager : Singleton<ResourceManager>
         {
             AddCallbackComp(comp, filepath, name);
             objRef.m_eLoadState = LoadState.LOADING;
+            // An asynchronous load queued for the same file is answered by this one.
+            m_dicNeedLoad.Remove(filepath);
             m_kLoad.LoadImm(filepath, type);
             m_iCurAsyCount++;
         }
@@ -267,7 +269,12 @@ public class ResourceManager : Singleton<ResourceManager>
         m_dicGameObjectRef[file].m_eLoadState = LoadState.LOADED;
         m_iCurAsyCount--;
 
-        Dictionary<LoadComponent, List<string>> dicWaitCallback = m_dicCallBack[file];
+        // Every waiting component may have unloaded it before it arrived.
+        Dictionary<LoadComponent, List<string>> dicWaitCallback;
+        if (!m_dicCallBack.TryGetValue(file, out dicWaitCallback))
+        {
+            return;
+        }
 
         foreach (LoadComponent comp in dicWaitCallback.Keys)
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -61,6 +62,51 @@ public class FrameworkTests
 		work.Init(60000, 1);
 		Assert.True(work.Update(out exit));
 		Assert.False(work.Update(out exit));
+	}
+
+	// The resource manager answers each load once, to whoever still waits for it, and reports a
+	// file whose bundle fails to load rather than waiting for it.
+	[Fact]
+	public void TheResourceManagerAnswersEachLoadOnce()
+	{
+		Lobby.NewGame();
+		ResourceManager resources = Singleton<ResourceManager>.GetInstance();
+		resources.Init();
+		try
+		{
+			LoadComponent waiting = new GameObject("waiting").AddComponent<LoadComponent>();
+			LoadComponent now = new GameObject("now").AddComponent<LoadComponent>();
+			LoadComponent gone = new GameObject("gone").AddComponent<LoadComponent>();
+			LoadComponent first = new GameObject("first").AddComponent<LoadComponent>();
+			LoadComponent second = new GameObject("second").AddComponent<LoadComponent>();
+			string log = Lobby.Logged(() =>
+			{
+				// An asynchronous load, then an immediate one of the same file before the next update.
+				waiting.Load("AudioPrefab/kill.prefab");
+				now.LoadImm("AudioPrefab/kill.prefab");
+				// An asynchronous load given up before it arrives.
+				gone.Load("AudioPrefab/death.prefab");
+				resources.Update();
+				gone.Unload();
+				// Two sprites of a folder whose bundle is not there.
+				first.Load<Sprite>("Missing/a.png");
+				second.Load<Sprite>("Missing/b.png");
+				Assert.True(EngineHost.RunUntil(() =>
+				{
+					resources.Update();
+					return resources.m_dicGameObjectRef.Values.All(r => r.m_eLoadState == LoadState.LOADED);
+				}, 5));
+				EngineHost.Frame();
+			});
+			Assert.Equal(0, resources.m_iCurAsyCount);
+			Assert.DoesNotContain("Exception", log);
+			Assert.NotNull(now.transform.Find("default"));
+			Assert.NotNull(waiting.transform.Find("default"));
+		}
+		finally
+		{
+			EngineHost.Reset();
+		}
 	}
 
 	[Fact]
