@@ -131,6 +131,14 @@ public class ApkDownLoad : SingletonComponent<ApkDownLoad>
             }
 
 
+            // A server that ignores the range answers with the whole file: it is written from the
+            // start.
+            if (fe > 0 && response.StatusCode != HttpStatusCode.PartialContent)
+            {
+                fs.SetLength(0);
+                fe = 0;
+            }
+
             stream = response.GetResponseStream();//获取请求的流
             long totalLength = 0;
             long totalRead = 0;
@@ -148,9 +156,16 @@ public class ApkDownLoad : SingletonComponent<ApkDownLoad>
                 m_rate = (float)totalRead / (float)totalLength;
             }
         }
+        catch (WebException ex) when (ex.Response is HttpWebResponse && ((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.RequestedRangeNotSatisfiable)
+        {
+            // The range starts at the end of the file: an earlier download finished it.
+            ex.Response.Close();
+        }
         catch (Exception ex)
         {
+            // The download is not done: its partial file is kept for the next try.
             Debug.LogError("Download Error:" + ex.Message);
+            return;
         }
         finally
         {
@@ -173,6 +188,8 @@ public class ApkDownLoad : SingletonComponent<ApkDownLoad>
                 response.Close();
                 response = null;
             }
+            // A later request may download again.
+            m_bDown = false;
         }
         m_rate = 2;
     }

@@ -78,9 +78,10 @@ public class HTTPRequester
 				}
 				else
 				{
+					// Another success status: its own code, with no body read.
 					if (Info.CallbackFunc != null)
 					{
-						Info.CallbackFunc(200 ,string.Empty, Info.CallParam);
+						Info.CallbackFunc((int)Response.StatusCode ,string.Empty, Info.CallParam);
 					}
 				}
 			}

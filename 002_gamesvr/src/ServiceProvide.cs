@@ -114,6 +114,8 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 	}
 	public void WaitVerification(){
 		Debug.Log ("WaitVerification:deviceuuid:"+baseInfo.deviceuuid);
+		// Each verification has its own tries.
+		Count = 0;
 		SendServerJsonPost sendpost = new SendServerJsonPost ();
 		ServerJsonPost post = new ServerJsonPost ();
 		post.appvers = baseInfo.appvers;
@@ -153,7 +155,7 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 			yield return new WaitForEndOfFrame();
 			www.Dispose();
 			if (Count < 4) {
-				www = new WWW (baseInfo.phpVersion, System.Text.Encoding.UTF8.GetBytes (json));
+				www = new WWW (baseInfo.phpVersion, System.Text.Encoding.UTF8.GetBytes (UrlEncode (json)));
 				this.StartCoroutine (WaitForRequestServer (www, json));
 			} else {
 				BaseVersionManager.GetInstance ().VersionInterface.DisConnection ();

@@ -13,6 +13,8 @@ public class ShareManager:Singleton<ShareManager>
 	public string Uid = "1234";
 	public virtual GameObject GetSharePicture(string file, UnityEngine.Events.UnityAction<string,string> cb)
 	{
+		// Set first: a picture already loaded is shot at once, with this callback.
+		this.OnCompleteShot = cb;
 		if (null == this.m_Obj) {
 			this.m_Obj = new GameObject ();
 			ShareLoadComponent m_ShareComp = this.m_Obj.AddComponent<ShareLoadComponent> ();
@@ -23,7 +25,6 @@ public class ShareManager:Singleton<ShareManager>
 				m_LoadComp.ShareLoaded ();
 			}
 		}
-		this.OnCompleteShot = cb;
 		return this.m_Obj;
 	}
 	

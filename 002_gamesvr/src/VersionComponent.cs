@@ -347,6 +347,8 @@ public class VersionComponent : MonoBehaviour
                 HttpWebResponse res = (HttpWebResponse)req.GetResponse();
                 this.m_hotUpdateResSize[url] = res.ContentLength;
                 allLength += res.ContentLength;
+                // Closed, so its connection is free for the next request to the same host.
+                res.Close();
             }
         }
 

@@ -155,4 +155,30 @@ public class VersionUpdateTests
 			EngineHost.Reset();
 		}
 	}
+
+	[Fact]
+	public void AFullPackageDownloadCutOffByTheServerIsNotHandedToTheInstall()
+	{
+		string partial = ApkUpdateComponent.s_path + "/bean-arena-2.0.0.apk";
+		File.Delete(partial);
+		StandIn.Server server = Serve(Served("full-update"));
+		try
+		{
+			Start(NewPersistent());
+			Assert.True(EngineHost.RunUntil(() => GameMain.GetInstance().GetComponent<ApkUpdateComponent>() != null, 20));
+			InstallCall install = new InstallCall();
+			SingletonComponent<ServiceProvide>.GetInstance().baseInfo = install;
+			server.Dispose();
+			server = null;
+			Assert.True(EngineHost.Click("UI_Root/lenggengxin/bg/Image/Button (1)"));
+			EngineHost.Run(3);
+			Assert.Null(install.file);
+		}
+		finally
+		{
+			server?.Dispose();
+			File.Delete(partial);
+			EngineHost.Reset();
+		}
+	}
 }
