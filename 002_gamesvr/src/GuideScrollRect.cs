@@ -71,6 +71,8 @@ public class GuideScrollRect : MonoBehaviour,
 				}
 			}
 			targetHorizontalPosition = pageArray[index1];
+			// The back stops start from the same page.
+			index2 = backArray.Length - 1 - index1;
 			// Reaching the last page shows the enter button and hides the tip.
 			if (pageArray [index1] == pageArray [pageArray.Length - 1]) {
 				getInButton.gameObject.SetActive (true);

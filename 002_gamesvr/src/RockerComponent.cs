@@ -40,8 +40,8 @@ public class RockerComponent : BaseMoveControl
             if(Input.GetMouseButtonDown(0))
             {
                 // The press point becomes the joystick centre, converted from screen space through
-                // the UI camera.
-                RectTransformUtility.ScreenPointToLocalPointInRectangle(m_rokerRoot.GetComponent<RectTransform>(), Input.mousePosition, UIManager.GetInstance().m_uiCamera, out m_centerPos);
+                // the UI camera into the space of the root's parent, where its position lies.
+                RectTransformUtility.ScreenPointToLocalPointInRectangle(m_rokerRoot.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, UIManager.GetInstance().m_uiCamera, out m_centerPos);
                 m_rokerRoot.transform.localPosition = m_centerPos;
                 m_startController = true;
                 m_rokerRoot.SetActive(true);
@@ -80,7 +80,7 @@ public class RockerComponent : BaseMoveControl
                 Touch currTouch = Input.GetTouch(0);
                 if (currTouch.phase == TouchPhase.Began)
                 {//刚触摸屏幕
-                    RectTransformUtility.ScreenPointToLocalPointInRectangle(m_rokerRoot.GetComponent<RectTransform>(), Input.GetTouch(0).position, UIManager.GetInstance().m_uiCamera, out m_centerPos);
+                    RectTransformUtility.ScreenPointToLocalPointInRectangle(m_rokerRoot.transform.parent.GetComponent<RectTransform>(), Input.GetTouch(0).position, UIManager.GetInstance().m_uiCamera, out m_centerPos);
                     m_rokerRoot.transform.localPosition = m_centerPos;
                     m_startController = true;
                     m_rokerRoot.SetActive(true);
@@ -97,7 +97,8 @@ public class RockerComponent : BaseMoveControl
                     SetRokerPosition(pos);
                     SetWantDir(pos);
                 }
-                if (Input.GetTouch(0).phase == TouchPhase.Ended)
+                // A touch that the system cancels ends the same way.
+                if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
                 {
                     m_rokerRoot.transform.localPosition = m_origVec;
                     m_roker.transform.localPosition = Vector3.zero;

@@ -36,7 +36,8 @@ public class SlidingControl : BaseMoveControl
         if (Input.touchCount > 0)
         {
             //单点触摸处理
-            if(!EventSystem.current.IsPointerOverGameObject())
+            // A touch is checked by its finger id; without one only the mouse pointer is.
+            if(!EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
             {
                 Touch touch = Input.GetTouch(0);
                 if (touch.phase == TouchPhase.Began)

@@ -14,7 +14,8 @@ public class UI_CenterOnChild : UI_ComponentBase,
 
     public UI_Grid Grid;
 
-    private float m_CurrentMoved;
+    // -1 until a drag ends: no eased move before then.
+    private float m_CurrentMoved = -1;
     private ScrollRect m_ScrollRect;
     private Vector3 m_SourcePosition;
     private Vector3 m_TargetPosition;
@@ -114,6 +115,8 @@ public class UI_CenterOnChild : UI_ComponentBase,
 
         //去到下一项
         CurrentIndex = nextIndex;
+        //派发触发更改事件
+        InvokeEvent(EUIEvent.OnCenterChange, CurrentIndex);
     }
 
     #endregion

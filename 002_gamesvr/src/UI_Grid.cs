@@ -53,9 +53,9 @@ public class UI_ParabolaGrid : UI_ComponentBase
         // zero; the loop then yields items at t=0 and t=1 only.
         var perimeter = 1f / Mathf.Max(1, DisplayItemCount - 1);
         var i = 0;
-        // Float accumulation can leave t a hair above 1 at the last step, so the final visible
-        // item may be dropped for some counts.
-        for (var t = 0f; t <= 1; t += perimeter)
+        // Float accumulation can leave t a hair above 1 at the last step, so the bound has half a
+        // step to spare.
+        for (var t = 0f; t <= 1 + perimeter / 2; t += perimeter)
         {
             var item = GenerateItem(t, i++);
             m_ChildList.Add(item);
@@ -186,17 +186,19 @@ public class UI_ParabolaGrid : UI_ComponentBase
             lerp += Time.deltaTime;
             // The clamp makes lerp reach exactly 1, which the completion check below depends on.
             lerp = Mathf.Clamp01(lerp);
-            for (var index = 0; index < m_ChildList.Count; index++)
+            // A copy is walked, so an item that MoveInvisibleItem moves within m_ChildList is
+            // neither skipped nor moved twice in one frame.
+            var items = m_ChildList.ToArray();
+            for (var index = 0; index < items.Length; index++)
             {
-                var gridItem = m_ChildList[index];
+                var gridItem = items[index];
                 var t = Mathf.Lerp(gridItem.StartLerp, gridItem.EndLerp, Mathf.Sin(Mathf.Lerp(0f, Mathf.PI/2, lerp)));
                 var position = BezierCurve(SartPoint, EndPoint, CenterPoint, t);
                 gridItem.gameObject.transform.position = position;
                 gridItem.CurrentLerp = t;
 
-                // This can remove and reinsert the item at index within m_ChildList while the loop
-                // is still running over that list.
-                MoveInvisibleItem(gridItem, index);
+                // This can remove the item from its place in m_ChildList and reinsert it at an end.
+                MoveInvisibleItem(gridItem, m_ChildList.IndexOf(gridItem));
             }
             // The completion step runs only once lerp is clamped to 1. It clears m_MoveFunction so
             // Update stops calling the closure and clicks are accepted again.

@@ -17,7 +17,7 @@ public class UnitTexture : UI_ComponentBase, IBeginDragHandler, IEndDragHandler,
     public void OnBeginDrag(PointerEventData eventData)
     {
         m_MoveDistance = Vector2.zero;
-        rotate = false;
+        rotate = true;
     }
 
     public void OnDrag(PointerEventData eventData)
@@ -29,13 +29,12 @@ public class UnitTexture : UI_ComponentBase, IBeginDragHandler, IEndDragHandler,
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        rotate = true;
+        rotate = false;
     }
 
 
     /// <summary>
-    /// Idle spin runs only while rotate is false, that is after a drag has begun and before it
-    /// ends.
+    /// Idle spin runs only while rotate is false, that is while no drag is under way.
     /// </summary>
     void Update()
     {

@@ -54,6 +54,8 @@ namespace UnityEngine.EventSystems
 
         /// <summary>Whether the pointer is over a UI raycast target.</summary>
         public bool IsPointerOverGameObject() => Pointer.Hits(Input.mousePosition).Count > 0;
+        /// <summary>The same for a touch's finger id: the one pointer is mouse and touch 0 alike.</summary>
+        public bool IsPointerOverGameObject(int pointerId) => IsPointerOverGameObject();
 
         /// <summary>Active raycast-target Graphics whose screen rect holds the position, top-most first.</summary>
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)

@@ -106,6 +106,9 @@ Root
       :UI_ComponentBase
   Grid
     :UI_Grid Prefab=@Templates/Item ItemWidth=100 ItemHeight=50 Padding=10 PerLineItemCount=2
+  Arc
+    :RectTransform
+    :UI_ParabolaGrid Prefab=@Templates/Item DisplayItemCount=11
 ");
 			UI_Grid grid = root.transform.Find("Grid").GetComponent<UI_Grid>();
 			var data = new List<int> { 1, 2, 3, 4, 5 };
@@ -120,6 +123,113 @@ Root
 			grid.GridAlignment = GridAlignment.Vertical;
 			grid.SetData(data);
 			Assert.Equal(new Vector2(320, 110), grid.RectTransform.sizeDelta);
+
+			// An arc of 11 shown items (steps of a tenth, not exact in float) has them all, and a hidden one past each end.
+			UI_ParabolaGrid arc = root.transform.Find("Arc").GetComponent<UI_ParabolaGrid>();
+			arc.SetData(data);
+			Assert.Equal(13, arc.transform.childCount);
+		}
+		finally
+		{
+			EngineHost.Reset();
+		}
+	}
+
+	[Fact]
+	public void ADynamicCheckGroupKeepsTheClickedRowCheckedWhenItsRowsAreRenderedAgain()
+	{
+		EngineHost.Reset();
+		try
+		{
+			GameObject root = Load(@"
+Root
+  :RectTransform
+  Templates inactive
+    Row
+      :UI_ViewCheck
+  Clip
+    :RectTransform sizeDelta=100,200
+    Rows
+      :RectTransform anchorMin=0,1 anchorMax=0,1
+      :UI_ViewDynamicCheckGroup Prefab=@Templates/Row ItemWidth=100 ItemHeight=100 PerLineItemCount=1
+");
+			Transform rows = root.transform.Find("Clip/Rows");
+			rows.GetComponent<UI_ViewDynamicCheckGroup>().SetData(new List<int> { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 });
+			System.Func<int, string> state = index =>
+			{
+				foreach (Transform t in rows)
+					if (t.GetComponent<UI_RecycleGridItem>().Index == index)
+						return t.GetComponent<UI_ViewCheck>().Controller.CurrentControlInfo.Name;
+				return null;
+			};
+			foreach (Transform t in rows)
+				t.name = "Row" + t.GetComponent<UI_RecycleGridItem>().Index;
+
+			Assert.True(EngineHost.Click("Root/Clip/Rows/Row1"));
+			Assert.Equal("OnUnCheck", state(0));
+			Assert.Equal("OnCheck", state(1));
+
+			// Scrolled down by one and a half rows: rows 1 to 3 are rendered again.
+			((RectTransform)rows).anchoredPosition = new Vector2(0, 150);
+			EngineHost.Frame();
+			Assert.Equal("OnCheck", state(1));
+			Assert.Equal("OnUnCheck", state(2));
+		}
+		finally
+		{
+			EngineHost.Reset();
+		}
+	}
+
+	// A centre-on-child pager leaves its grid where it is until a drag; the guide steps one page
+	// forward a drag, and one back.
+	[Fact]
+	public void ThePagersStayPutUntilADragThenStepOnePageEitherWay()
+	{
+		EngineHost.Reset();
+		try
+		{
+			GameObject root = Load(@"
+Root
+  :RectTransform
+  :Canvas
+  Pager
+    :RectTransform sizeDelta=300,100
+    :ScrollRect
+    Centre
+      :RectTransform sizeDelta=300,100
+      :UI_CenterOnChild Grid=@Pager/Centre/Cards
+      Cards
+        :RectTransform anchoredPosition=-40,0
+        :UI_Grid Prefab=@Templates/Card ItemWidth=100 ItemHeight=100 Padding=20 GridAlignment=Vertical
+  Guide
+    :RectTransform sizeDelta=300,200
+    :ScrollRect content=@Guide/Pages vertical=false
+    :GuideScrollRect getInButton=@Guide/Enter tip=@Guide/Tip
+    Pages
+      :RectTransform sizeDelta=1200,200
+    Enter inactive
+      :Text text=""Enter""
+    Tip
+      :Text text=""Swipe to read on""
+  Templates inactive
+    Card
+      :Text
+      :UI_ComponentBase
+");
+			Transform cards = root.transform.Find("Pager/Centre/Cards");
+			cards.GetComponent<UI_Grid>().SetData(new List<int> { 1, 2, 3 });
+			EngineHost.Run(0.5f);
+			Assert.Equal(-40f, cards.localPosition.x);
+
+			ScrollRect guide = root.transform.Find("Guide").GetComponent<ScrollRect>();
+			Assert.True(EngineHost.Drag("Root/Guide", -150, 0));
+			EngineHost.Run(2f);
+			Assert.Equal(0.33f, guide.horizontalNormalizedPosition, 2);
+			Assert.True(EngineHost.Drag("Root/Guide", 150, 0));
+			EngineHost.Run(2f);
+			Assert.Equal(0f, guide.horizontalNormalizedPosition, 2);
+			Assert.False(root.transform.Find("Guide/Enter").gameObject.activeSelf);
 		}
 		finally
 		{

@@ -37,6 +37,15 @@ namespace UI
             }
         }
 
+        void OnDestroy()
+        {
+            // The controller may outlive this state; it stops calling it.
+            if (Controller != null)
+            {
+                Controller.OnChange.Remove(HandleControllerChanged);
+            }
+        }
+
         void HandleControllerChanged(GameObject arg1, UI_EventContext arg2)
         {
             if (Controller == null)

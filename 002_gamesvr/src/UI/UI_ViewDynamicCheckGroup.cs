@@ -60,6 +60,8 @@ namespace UI
                 }
 
                 m_CurrentSelectedItem = uiCheck;
+                // Kept for the renders that follow, as items are recycled.
+                SelectedIndex = arg1.GetComponent<UI_RecycleGridItem>().Index;
             }
         }
     }
