@@ -138,7 +138,8 @@ public class AIMoveComponent : MonoBehaviour
 
                     offset.Normalize();
 
-                    transform.position = transform.position + offset * deltaDis;
+                    // The step stops at the centre rather than passing it.
+                    transform.position = transform.position + offset * Mathf.Min(deltaDis, Vector3.Distance(transform.position, targetPos));
 
                     if (deltaDis * deltaDis > sqrLen)
                     {
