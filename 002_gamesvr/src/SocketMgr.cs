@@ -280,15 +280,7 @@ public class SocketMgr : Singleton<SocketMgr>
             {
                 // Returns the oldest request with this id to the pool; a request queued unsent
                 // ahead of it keeps its place for the resend.
-                RequstObj obj = null;
-                foreach (RequstObj item in Requstlist)
-                {
-                    if (item.m_id == msgID)
-                    {
-                        obj = item;
-                        break;
-                    }
-                }
+                RequstObj obj = Requstlist.FirstOrDefault(item => item.m_id == msgID);
                 if (obj != null)
                 {
                     m_RequstListDic[Key] = new Queue<RequstObj>(Requstlist.Where(item => item != obj));
