@@ -160,6 +160,7 @@ public class VersionUpdateTests
 	public void AFullPackageDownloadCutOffByTheServerIsNotHandedToTheInstall()
 	{
 		string partial = ApkUpdateComponent.s_path + "/bean-arena-2.0.0.apk";
+		Directory.CreateDirectory(ApkUpdateComponent.s_path);
 		File.Delete(partial);
 		StandIn.Server server = Serve(Served("full-update"));
 		try
