@@ -19,7 +19,7 @@ using loginsvr;
 
 namespace StandIn
 {
-	/// <summary>Host and ports of 002_gamesvr/Assets/ServerSettings.json, the file the game reads too.</summary>
+	/// <summary>Host and ports of Assets/ServerSettings.json, the file the game reads too.</summary>
 	public class Settings
 	{
 		public string host { get; set; }
@@ -78,7 +78,7 @@ namespace StandIn
 		public static void Main(string[] args)
 		{
 			string root = FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppContext.BaseDirectory) ?? ".";
-			string settings = Path.Combine(root, "002_gamesvr", "Assets", "ServerSettings.json");
+			string settings = Path.Combine(root, "Assets", "ServerSettings.json");
 			string files = Path.Combine(root, "stubs", "Server", "files");
 			int map = 1001, ai = 1;
 			for (int i = 0; i + 1 < args.Length; i += 2)
@@ -102,7 +102,7 @@ namespace StandIn
 		static string FindRoot(string dir)
 		{
 			for (; dir != null; dir = Path.GetDirectoryName(dir))
-				if (File.Exists(Path.Combine(dir, "002_gamesvr", "Assets", "ServerSettings.json")))
+				if (File.Exists(Path.Combine(dir, "Assets", "ServerSettings.json")))
 					return dir;
 			return null;
 		}

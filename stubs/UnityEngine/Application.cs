@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         static string s_dataPath, s_persistentDataPath;
 
-        /// <summary>Default: &lt;repo root&gt;/002_gamesvr/Assets, found from the current directory or the program's folder.</summary>
+        /// <summary>Default: &lt;repo root&gt;/Assets, found from the current directory or the program's folder.</summary>
         public static string dataPath => s_dataPath ??= FindDataPath();
         public static string streamingAssetsPath => dataPath + "/StreamingAssets";
         /// <summary>Default: a folder under the system temp dir.</summary>
@@ -50,10 +50,10 @@ namespace UnityEngine
             foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
                 for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
                 {
-                    string p = Path.Combine(d.FullName, "002_gamesvr", "Assets");
+                    string p = Path.Combine(d.FullName, "Assets");
                     if (Directory.Exists(p)) return p.Replace('\\', '/');
                 }
-            return Path.Combine(Directory.GetCurrentDirectory(), "002_gamesvr", "Assets").Replace('\\', '/');
+            return Path.Combine(Directory.GetCurrentDirectory(), "Assets").Replace('\\', '/');
         }
     }
 }

@@ -13,7 +13,7 @@ public class GridTests
         while (!File.Exists(Path.Combine(dir.FullName, "Game.sln")))
             dir = dir.Parent;
         return Map.Load(File.ReadAllText(Path.Combine(dir.FullName,
-            "002_gamesvr/Assets/StreamingAssets/bytes_1001_bytes.bundle/assets/res/bytes/1001.bytes")));
+            "Assets/StreamingAssets/bytes_1001_bytes.bundle/assets/res/bytes/1001.bytes")));
     }
 
     [Fact]

@@ -10,7 +10,7 @@ public class VersionUpdateTests
 {
 	static string Served(string folder)
 	{
-		return Path.GetFullPath(Application.dataPath + "/../../stubs/Server/" + folder);
+		return Path.GetFullPath(Application.dataPath + "/../stubs/Server/" + folder);
 	}
 
 	static string NewPersistent()
