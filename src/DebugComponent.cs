@@ -3,10 +3,6 @@ using UnityEngine;
 public class DebugComponent : MonoBehaviour
 {
 	public static string s_LogText="Log:";
-	// Other names the code logs under; all write the one text shown.
-	public static string recordText { get { return s_LogText; } set { s_LogText = value; } }
-	public static string a { get { return s_LogText; } set { s_LogText = value; } }
-	public static string s_LogStr { get { return s_LogText; } set { s_LogText = value; } }
 	protected void Start()
 	{
 	

@@ -46,7 +46,7 @@ public class PacManMelleVikIOSInfo : BaseInfo
 	/// </summary>
 	public override void InitChannelSDK()
 	{
-		DebugComponent.s_LogStr += "InitChannelSDK";
+		DebugComponent.s_LogText += "InitChannelSDK";
 		LoginIOS();
 	}
 	

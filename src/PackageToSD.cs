@@ -35,7 +35,7 @@ public class PackageToSD : MonoBehaviour
                 yield return www;
                 if (www.error != null)
                 {
-                    DebugComponent.a += "\n" + i + "----" + FromPath + "bbb";
+                    DebugComponent.s_LogText += "\n" + i + "----" + FromPath + "bbb";
                     www.Dispose();
                 }
                 else
@@ -52,16 +52,16 @@ public class PackageToSD : MonoBehaviour
                     {
                         if (!www.bytes.Length.Equals(0))
                         {
-                            DebugComponent.a += "\n" + i + "----" + FromPath + "aaa";
+                            DebugComponent.s_LogText += "\n" + i + "----" + FromPath + "aaa";
                         }
                         else
                         {
-                            DebugComponent.a += "\n" + i + "----" + FromPath + "cccc";
+                            DebugComponent.s_LogText += "\n" + i + "----" + FromPath + "cccc";
                         }
                     }
                     else
                     {
-                        DebugComponent.a += "\n" + i + "----" + FromPath + "cccc";
+                        DebugComponent.s_LogText += "\n" + i + "----" + FromPath + "cccc";
                     }
                     www.Dispose();
                 }

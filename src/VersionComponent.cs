@@ -55,7 +55,7 @@ public class VersionComponent : MonoBehaviour
         m_serverVersion = sVersion;
         m_tmpVersionPath = UtilityFun.GetReadWriteFolder() + "/TmpVersion.txt";
 
-        DebugComponent.recordText += "\nserverVersion:" + sVersion;
+        DebugComponent.s_LogText += "\nserverVersion:" + sVersion;
 
         LoadLocalVersion();
         int ret = CompareVersion();
@@ -80,7 +80,7 @@ public class VersionComponent : MonoBehaviour
     VersionType CompareVersionUpdate()
     {
         int ret = CompareVersion();
-        DebugComponent.recordText += "\n ret:" + ret;
+        DebugComponent.s_LogText += "\n ret:" + ret;
         if (ret < 0)
         {
             return VersionType.BigUpdate;
@@ -96,7 +96,7 @@ public class VersionComponent : MonoBehaviour
     void LoadLocalVersion()
     {
         m_LocalVersionPath = UtilityFun.GetReadWriteFolder() + "/Version.txt";
-        DebugComponent.recordText += "\nm_LocalVersionPath" + m_LocalVersionPath;
+        DebugComponent.s_LogText += "\nm_LocalVersionPath" + m_LocalVersionPath;
         int localWriteVersion = 0;
         string sWriteVersion = string.Empty;
         if(File.Exists(m_LocalVersionPath))
@@ -105,7 +105,7 @@ public class VersionComponent : MonoBehaviour
             sWriteVersion = reader.ReadLine();
             localWriteVersion = int.Parse(sWriteVersion.Replace(".", string.Empty));
             reader.Close();
-            DebugComponent.recordText += "\nVersion From Write Path:" + sWriteVersion;
+            DebugComponent.s_LogText += "\nVersion From Write Path:" + sWriteVersion;
         }
 
         string platform = "pc";
@@ -123,7 +123,7 @@ public class VersionComponent : MonoBehaviour
             if (ret > 0) {
                 m_localVersion = sWriteVersion;
             } else if (ret < 0) {
-                DebugComponent.recordText += "Delete Dir";
+                DebugComponent.s_LogText += "Delete Dir";
                 Directory.Delete( UtilityFun.GetReadWriteFolder(), true );
                 UtilityFun.CreatCache();
             }
@@ -132,7 +132,7 @@ public class VersionComponent : MonoBehaviour
 		StreamWriter writer = new StreamWriter(m_LocalVersionPath);
         writer.Write(m_localVersion);
         writer.Close();
-        DebugComponent.recordText += "\nVersion From Bundle:" + m_localVersion;
+        DebugComponent.s_LogText += "\nVersion From Bundle:" + m_localVersion;
     }
 
     void LoadBreakPointList()
@@ -143,7 +143,7 @@ public class VersionComponent : MonoBehaviour
             FileInfo info = new FileInfo(filePath);
             if (info.Length != 0)
             {
-                DebugComponent.recordText += "\nLoad Remaind Resourcs.................";
+                DebugComponent.s_LogText += "\nLoad Remaind Resourcs.................";
                 StreamReader reader = new StreamReader(filePath);
 
                 string line;
@@ -221,7 +221,7 @@ public class VersionComponent : MonoBehaviour
         }
 
         string str = www.text;
-        DebugComponent.recordText += "\n----:" + str + "...." + www.error;
+        DebugComponent.s_LogText += "\n----:" + str + "...." + www.error;
         if (null == www.error)
         {
             string[] hotUpdateList = str.Split('@');
