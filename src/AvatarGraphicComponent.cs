@@ -73,7 +73,7 @@ public class AvatarGraphicComponent : GraphicComponent
 
                 if (gameObject == CharManager.GetInstance().m_mainRole)
                 {
-                    UIMessage.SendMsg(1003, string.Empty);
+                    UIMessage.SendMsg(MessageDef.ChangeTransTime, string.Empty);
                 }
             }
 

@@ -521,13 +521,12 @@ public class BattleUILogic : UIMessage
                             m_killEffect[index].SetActive(true);
                             StartCoroutine(HideGameObjCoroutine(2.0f, m_killEffect[index]));
                             var audio = ConfigManager.GetConfig().sound(m_killSounds[index]);
-                            // The kill sound is played with a duration argument of 100000.
-                            Singleton<AudioManager>.GetInstance().PlayAudio(audio.name, 100000.0f);
+                            Singleton<AudioManager>.GetInstance().PlayAudio(audio.name, AudioManager.s_MaxAudioTime);
                         }
                         else
                         {
                             var audio = ConfigManager.GetConfig().sound(m_killSounds[4]);
-                            Singleton<AudioManager>.GetInstance().PlayAudio(audio.name, 100000.0f);
+                            Singleton<AudioManager>.GetInstance().PlayAudio(audio.name, AudioManager.s_MaxAudioTime);
                             m_killEffect[m_killEffect.Length - 1].SetActive(true);
                             StartCoroutine(HideGameObjCoroutine(2.0f, m_killEffect[m_killEffect.Length - 1]));
                         }
@@ -555,7 +554,7 @@ public class BattleUILogic : UIMessage
                     CharManager.m_bGetFirstBlood = true;
                     contents = killorName + "抢先吃到了第一口美食！";
                     var audio = ConfigManager.GetConfig().sound(m_killSounds[0]);
-                    Singleton<AudioManager>.GetInstance().PlayAudio(audio.name, 100000.0f);
+                    Singleton<AudioManager>.GetInstance().PlayAudio(audio.name, AudioManager.s_MaxAudioTime);
                 }
                 else if (comboTimes == 2)
                 {
@@ -689,7 +688,7 @@ public class BattleUILogic : UIMessage
     private void OnClickConfirm(GameObject go)
     {
         SendServerMsg();
-        PacManUtil.Lua_ChangeToState(3);
+        PacManUtil.Lua_ChangeToState((int)EGameState.eLobbyState);
     }
 
     private void SendServerMsg()

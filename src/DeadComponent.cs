@@ -96,10 +96,10 @@ public class DeadComponent : MonoBehaviour
 
                 CameraComponent.shakeCamera(0.05f);
 
-                UIMessage.SendMsg(1002, string.Empty);
+                UIMessage.SendMsg(MessageDef.HeroDead, string.Empty);
                 
                 Pro.soundConfig sound = ConfigManager.GetConfig().sound(10006);
-                Singleton<AudioManager>.GetInstance().PlayAudio(sound.name, 100000.0f);
+                Singleton<AudioManager>.GetInstance().PlayAudio(sound.name, AudioManager.s_MaxAudioTime);
             }
             else {
                 // Non-hero characters are expected to carry an AIComponent; without one this
@@ -151,7 +151,7 @@ public class DeadComponent : MonoBehaviour
                         energyrate *= widgetcfg.energy;
                         eaterinfo.SetInfo<float>(PacObjInfo.EATNQPLUS, energyrate + eaterinfo.GetInfo<float>(PacObjInfo.EATNQPLUS, 0));
 
-                        UIMessage.SendMsg(1003, string.Empty);
+                        UIMessage.SendMsg(MessageDef.ChangeTransTime, string.Empty);
                     }
 
                     // Only heroes eating beans get the score-based growth factor added to their
@@ -175,7 +175,7 @@ public class DeadComponent : MonoBehaviour
 
                 string info = eatername + "," + name + "," + killcombo.ToString();
 
-                UIMessage.SendMsg(1001, info);
+                UIMessage.SendMsg(MessageDef.KillNotify, info);
 
                 // The victim's combo is sent in the kill message first and then reset, so the UI
                 // shows the streak that just ended.
@@ -191,7 +191,7 @@ public class DeadComponent : MonoBehaviour
                 deadinfo.SetInfo<float>(PacObjInfo.DEADNQPLUS, deadinfo.GetInfo<float>(PacObjInfo.DEADNQPLUS, 0) + anger);
 
                 if (ObjType.IsHero(id)) {
-                    UIMessage.SendMsg(1003, string.Empty);
+                    UIMessage.SendMsg(MessageDef.ChangeTransTime, string.Empty);
                 }
             }
 
@@ -220,7 +220,7 @@ public class DeadComponent : MonoBehaviour
         }
 
         if (null != eaterinfo && ObjType.IsHero(eaterinfo.GetInfo<ulong>(PacObjInfo.ID, 0))) {
-            UIMessage.SendMsg(1003, string.Empty);
+            UIMessage.SendMsg(MessageDef.ChangeTransTime, string.Empty);
         }
     }
 

@@ -172,11 +172,11 @@ public class EatComponent : MonoBehaviour
                             //UI and music and screenshake
                             if (ObjType.IsHero(charinfo.GetInfo<ulong>(PacObjInfo.ID, 0)))
                             {
-                                UIMessage.SendMsg(1000, string.Empty);
-                                UIMessage.SendMsg(1004, killcount.ToString());
+                                UIMessage.SendMsg(MessageDef.KillCombo, string.Empty);
+                                UIMessage.SendMsg(MessageDef.HeroKill, killcount.ToString());
 
                                 Pro.soundConfig sound = ConfigManager.GetConfig().sound(10005);
-                                Singleton<AudioManager>.GetInstance().PlayAudio(sound.name, 100000.0f);
+                                Singleton<AudioManager>.GetInstance().PlayAudio(sound.name, AudioManager.s_MaxAudioTime);
 
                                 CameraComponent.shakeCamera(0.05f);
                             }

@@ -97,11 +97,11 @@ public class GameModeManager : SingletonComponent<GameModeManager>
     {
         // The handler is registered before the request goes out so the reply under command 1003
         // has somewhere to land.
-        Singleton<MsgMgr>.GetInstance().RegMsgCall(1003, GetRemoteMsg);
+        Singleton<MsgMgr>.GetInstance().RegMsgCall((int)CS_CMD_ID.CLIENT_STATISTIC_REQUEST, GetRemoteMsg);
         CliStatisticForClientReq req = new CliStatisticForClientReq();
         req.stype = STATISTIC_TYPE.ST_STICK_TYPE;
         req.value = (uint)Singleton<UIManager>.GetInstance().m_controlType;
-        Singleton<SocketMgr>.GetInstance().Request<CliStatisticForClientReq>("GateServer", req, (ushort)1003, m_iUserID);
+        Singleton<SocketMgr>.GetInstance().Request<CliStatisticForClientReq>("GateServer", req, (ushort)CS_CMD_ID.CLIENT_STATISTIC_REQUEST, m_iUserID);
     }
 
     private void GetRemoteMsg(int command, uint nErrCode, MemoryStream buf)
@@ -272,7 +272,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
     {
         // The 1502 reply goes to SendMsg, which opens the results screen, so the screen appears
         // only after the server answers.
-        Singleton<MsgMgr>.GetInstance().RegMsgCall(1502, SendMsg);
+        Singleton<MsgMgr>.GetInstance().RegMsgCall((int)gamesvr_message_cmd.cli_submit_battle_result_cmd, SendMsg);
         //发协议
         GameObject mainRole = SingletonComponent<CharManager>.GetInstance().m_mainRole;
         if (mainRole != null)
@@ -304,7 +304,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
             battleInfo.medal4 = (UInt32)info.Gourmand;
             battleInfo.medal5 = (UInt32)info.Delicacy;
             req.info = battleInfo;
-            Singleton<SocketMgr>.GetInstance().Request<CliSubmitBattleResultReq>("GateServer", req, (ushort)1502, m_iUserID);
+            Singleton<SocketMgr>.GetInstance().Request<CliSubmitBattleResultReq>("GateServer", req, (ushort)gamesvr_message_cmd.cli_submit_battle_result_cmd, m_iUserID);
         }
     }
 
@@ -457,7 +457,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
 
     protected void ReturnBtn()
     {
-        PacManUtil.Lua_ChangeToState(3);
+        PacManUtil.Lua_ChangeToState((int)EGameState.eLobbyState);
     }
 
     protected void PlayAgainBtn()

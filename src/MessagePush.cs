@@ -24,7 +24,7 @@ public class MessagePush : MonoBehaviour
         // Runs only on resume (paused is false), not when the game is paused.
         if (!paused)
         {
-            Singleton<AudioManager>.GetInstance().PlayAudio(ConfigManager.GetConfig().sound(10002).name, 100000);
+            Singleton<AudioManager>.GetInstance().PlayAudio(ConfigManager.GetConfig().sound(10002).name, AudioManager.s_MaxAudioTime);
         }
     }
 

@@ -14,10 +14,10 @@ public class ProjectMain:GameMain
         base.InitNet();
 
         // Message IDs added here are never re-sent by the socket layer.
-        SocketMgr.s_NoReSendMsg.Add((ushort)1004);
-        SocketMgr.s_NoReSendMsg.Add((ushort)40001);
-        SocketMgr.s_NoReSendMsg.Add((ushort)50001);
-        SocketMgr.s_NoReSendMsg.Add((ushort)1001);
+        SocketMgr.s_NoReSendMsg.Add((ushort)gamesvr.gamesvr_message_cmd.cli_keep_alive_cmd);
+        SocketMgr.s_NoReSendMsg.Add((ushort)loginsvr.loginsvr_message_cmd.login_player_login_cmd);
+        SocketMgr.s_NoReSendMsg.Add((ushort)gatesvr.gatesvr_message_cmd.gate_player_register_cmd);
+        SocketMgr.s_NoReSendMsg.Add((ushort)gamesvr.gamesvr_message_cmd.cli_login_cmd);
     }
 	
 	// Use this for initialization
@@ -150,11 +150,11 @@ public class ProjectMain:GameMain
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                // On Android, Escape during play sends UI message 1005. In any other state it does
+                // On Android, Escape during play sends UI message ReturnLobby. In any other state it does
                 // nothing here.
                 if (Singleton<StateManager>.GetInstance().GetCurState().m_iKey == EGameState.ePlayState)
                 {
-                    UIMessage.SendMsg(1005, string.Empty);//游戏中Esc按键
+                    UIMessage.SendMsg(MessageDef.ReturnLobby, string.Empty);//游戏中Esc按键
                 }
             }
         }
