@@ -68,7 +68,7 @@ public class HTTPRequester
 							string ResultStr = MyStreamReader.ReadToEnd();
 							if (Info.CallbackFunc != null)
 							{
-								Info.CallbackFunc(200,ResultStr, Info.CallParam);
+								Info.CallbackFunc((int)HttpStatusCode.OK,ResultStr, Info.CallParam);
 							}
 							MyStreamReader.Close();
 							StreamObj.Close();

@@ -198,7 +198,7 @@ answer(START_BATTLE, 'start battle', function(buf)
 	gameMode.m_iAIId = ack.ai_type
 	gameMode.m_iUserID = PacManUserId
 	gameMode.m_HeroName = luanet.import_type('CharManager').HeroName
-	GameMain.GetInstance().m_IsOnline = gameMode.m_GameModeTID == 3
+	GameMain.GetInstance().m_IsOnline = gameMode.m_GameModeTID == MODE_TID.BT_ONLINE_MODE
 	PacManUtil.Lua_ChangeToState(PLAY)
 end)
 
