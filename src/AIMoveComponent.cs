@@ -64,11 +64,11 @@ public class AIMoveComponent : MonoBehaviour
         if (curPosition >= effPosition)
         {
             roleInfo.SetInfo(PacObjInfo.AISTATE, string.Empty);
-            string rec = roleInfo.GetInfo(PacObjInfo.ANIMATIONRECTION, CharManager.Down);
+            string animDir = roleInfo.GetInfo(PacObjInfo.ANIMATIONRECTION, CharManager.Down);
 
-            string conState = roleInfo.GetInfo(PacObjInfo.ANIMATIONSTATE, CharManager.Run);
+            string animState = roleInfo.GetInfo(PacObjInfo.ANIMATIONSTATE, CharManager.Run);
 
-            if (conState == CharManager.Idle)
+            if (animState == CharManager.Idle)
             {
                 return;
             }
@@ -77,19 +77,19 @@ public class AIMoveComponent : MonoBehaviour
             {
                 Pacman.Position moveTarget = curPos;
 
-                if (rec == CharManager.Right)
+                if (animDir == CharManager.Right)
                 {
                     moveTarget.X += 1;
                 }
-                else if (rec == CharManager.Left)
+                else if (animDir == CharManager.Left)
                 {
                     moveTarget.X -= 1;
                 }
-                else if (rec == CharManager.Down)
+                else if (animDir == CharManager.Down)
                 {
                     moveTarget.Y += 1;
                 }
-                else if (rec == CharManager.Up)
+                else if (animDir == CharManager.Up)
                 {
                     moveTarget.Y -= 1;
                 }
@@ -174,24 +174,24 @@ public class AIMoveComponent : MonoBehaviour
 
             // The difference in cells picks the facing, with horizontal checked first, so a
             // diagonal gap shows as left or right.
-            Pacman.Position img = targetPos - curPos;
+            Pacman.Position delta = targetPos - curPos;
 
-            if (img.X > 0)
+            if (delta.X > 0)
             {
                 roleInfo.SetInfo(PacObjInfo.ANIMATIONRECTION, CharManager.Right);
                 roleInfo.SetInfo(PacObjInfo.ANIMATIONSTATE, CharManager.Run);
             }
-            else if (img.X < 0)
+            else if (delta.X < 0)
             {
                 roleInfo.SetInfo(PacObjInfo.ANIMATIONRECTION, CharManager.Left);
                 roleInfo.SetInfo(PacObjInfo.ANIMATIONSTATE, CharManager.Run);
             }
-            else if (img.Y > 0)
+            else if (delta.Y > 0)
             {
                 roleInfo.SetInfo(PacObjInfo.ANIMATIONRECTION, CharManager.Down);
                 roleInfo.SetInfo(PacObjInfo.ANIMATIONSTATE, CharManager.Run);
             }
-            else if (img.Y < 0)
+            else if (delta.Y < 0)
             {
                 roleInfo.SetInfo(PacObjInfo.ANIMATIONRECTION, CharManager.Up);
                 roleInfo.SetInfo(PacObjInfo.ANIMATIONSTATE, CharManager.Run);

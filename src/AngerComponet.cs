@@ -133,11 +133,11 @@ public class AngerComponet : MonoBehaviour
                 {
                     int mainAttack = mainInfo.GetInfo<int>(PacObjInfo.ATTACK);
                     mainAttack += CharManager.GetAtkPlusByScore(mainInfo.GetInfo<int>(PacObjInfo.SCORE));
-                    int dict = info.GetInfo<int>(PacObjInfo.ATTACK);
-                    dict += CharManager.GetAtkPlusByScore(info.GetInfo<int>(PacObjInfo.SCORE));
+                    int attack = info.GetInfo<int>(PacObjInfo.ATTACK);
+                    attack += CharManager.GetAtkPlusByScore(info.GetInfo<int>(PacObjInfo.SCORE));
                     // Colour compares attack plus score bonus against the main role's: red if
                     // stronger, blue if equal, green if weaker.
-                    if (dict > mainAttack)
+                    if (attack > mainAttack)
                     {
                         m_nick.color = Color.red;
                         if (effect != null)
@@ -145,7 +145,7 @@ public class AngerComponet : MonoBehaviour
                             effect.SetRangeEffectColor(m_nick.color);
                         }
                     }
-                    else if (dict == mainAttack)
+                    else if (attack == mainAttack)
                     {
                         m_nick.color = new Color(0, 198.0f / 255, 1.0f);
                         if (effect != null)

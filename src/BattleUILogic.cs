@@ -15,7 +15,7 @@ using common;
 public class BattleUILogic : UIMessage
 {
     #region UI
-    [SerializeField] UnityEngine.GameObject[] m_rankObjs;
+    [SerializeField] GameObject[] m_rankObjs;
     [SerializeField] Text m_countDown;
     [SerializeField] GameObject m_mainRoleDead;
     [SerializeField] GameObject[] m_preDirection;
@@ -49,7 +49,7 @@ public class BattleUILogic : UIMessage
     [SerializeField] Text m_Textlevel;
     [SerializeField] Text m_SkillTime;
     //attribute
-    private List<Text[]> m_tex = new List<Text[]>();
+    private List<Text[]> m_rankTexts = new List<Text[]>();
     private Vector3[] m_defaultDirPos;
     private GameObject m_lastPreDire;
     private Vector3 m_origVec;
@@ -102,8 +102,7 @@ public class BattleUILogic : UIMessage
         //数据初始化
         for (int i = 0; i < m_rankObjs.Length; i++)
         {
-            var l = m_rankObjs[i].GetComponentsInChildren<Text>();
-            m_tex.Add(l);
+            m_rankTexts.Add(m_rankObjs[i].GetComponentsInChildren<Text>());
         }
 
         int icount = 0;
@@ -130,9 +129,9 @@ public class BattleUILogic : UIMessage
 
         Clear();
 
-        if (m_tex.Count > 0)
+        if (m_rankTexts.Count > 0)
         {
-            foreach (var item in m_tex)
+            foreach (var item in m_rankTexts)
             {
                 for (int i = 0; i < item.Length; ++i)
                 {
@@ -175,17 +174,17 @@ public class BattleUILogic : UIMessage
             {
                 // If the hero is outside the top ten, the loop keeps going until it reaches the
                 // hero's position.
-                m_tex[10][0].text = (i + 1).ToString();
-                m_tex[10][1].text = info.GetInfo<string>(PacObjInfo.NAME, "2");
-                m_tex[10][2].text = info.GetInfo<int>(PacObjInfo.SCORE, 0).ToString();
+                m_rankTexts[10][0].text = (i + 1).ToString();
+                m_rankTexts[10][1].text = info.GetInfo<string>(PacObjInfo.NAME, "2");
+                m_rankTexts[10][2].text = info.GetInfo<int>(PacObjInfo.SCORE, 0).ToString();
                 bHideFirstAll = true;
             }
 
             if (i < 10 && info != null)
             {
-                m_tex[i][0].text = (i + 1).ToString();
-                m_tex[i][1].text = info.GetInfo<string>(PacObjInfo.NAME, "2");
-                m_tex[i][2].text = info.GetInfo<int>(PacObjInfo.SCORE, 0).ToString();
+                m_rankTexts[i][0].text = (i + 1).ToString();
+                m_rankTexts[i][1].text = info.GetInfo<string>(PacObjInfo.NAME, "2");
+                m_rankTexts[i][2].text = info.GetInfo<int>(PacObjInfo.SCORE, 0).ToString();
             }
             else if (bHideFirstAll)
             {
@@ -259,17 +258,17 @@ public class BattleUILogic : UIMessage
         // Formatted as mm:ss with zero padding. For example, 125 seconds becomes "02:05".
         int iTime = (int)SingletonComponent<GameModeManager>.GetInstance().GetLeftTime();
         string sMin, sSecond;
-        sMin = ((int)iTime / 60).ToString();
-        if (((int)iTime / 60) < 10)
+        sMin = (iTime / 60).ToString();
+        if ((iTime / 60) < 10)
         {
-            sMin = ("0" + sMin);
+            sMin = "0" + sMin;
         }
         sSecond = (iTime % 60).ToString();
         if (iTime % 60 < 10)
         {
-            sSecond = ("0" + sSecond);
+            sSecond = "0" + sSecond;
         }
-        m_countDown.text = (sMin + ":" + sSecond);
+        m_countDown.text = sMin + ":" + sSecond;
     }
     
     void StrengthenTime()
@@ -496,8 +495,8 @@ public class BattleUILogic : UIMessage
                     var objInfo = mainRoleChar.GetComponent<PacObjInfo>();
                     if (objInfo != null)
                     {
-                        int cou = objInfo.GetInfo<int>(PacObjInfo.KILLCOMBO, 0);
-                        if (cou > 1)
+                        int combo = objInfo.GetInfo<int>(PacObjInfo.KILLCOMBO, 0);
+                        if (combo > 1)
                         {
                             if (!m_killComboAnim.gameObject.activeSelf)
                             {
@@ -506,12 +505,12 @@ public class BattleUILogic : UIMessage
            
                             m_killComboAnim.Play("lianji");
                             StartCoroutine(HideGameObjCoroutine(2.0f, m_killComboAnim.gameObject));
-                            m_killCombo.text = "X" + cou.ToString();
+                            m_killCombo.text = "X" + combo.ToString();
                         }
 
                         // A combo of 1 or less shows no effect. Combos past the array length reuse
                         // the last effect and sound 4.
-                        int index = cou - 1;
+                        int index = combo - 1;
                         if (index <= 0)
                         {
                             return;
@@ -614,7 +613,6 @@ public class BattleUILogic : UIMessage
             var graphic = mainRoleChar.GetComponent<AvatarGraphicComponent>();
             if (objInfo != null)
             {
-                float fscore = (float)objInfo.GetInfo<int>(PacObjInfo.SCORE, 0);
                 float transTime = AvatarGraphicComponent.GetTransTime(objInfo);
                 // The white marker shows the power-up time the current score would give, on the
                 // same 500-unit, 20-second scale as the live bar.
@@ -672,12 +670,12 @@ public class BattleUILogic : UIMessage
         {
             return;
         }
-        var tex = tf.GetComponent<Text>();
-        if (tex == null)
+        var tipText = tf.GetComponent<Text>();
+        if (tipText == null)
         {
             return;
         }
-        tex.text = "分数过低，无法释放技能";
+        tipText.text = "分数过低，无法释放技能";
     }
 
     private void OnClickReturnLobby(GameObject go)
@@ -735,11 +733,11 @@ public class BattleUILogic : UIMessage
             {
                 int score = info.GetInfo<int>(PacObjInfo.SCORE, 0);
                 info.SetInfo<int>(PacObjInfo.SCORE, (int)(score * 0.8f));
-                DeadComponent ds = mainRole.GetComponent<DeadComponent>();
-                if (ds != null)
+                DeadComponent deadComponent = mainRole.GetComponent<DeadComponent>();
+                if (deadComponent != null)
                 {
-                    ds.CreateBean(info, (int)(score * 0.2f), false);
-                    ds.StartStun();
+                    deadComponent.CreateBean(info, (int)(score * 0.2f), false);
+                    deadComponent.StartStun();
                 }
 
                 CameraComponent.shakeCamera(0.02f);
@@ -757,8 +755,8 @@ public class BattleUILogic : UIMessage
         PacObjInfo info = mainRole.GetComponent<PacObjInfo>();
         if (info != null)
         {
-            ControllerMoveCompnent ds = mainRole.GetComponent<ControllerMoveCompnent>();
-            if (ds != null && !ds.m_bIsIdle)
+            ControllerMoveCompnent moveComponent = mainRole.GetComponent<ControllerMoveCompnent>();
+            if (moveComponent != null && !moveComponent.m_bIsIdle)
             {
                 int score = info.GetInfo<int>(PacObjInfo.SCORE, 0);
                 // While moving, each trigger drops 2 beans. The score is only reduced when it is
@@ -768,10 +766,10 @@ public class BattleUILogic : UIMessage
                     info.SetInfo<int>(PacObjInfo.SCORE, score - 2);
                 }
 
-                DeadComponent bs = mainRole.GetComponent<DeadComponent>();
-                if (bs != null)
+                DeadComponent deadComponent = mainRole.GetComponent<DeadComponent>();
+                if (deadComponent != null)
                 {
-                    bs.CreateBean(info, 2, true);
+                    deadComponent.CreateBean(info, 2, true);
                 }
             }
         }

@@ -56,9 +56,9 @@ public class BeanManager : Singleton<BeanManager>
             bean = Singleton<GameObjPool>.GetInstance().GetCanUse(EObjType.eBean, TID);
             if (bean != null)
             {
-                PacObjInfo funcBeanInfo = bean.GetComponent<PacObjInfo>();
-                funcBeanInfo.SetInfo(PacObjInfo.ID, SID);
-                SetBeanInfo(TID, funcBeanInfo);
+                PacObjInfo pooledInfo = bean.GetComponent<PacObjInfo>();
+                pooledInfo.SetInfo(PacObjInfo.ID, SID);
+                SetBeanInfo(TID, pooledInfo);
 
                 m_dicBean[SID] = bean;
                 return bean;
@@ -164,12 +164,12 @@ public class BeanManager : Singleton<BeanManager>
         // Range(1, 1000) returns 1 to 999; weights are accumulated until the scaled sum reaches
         // it, e.g. weights 0.3 and 0.7 give index 0 for draws up to 300. Returns -1 when the
         // weights sum below the draw.
-        int index = UnityEngine.Random.Range(1, 1000);
-        float temp = 0;
+        int draw = UnityEngine.Random.Range(1, 1000);
+        float cumulative = 0;
         for (int i = 0; i < m_randomPp.Length; i++)
         {
-            temp += m_randomPp[i];
-            if ((int)(temp * 1000) >= index)
+            cumulative += m_randomPp[i];
+            if ((int)(cumulative * 1000) >= draw)
                 return i;
         }
         return -1;
@@ -236,19 +236,19 @@ public class BeanManager : Singleton<BeanManager>
                 // Swap-remove sampling: listPosition remaps a picked slot to the current last
                 // slot (or to what that slot was remapped to), so each free position is used at
                 // most once without shuffling the array.
-                int r = UnityEngine.Random.Range(minPosIndex, totalCount);
-                int vr;
-                if (!listPosition.TryGetValue(r, out vr))
+                int slot = UnityEngine.Random.Range(minPosIndex, totalCount);
+                int posIndex;
+                if (!listPosition.TryGetValue(slot, out posIndex))
                 {
-                    vr = r;
+                    posIndex = slot;
                 }
                 int last;
-                listPosition[r] = listPosition.TryGetValue(totalCount - 1, out last) ? last : totalCount - 1;
+                listPosition[slot] = listPosition.TryGetValue(totalCount - 1, out last) ? last : totalCount - 1;
                 totalCount--;
 
-                GameObject bean = CreateBean(id, origPositions[vr]);
+                GameObject bean = CreateBean(id, origPositions[posIndex]);
 
-                BeanScaleComponent beanScaleComp = bean.AddComponent<BeanScaleComponent>();
+                bean.AddComponent<BeanScaleComponent>();
 
                 // Stops the current bean type once fewer than three free positions remain; the
                 // next ID still runs.
@@ -274,15 +274,15 @@ public class BeanManager : Singleton<BeanManager>
     {
         // Objects without PacObjInfo are not returned to the pool, but the dictionary is still
         // fully cleared.
-        var enEggBean = m_dicBean.GetEnumerator();
-        while (enEggBean.MoveNext())
+        var beanEnumerator = m_dicBean.GetEnumerator();
+        while (beanEnumerator.MoveNext())
         {
-            if (enEggBean.Current.Value != null)
+            if (beanEnumerator.Current.Value != null)
             {
-                PacObjInfo info = enEggBean.Current.Value.GetComponent<PacObjInfo>();
+                PacObjInfo info = beanEnumerator.Current.Value.GetComponent<PacObjInfo>();
                 if(info != null)
                 {
-                    Singleton<GameObjPool>.GetInstance().SetUnUse(EObjType.eBean, info.GetInfo(PacObjInfo.TID, 0), enEggBean.Current.Value);
+                    Singleton<GameObjPool>.GetInstance().SetUnUse(EObjType.eBean, info.GetInfo(PacObjInfo.TID, 0), beanEnumerator.Current.Value);
                 }                
             }
         }

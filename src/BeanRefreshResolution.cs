@@ -20,7 +20,7 @@ public class BeanRefreshResolution {
 
 	public List<int> m_refreshScheme;
 
-	public Dictionary<int, BeanRefreshInfo> m_breanRefereshDic = new Dictionary<int, BeanRefreshInfo>();
+	public Dictionary<int, BeanRefreshInfo> m_beanRefreshDic = new Dictionary<int, BeanRefreshInfo>();
 	public void Init()
 	{
 		// Only refresh IDs from 101 to 149 are loaded; the map's schemes must stay inside this
@@ -55,16 +55,10 @@ public class BeanRefreshResolution {
 		beanInfo.m_beanIDList = new List<int>(bfConfig.beanid);
         beanInfo.m_beanCount = new List<int>(bfConfig.probability);
 
-        int total = 0;
-        foreach(int p in beanInfo.m_beanCount)
-        {
-			total += p;
-        }
-
 		beanInfo.m_refreshTime = bfConfig.colddown;
 		beanInfo.m_refreshRadius = bfConfig.radius;
 
-		m_breanRefereshDic[refreshID] = beanInfo;
+		m_beanRefreshDic[refreshID] = beanInfo;
 	}
 
 
@@ -77,9 +71,6 @@ public class BeanRefreshResolution {
 	{
         for(int i = 0; i < m_refreshScheme.Count ; i++)
         {
-            
-            BeanRefreshInfo rBri = m_breanRefereshDic[m_refreshScheme[i]];
-
 			RefreshBean(m_refreshScheme[i]);
         }
 	}
@@ -89,7 +80,7 @@ public class BeanRefreshResolution {
 		for(int i = 0; i < m_refreshScheme.Count ; i++)
 		{
 			
-			BeanRefreshInfo rBri = m_breanRefereshDic[m_refreshScheme[i]];
+			BeanRefreshInfo rBri = m_beanRefreshDic[m_refreshScheme[i]];
 			// A new scheme starts with a last refresh time of -1, so it is due on the first
 			// update.
 			if(Time.time - rBri.m_lastRefreshTime > rBri.m_refreshTime)
@@ -101,7 +92,7 @@ public class BeanRefreshResolution {
 
     public void RefreshBean(int refreshID)
     {
-		BeanRefreshInfo bri = m_breanRefereshDic[refreshID];
+		BeanRefreshInfo bri = m_beanRefreshDic[refreshID];
 		bri.m_lastRefreshTime = Time.time;
 
         GameObject mainRole = SingletonComponent<CharManager>.Instance.m_mainRole;
@@ -113,8 +104,6 @@ public class BeanRefreshResolution {
         // Finds up to (r+1)^2 empty cells within the radius; for example, r = 8 allows 81 results.
         int nearCount = MapManager.Instance.m_pacmanState.GetNearPositions(MapManager.NOBEAN ,rolePosition.X, rolePosition.Y, bri.m_refreshRadius, (bri.m_refreshRadius+1)*(bri.m_refreshRadius + 1));
 
-        Dictionary<int,int> dicPosition = new Dictionary<int, int>();
-
          Pacman.Position[] origPosition = MapManager.Instance.m_pacmanState.GetPositions(nearCount);
 
         if(nearCount <= 0)
@@ -125,15 +114,14 @@ public class BeanRefreshResolution {
 
     public void CreateRandomBean(Pacman.Position[] origPositions, int totalCount, BeanRefreshInfo bri )
     {
-       Dictionary<int, int> dic = new Dictionary<int, int>();
-        int rTotalCount = totalCount;
+       Dictionary<int, int> remap = new Dictionary<int, int>();
 
         // The first three found positions are skipped when there are enough candidates, as long as
         // more than four cells exist.
-        int star = 3;
+        int firstSlot = 3;
         if (totalCount - 1 <= 3)
         {
-            star = 0;
+            firstSlot = 0;
         }
         for(int i = 0; i < bri.m_beanCount.Count ; i++)
         {
@@ -142,26 +130,25 @@ public class BeanRefreshResolution {
             for(int j = 0; j < beanCount; j ++)
             {
                 // No slot is left to draw from: the refresh ends.
-                if (totalCount <= star)
+                if (totalCount <= firstSlot)
                 {
                     return;
                 }
-                System.Random rd = new System.Random();
-                // This is a partial Fisher-Yates draw over the slots from star to the last unused
-                // one: the chosen slot is remapped to the last unused index, so no cell is picked
-                // twice.
-                int ran = Random.Range(star, totalCount);
-                int realRan;
-                if(!dic.TryGetValue(ran, out realRan))
+                // This is a partial Fisher-Yates draw over the slots from firstSlot to the last
+                // unused one: the chosen slot is remapped to the last unused index, so no cell is
+                // picked twice.
+                int slot = Random.Range(firstSlot, totalCount);
+                int cellIndex;
+                if(!remap.TryGetValue(slot, out cellIndex))
                 {
-                    realRan = ran;
+                    cellIndex = slot;
                 }
 
                 int last;
-                dic[ran] = dic.TryGetValue(totalCount - 1, out last) ? last : totalCount - 1;
+                remap[slot] = remap.TryGetValue(totalCount - 1, out last) ? last : totalCount - 1;
                 totalCount --;
-                GameObject bean = BeanManager.Instance.CreateBean(beanType, origPositions[realRan]);
-                BeanScaleComponent bsComponent = bean.AddComponent<BeanScaleComponent>();
+                GameObject bean = BeanManager.Instance.CreateBean(beanType, origPositions[cellIndex]);
+                bean.AddComponent<BeanScaleComponent>();
 
                 // Stops the current bean type once fewer than three free slots are left; the next
                 // types still try to spawn.

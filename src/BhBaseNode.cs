@@ -36,13 +36,13 @@ public class BhBaseNode : BhBase
         T base_bh = new T();
         
         m_listChild.Add(base_bh);
-        return (base_bh);
+        return base_bh;
     }
 
     public BhBase AddBhBase(BhBase bhbase)
     {
         m_listChild.Add(bhbase);
-        return (bhbase);
+        return bhbase;
     }
 
     public virtual bool Do(BehaviorTree tree)

@@ -71,11 +71,10 @@ public class BhCheckBigBeanNode : BhBaseNode
         // away than this AI. This check only applies while the hero's attack is below 200.
         if (heroInfo.GetInfo<int>(PacObjInfo.ATTACK, 0) < 200)
         {
-            Vector3 p = hero.transform.position - itemPos;
-            float distancHero = p.magnitude;
+            float distanceHero = (hero.transform.position - itemPos).magnitude;
             float distanceSelf = (self.transform.position - itemPos).magnitude;
-            if (distancHero <= info.GetInfo<float>(GetName(LIMIT), 0f) &&
-                distancHero - distanceSelf < info.GetInfo<float>(GetName(DELTA), 0f))
+            if (distanceHero <= info.GetInfo<float>(GetName(LIMIT), 0f) &&
+                distanceHero - distanceSelf < info.GetInfo<float>(GetName(DELTA), 0f))
             {
                 return false;
             }

@@ -95,7 +95,7 @@ public class BhCheckNearBigNode : BhBaseNode
         GameObject ob;
         PacObjInfo obInfo;
         Position obPosition;
-        Vector2 distance;
+        Vector2 offset;
         float ratio;
 
         for (count = others.Count, i = 0; i < count; i++)
@@ -111,11 +111,11 @@ public class BhCheckNearBigNode : BhBaseNode
                 return true;
             }
 
-            distance = (Vector2)(obPosition - position);
+            offset = (Vector2)(obPosition - position);
             // The push grows as (range/d)^2 along the offset. With range 4, a threat 2 tiles away
             // pushes 4 times as hard as one at the range edge.
-            ratio = range / distance.magnitude;
-            sum += distance.normalized * ratio * ratio;
+            ratio = range / offset.magnitude;
+            sum += offset.normalized * ratio * ratio;
         }
 
         if (sum.magnitude < 0.000001f)

@@ -7,10 +7,10 @@ public class BhSelNode : BhBaseNode
             BhBase bhb = m_listChild[i];
             if (bhb.Do(tree))
             {
-                return (true);
+                return true;
             }
         }
 
-        return (false);
+        return false;
     }
 }

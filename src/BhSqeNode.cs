@@ -7,10 +7,10 @@ public class BhSqeNode : BhBaseNode
             BhBase bhb = m_listChild[i];
             if (!bhb.Do(tree))
             {
-                return (false);
+                return false;
             }
         }
 
-        return (true);
+        return true;
     }
 }

@@ -102,12 +102,12 @@ public class CameraComponent : MonoBehaviour
         }
         #endregion
     }
-    public static void shakeCamera(float shakeData)
+    public static void shakeCamera(float shakeDelta)
     {
         CameraComponent.isshakeCamera = true;
         // This is a static field, so the strength applies to every CameraComponent and is reset to
         // 0.05 when a shake finishes.
-        m_shakeDelta = shakeData;
+        m_shakeDelta = shakeDelta;
     }
     public void ReSetCamera()
     {

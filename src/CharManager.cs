@@ -80,55 +80,55 @@ public class CharManager : SingletonComponent<CharManager>
 		/// </summary>
 		public GameObject CreateHero(ulong SID, int TID)
 		{
-				GameObject gameObject = null;
-				if (m_dicChar.TryGetValue(SID, out gameObject))
+				GameObject character = null;
+				if (m_dicChar.TryGetValue(SID, out character))
 				{
-						return gameObject;
+						return character;
 				}
-				gameObject = CreateChar(TID, "hero", false);
-				ControllerMoveCompnent controllerMoveCompnent = gameObject.AddComponent<ControllerMoveCompnent>();
-				AnimationComponent animationComponent = gameObject.AddComponent<AnimationComponent>();
-				AngerComponet angerComponet = gameObject.AddComponent<AngerComponet>();
-				PacObjInfo pacObjInfo = gameObject.GetComponent<PacObjInfo>();
+				character = CreateChar(TID, "hero", false);
+				character.AddComponent<ControllerMoveCompnent>();
+				character.AddComponent<AnimationComponent>();
+				character.AddComponent<AngerComponet>();
+				PacObjInfo pacObjInfo = character.GetComponent<PacObjInfo>();
 				if (pacObjInfo == null)
 				{
-						pacObjInfo = gameObject.AddComponent<PacObjInfo>();
+						pacObjInfo = character.AddComponent<PacObjInfo>();
 				}
 				SetCharInfo(TID, pacObjInfo);
 				pacObjInfo.SetInfo(PacObjInfo.ID, SID);
 				pacObjInfo.SetInfo(PacObjInfo.TID, TID);
 				pacObjInfo.SetInfo(PacObjInfo.NAME, HeroName);
-				Singleton<EffectManager>.GetInstance().PlayEffect(10001, gameObject, false);
-				m_dicChar[SID] = gameObject;
+				Singleton<EffectManager>.GetInstance().PlayEffect(10001, character, false);
+				m_dicChar[SID] = character;
 				// m_mainRole always points at the last hero created, and ClearAllCharacter resets
 				// it to null.
-				m_mainRole = gameObject;
-				return gameObject;
+				m_mainRole = character;
+				return character;
 		}
 		
 		public GameObject CreateAI(ulong SID, int TID)
 		{
-				GameObject gameObject = null;
-				if (m_dicChar.TryGetValue(SID, out gameObject))
+				GameObject character = null;
+				if (m_dicChar.TryGetValue(SID, out character))
 				{
-						return gameObject;
+						return character;
 				}
-				gameObject = CreateChar(TID, SID.ToString(), false);
-				AIComponent aiComponent = gameObject.AddComponent<AIComponent>();
-				AIMoveComponent aimoveComponent = gameObject.AddComponent<AIMoveComponent>();
-				AnimationComponent animationComponent = gameObject.AddComponent<AnimationComponent>();
-				AngerComponet angerComponet = gameObject.AddComponent<AngerComponet>();
-				PacObjInfo pacObjInfo = gameObject.GetComponent<PacObjInfo>();
+				character = CreateChar(TID, SID.ToString(), false);
+				character.AddComponent<AIComponent>();
+				character.AddComponent<AIMoveComponent>();
+				character.AddComponent<AnimationComponent>();
+				character.AddComponent<AngerComponet>();
+				PacObjInfo pacObjInfo = character.GetComponent<PacObjInfo>();
 				if (pacObjInfo == null)
 				{
-						pacObjInfo = gameObject.AddComponent<PacObjInfo>();
+						pacObjInfo = character.AddComponent<PacObjInfo>();
 				}
 				SetCharInfo(TID, pacObjInfo);
 				pacObjInfo.SetInfo(PacObjInfo.ID, SID);
 				pacObjInfo.SetInfo(PacObjInfo.TID, TID);
 				pacObjInfo.SetInfo(PacObjInfo.NAME, GetRandomName());
-				m_dicChar[SID] = gameObject;
-				return gameObject;
+				m_dicChar[SID] = character;
+				return character;
 		}
 		
 		public GameObject CreateChar(int TID, string name, bool bPreLoad = false)
@@ -139,31 +139,30 @@ public class CharManager : SingletonComponent<CharManager>
 				}
 				npcConfig npcConfig = ConfigManager.GetConfig().npc(TID);
 				string model = npcConfig.model;
-				GameObject gameObject = new GameObject();
-				gameObject.transform.parent = m_charRoot.transform;
-				gameObject.name = name;
+				GameObject character = new GameObject();
+				character.transform.parent = m_charRoot.transform;
+				character.name = name;
 				if (!bPreLoad)
 				{
-						GraphicComponent graphicComponent = gameObject.AddComponent<AvatarGraphicComponent>();
+						GraphicComponent graphicComponent = character.AddComponent<AvatarGraphicComponent>();
 						graphicComponent.LoadImm(model, typeof(GameObject), "default");
 						// The file name sits between the last '/' and the last '.', for example
 						// "Char/a/b_tex.prefab" gives "b_tex" and loads
 						// "Char/texFile/b_tex_02.jpg". A model path with no '.' after the last '/'
 						// makes Substring throw.
-						int num = model.LastIndexOf('/') + 1;
-						int num2 = model.LastIndexOf('.');
-						string text = model.Substring(num, num2 - num);
-						if (text.EndsWith("_tex"))
+						int nameStart = model.LastIndexOf('/') + 1;
+						int dotIndex = model.LastIndexOf('.');
+						string fileName = model.Substring(nameStart, dotIndex - nameStart);
+						if (fileName.EndsWith("_tex"))
 						{
-								string text2 = text + "_02.jpg";
-								graphicComponent.LoadImm("Char/texFile/" + text2, typeof(Texture), "tex");
+								graphicComponent.LoadImm("Char/texFile/" + fileName + "_02.jpg", typeof(Texture), "tex");
 						}
-						gameObject.AddComponent<EatComponent>();
-						gameObject.AddComponent<DeadComponent>();
-						gameObject.AddComponent<EffectCharComponent>();
-						gameObject.AddComponent<SkillComponet>();
+						character.AddComponent<EatComponent>();
+						character.AddComponent<DeadComponent>();
+						character.AddComponent<EffectCharComponent>();
+						character.AddComponent<SkillComponet>();
 				}
-				return gameObject;
+				return character;
 		}
 		
 		public GameObject CreateBlock(int TID, string name)
@@ -174,34 +173,33 @@ public class CharManager : SingletonComponent<CharManager>
 				}
 				npcConfig npcConfig = ConfigManager.GetConfig().npc(TID);
 				string model = npcConfig.model;
-				GameObject gameObject = new GameObject();
-				gameObject.transform.parent = m_charRoot.transform;
-				gameObject.name = name;
-				GraphicComponent graphicComponent = gameObject.AddComponent<AvatarGraphicComponent>();
+				GameObject character = new GameObject();
+				character.transform.parent = m_charRoot.transform;
+				character.name = name;
+				GraphicComponent graphicComponent = character.AddComponent<AvatarGraphicComponent>();
 				graphicComponent.Load(model, typeof(GameObject), "default");
-				int num = model.LastIndexOf('/') + 1;
-				int num2 = model.LastIndexOf('.');
-				string text = model.Substring(num, num2 - num);
-				if (text.EndsWith("_tex"))
+				int nameStart = model.LastIndexOf('/') + 1;
+				int dotIndex = model.LastIndexOf('.');
+				string fileName = model.Substring(nameStart, dotIndex - nameStart);
+				if (fileName.EndsWith("_tex"))
 				{
-						string text2 = text + "_02.jpg";
-						graphicComponent.Load("Char/texFile/" + text2, typeof(Texture), "tex");
+						graphicComponent.Load("Char/texFile/" + fileName + "_02.jpg", typeof(Texture), "tex");
 				}
-				gameObject.AddComponent<BlockComponent>();
+				character.AddComponent<BlockComponent>();
 				// Blocks take their ID from the ObjType pool, not from a caller-supplied SID, yet
 				// they share m_dicChar with heroes and AIs.
-				ulong typeCanUseID = Singleton<ObjType>.GetInstance().GetTypeCanUseID(EObjType.eBlock);
-				PacObjInfo pacObjInfo = gameObject.GetComponent<PacObjInfo>();
+				ulong blockID = Singleton<ObjType>.GetInstance().GetTypeCanUseID(EObjType.eBlock);
+				PacObjInfo pacObjInfo = character.GetComponent<PacObjInfo>();
 				if (pacObjInfo == null)
 				{
-						pacObjInfo = gameObject.AddComponent<PacObjInfo>();
+						pacObjInfo = character.AddComponent<PacObjInfo>();
 				}
 				SetCharInfo(TID, pacObjInfo);
-				pacObjInfo.SetInfo(PacObjInfo.ID, typeCanUseID);
+				pacObjInfo.SetInfo(PacObjInfo.ID, blockID);
 				pacObjInfo.SetInfo(PacObjInfo.TID, TID);
 				pacObjInfo.SetInfo(PacObjInfo.NAME, HeroName);
-				m_dicChar[typeCanUseID] = gameObject;
-				return gameObject;
+				m_dicChar[blockID] = character;
+				return character;
 		}
 		
 		public GameObject PreLoadChar(int TID, string name)
@@ -212,11 +210,11 @@ public class CharManager : SingletonComponent<CharManager>
 				}
 				npcConfig npcConfig = ConfigManager.GetConfig().npc(TID);
 				string model = npcConfig.model;
-				GameObject gameObject = new GameObject();
-				gameObject.transform.parent = m_charRoot.transform;
-				gameObject.name = name;
-				gameObject.AddComponent<InfoComponent>();
-				return gameObject;
+				GameObject character = new GameObject();
+				character.transform.parent = m_charRoot.transform;
+				character.name = name;
+				character.AddComponent<InfoComponent>();
+				return character;
 		}
 		
 		/// <summary>
@@ -244,13 +242,13 @@ public class CharManager : SingletonComponent<CharManager>
 		
 		public void ReLifeID(ulong id)
 		{
-				GameObject gameObject;
-				if (m_dicChar.TryGetValue(id, out gameObject) == true)
+				GameObject character;
+				if (m_dicChar.TryGetValue(id, out character))
 				{
 						// The coroutine runs on this manager, not on the character, so
 						// deactivating the character right after does not stop it.
 						base.StartCoroutine(ReLife(id));
-						gameObject.SetActive(false);
+						character.SetActive(false);
 				}
 		}
 		
@@ -318,9 +316,9 @@ public class CharManager : SingletonComponent<CharManager>
 				// Entry 1 holds the name count as text, and the names sit in entries 2 to count+1.
 				// A count of 5 reads entries 2 to 6. Text that is not a number makes int.Parse
 				// throw.
-				int num = int.Parse(randomnameConfig.ainame);
-				m_randomNames = new string[num];
-				for (int i = 0; i < num; i++)
+				int nameCount = int.Parse(randomnameConfig.ainame);
+				m_randomNames = new string[nameCount];
+				for (int i = 0; i < nameCount; i++)
 				{
 						m_randomNames[i] = ConfigManager.GetConfig().randomname(i + 2).ainame;
 				}
@@ -342,39 +340,39 @@ public class CharManager : SingletonComponent<CharManager>
 		
 		public static void SetRandomPosition(GameObject character)
 		{
-				MapManager instance = Singleton<MapManager>.GetInstance();
-				ControllerMoveCompnent component = character.GetComponent<ControllerMoveCompnent>();
-				if (component != null)
+				MapManager mapManager = Singleton<MapManager>.GetInstance();
+				ControllerMoveCompnent controllerMove = character.GetComponent<ControllerMoveCompnent>();
+				if (controllerMove != null)
 				{
 						// The code tries up to 100 random cells for one with no PLAY items within
 						// range 3. If every try fails, the character keeps its current position.
-						int num = 100;
-						while (num > 0)
+						int tries = 100;
+						while (tries > 0)
 						{
-								num--;
-								Pacman.Position position = instance.m_pacmanState.RandomPosition(0);
-								int nearItems = instance.m_pacmanState.GetNearItems(MapManager.PLAY, -1, position.X, position.Y, 3, 1);
+								tries--;
+								Pacman.Position position = mapManager.m_pacmanState.RandomPosition(0);
+								int nearItems = mapManager.m_pacmanState.GetNearItems(MapManager.PLAY, -1, position.X, position.Y, 3, 1);
 								if (nearItems == 0)
 								{
-										component.SetPosition(position);
+										controllerMove.SetPosition(position);
 										break;
 								}
 						}
 				}
 				else
 				{
-						AIMoveComponent component2 = character.GetComponent<AIMoveComponent>();
-						if (component2 != null)
+						AIMoveComponent aiMove = character.GetComponent<AIMoveComponent>();
+						if (aiMove != null)
 						{
-								int num2 = 100;
-								while (num2 > 0)
+								int tries = 100;
+								while (tries > 0)
 								{
-										num2--;
-										Pacman.Position position2 = instance.m_pacmanState.RandomPosition(0);
-										int nearItems2 = instance.m_pacmanState.GetNearItems(MapManager.PLAY, -1, position2.X, position2.Y, 3, 1);
-										if (nearItems2 == 0)
+										tries--;
+										Pacman.Position position = mapManager.m_pacmanState.RandomPosition(0);
+										int nearItems = mapManager.m_pacmanState.GetNearItems(MapManager.PLAY, -1, position.X, position.Y, 3, 1);
+										if (nearItems == 0)
 										{
-												component2.SetPosition(position2);
+												aiMove.SetPosition(position);
 												break;
 										}
 								}
@@ -398,18 +396,18 @@ public class CharManager : SingletonComponent<CharManager>
 		{
 				// This sorts the shared m_charsList in place. Every ranking getter returns that
 				// same list, so a later call reorders a list returned earlier.
-				m_charsList.Sort(new Comparison<GameObject>(SortScoreChars));
+				m_charsList.Sort(SortScoreChars);
 				return m_charsList;
 		}
 		
 		public int GetHerosRank()
 		{
-				m_charsList.Sort(new Comparison<GameObject>(SortScoreChars));
+				m_charsList.Sort(SortScoreChars);
 				for (int i = 0; i < m_charsList.Count; i++)
 				{
-						PacObjInfo component = m_charsList[i].GetComponent<PacObjInfo>();
-						ulong info = component.GetInfo(PacObjInfo.ID, 0uL);
-						if (ObjType.IsHero(info))
+						PacObjInfo info = m_charsList[i].GetComponent<PacObjInfo>();
+						ulong id = info.GetInfo(PacObjInfo.ID, 0uL);
+						if (ObjType.IsHero(id))
 						{
 								// Ranks are 1-based, and 0 means no hero is in the list.
 								return i + 1;
@@ -420,24 +418,24 @@ public class CharManager : SingletonComponent<CharManager>
 		
 		private int SortScoreChars(GameObject go1, GameObject go2)
 		{
-				PacObjInfo component = go1.GetComponent<PacObjInfo>();
-				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
-				if (component != null && component2 != null)
+				PacObjInfo info1 = go1.GetComponent<PacObjInfo>();
+				PacObjInfo info2 = go2.GetComponent<PacObjInfo>();
+				if (info1 != null && info2 != null)
 				{
-						if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+						if (info1.GetInfo(PacObjInfo.SCORE, 0) > info2.GetInfo(PacObjInfo.SCORE, 0))
 						{
 								return -1;
 						}
-						if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+						if (info1.GetInfo(PacObjInfo.SCORE, 0) < info2.GetInfo(PacObjInfo.SCORE, 0))
 						{
 								return 1;
 						}
 						// Equal scores put the higher ID first; the same ID is the same character.
-						if (component.GetInfo(PacObjInfo.ID, 0uL) > component2.GetInfo(PacObjInfo.ID, 0uL))
+						if (info1.GetInfo(PacObjInfo.ID, 0uL) > info2.GetInfo(PacObjInfo.ID, 0uL))
 						{
 								return -1;
 						}
-						if (component.GetInfo(PacObjInfo.ID, 0uL) < component2.GetInfo(PacObjInfo.ID, 0uL))
+						if (info1.GetInfo(PacObjInfo.ID, 0uL) < info2.GetInfo(PacObjInfo.ID, 0uL))
 						{
 								return 1;
 						}
@@ -448,29 +446,29 @@ public class CharManager : SingletonComponent<CharManager>
 		
 		public List<GameObject> GetCharKillCount()
 		{
-				m_charsList.Sort(new Comparison<GameObject>(SortKillCount));
+				m_charsList.Sort(SortKillCount);
 				return m_charsList;
 		}
 		
 		private int SortKillCount(GameObject go1, GameObject go2)
 		{
-				PacObjInfo component = go1.GetComponent<PacObjInfo>();
-				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
-				if (component != null && component2 != null)
+				PacObjInfo info1 = go1.GetComponent<PacObjInfo>();
+				PacObjInfo info2 = go2.GetComponent<PacObjInfo>();
+				if (info1 != null && info2 != null)
 				{
-						if (component.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) > component2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
+						if (info1.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) > info2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
 						{
 								return -1;
 						}
-						if (component.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) < component2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
+						if (info1.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) < info2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
 						{
 								return 1;
 						}
-						if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+						if (info1.GetInfo(PacObjInfo.SCORE, 0) > info2.GetInfo(PacObjInfo.SCORE, 0))
 						{
 								return -1;
 						}
-						if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+						if (info1.GetInfo(PacObjInfo.SCORE, 0) < info2.GetInfo(PacObjInfo.SCORE, 0))
 						{
 								return 1;
 						}
@@ -481,29 +479,29 @@ public class CharManager : SingletonComponent<CharManager>
 		
 		public List<GameObject> GetCharAllScore()
 		{
-				m_charsList.Sort(new Comparison<GameObject>(SortAllScore));
+				m_charsList.Sort(SortAllScore);
 				return m_charsList;
 		}
 		
 		private int SortAllScore(GameObject go1, GameObject go2)
 		{
-				PacObjInfo component = go1.GetComponent<PacObjInfo>();
-				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
-				if (component != null && component2 != null)
+				PacObjInfo info1 = go1.GetComponent<PacObjInfo>();
+				PacObjInfo info2 = go2.GetComponent<PacObjInfo>();
+				if (info1 != null && info2 != null)
 				{
-						if (component.GetInfo(PacObjInfo.SCORETOTAL, 0) > component2.GetInfo(PacObjInfo.SCORETOTAL, 0))
+						if (info1.GetInfo(PacObjInfo.SCORETOTAL, 0) > info2.GetInfo(PacObjInfo.SCORETOTAL, 0))
 						{
 								return -1;
 						}
-						if (component.GetInfo(PacObjInfo.SCORETOTAL, 0) < component2.GetInfo(PacObjInfo.SCORETOTAL, 0))
+						if (info1.GetInfo(PacObjInfo.SCORETOTAL, 0) < info2.GetInfo(PacObjInfo.SCORETOTAL, 0))
 						{
 								return 1;
 						}
-						if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+						if (info1.GetInfo(PacObjInfo.SCORE, 0) > info2.GetInfo(PacObjInfo.SCORE, 0))
 						{
 								return -1;
 						}
-						if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+						if (info1.GetInfo(PacObjInfo.SCORE, 0) < info2.GetInfo(PacObjInfo.SCORE, 0))
 						{
 								return 1;
 						}
@@ -514,29 +512,29 @@ public class CharManager : SingletonComponent<CharManager>
 		
 		public List<GameObject> GetCharMaxKillCombo()
 		{
-				m_charsList.Sort(new Comparison<GameObject>(SortMaxKillCombo));
+				m_charsList.Sort(SortMaxKillCombo);
 				return m_charsList;
 		}
 		
 		private int SortMaxKillCombo(GameObject go1, GameObject go2)
 		{
-				PacObjInfo component = go1.GetComponent<PacObjInfo>();
-				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
-				if (component != null && component2 != null)
+				PacObjInfo info1 = go1.GetComponent<PacObjInfo>();
+				PacObjInfo info2 = go2.GetComponent<PacObjInfo>();
+				if (info1 != null && info2 != null)
 				{
-						if (component.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) > component2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
+						if (info1.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) > info2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
 						{
 								return -1;
 						}
-						if (component.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) < component2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
+						if (info1.GetInfo(PacObjInfo.MAXKILLCOMBO, 0) < info2.GetInfo(PacObjInfo.MAXKILLCOMBO, 0))
 						{
 								return 1;
 						}
-						if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+						if (info1.GetInfo(PacObjInfo.SCORE, 0) > info2.GetInfo(PacObjInfo.SCORE, 0))
 						{
 								return -1;
 						}
-						if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+						if (info1.GetInfo(PacObjInfo.SCORE, 0) < info2.GetInfo(PacObjInfo.SCORE, 0))
 						{
 								return 1;
 						}
@@ -550,7 +548,7 @@ public class CharManager : SingletonComponent<CharManager>
 		/// </summary>
 		public void SetFinalRankInfo()
 		{
-				m_charsList.Sort(new Comparison<GameObject>(SortScoreChars));
+				m_charsList.Sort(SortScoreChars);
 				for (int i = 0; i < m_charsList.Count; i++)
 				{
 						m_charsList[i].GetComponent<PacObjInfo>().SetInfo(PacObjInfo.FINALRANK, i + 1);
@@ -559,36 +557,36 @@ public class CharManager : SingletonComponent<CharManager>
 		
 		public List<GameObject> GetCharMVPValue()
 		{
-				m_charsList.Sort(new Comparison<GameObject>(SortMVPValueo));
+				m_charsList.Sort(SortMVPValue);
 				return m_charsList;
 		}
 		
-		private int SortMVPValueo(GameObject go1, GameObject go2)
+		private int SortMVPValue(GameObject go1, GameObject go2)
 		{
-				PacObjInfo component = go1.GetComponent<PacObjInfo>();
-				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
-				if (component == null || component2 == null)
+				PacObjInfo info1 = go1.GetComponent<PacObjInfo>();
+				PacObjInfo info2 = go2.GetComponent<PacObjInfo>();
+				if (info1 == null || info2 == null)
 				{
 						return 0;
 				}
 				// MVP = 51 - final rank + kills*3 - deaths + legendary score. For example, rank 2,
 				// 4 kills, 3 deaths and 5 legendary give 51-2+12-3+5 = 63. An unset FINALRANK
 				// counts as 0 and adds 51.
-				int num = 51 - component.GetInfo(PacObjInfo.FINALRANK, 0) + component.GetInfo(PacObjInfo.KILLCOUNT, 0) * 3 - component.GetInfo(PacObjInfo.DEADCOUNT, 0) * 1 + component.GetInfo(PacObjInfo.LEGENDARYSCORE, 0);
-				int num2 = 51 - component2.GetInfo(PacObjInfo.FINALRANK, 0) + component2.GetInfo(PacObjInfo.KILLCOUNT, 0) * 3 - component2.GetInfo(PacObjInfo.DEADCOUNT, 0) * 1 + component2.GetInfo(PacObjInfo.LEGENDARYSCORE, 0);
-				if (num > num2)
+				int mvp1 = 51 - info1.GetInfo(PacObjInfo.FINALRANK, 0) + info1.GetInfo(PacObjInfo.KILLCOUNT, 0) * 3 - info1.GetInfo(PacObjInfo.DEADCOUNT, 0) * 1 + info1.GetInfo(PacObjInfo.LEGENDARYSCORE, 0);
+				int mvp2 = 51 - info2.GetInfo(PacObjInfo.FINALRANK, 0) + info2.GetInfo(PacObjInfo.KILLCOUNT, 0) * 3 - info2.GetInfo(PacObjInfo.DEADCOUNT, 0) * 1 + info2.GetInfo(PacObjInfo.LEGENDARYSCORE, 0);
+				if (mvp1 > mvp2)
 				{
 						return -1;
 				}
-				if (num < num2)
+				if (mvp1 < mvp2)
 				{
 						return 1;
 				}
-				if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+				if (info1.GetInfo(PacObjInfo.SCORE, 0) > info2.GetInfo(PacObjInfo.SCORE, 0))
 				{
 						return -1;
 				}
-				if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+				if (info1.GetInfo(PacObjInfo.SCORE, 0) < info2.GetInfo(PacObjInfo.SCORE, 0))
 				{
 						return 1;
 				}
@@ -597,29 +595,29 @@ public class CharManager : SingletonComponent<CharManager>
 		
 		public List<GameObject> GetCharDeadRank()
 		{
-				m_charsList.Sort(new Comparison<GameObject>(SortDead));
+				m_charsList.Sort(SortDead);
 				return m_charsList;
 		}
 		
 		private int SortDead(GameObject go1, GameObject go2)
 		{
-				PacObjInfo component = go1.GetComponent<PacObjInfo>();
-				PacObjInfo component2 = go2.GetComponent<PacObjInfo>();
-				if (component != null && component2 != null)
+				PacObjInfo info1 = go1.GetComponent<PacObjInfo>();
+				PacObjInfo info2 = go2.GetComponent<PacObjInfo>();
+				if (info1 != null && info2 != null)
 				{
-						if (component.GetInfo(PacObjInfo.DEADCOUNT, 0) > component2.GetInfo(PacObjInfo.DEADCOUNT, 0))
+						if (info1.GetInfo(PacObjInfo.DEADCOUNT, 0) > info2.GetInfo(PacObjInfo.DEADCOUNT, 0))
 						{
 								return -1;
 						}
-						if (component.GetInfo(PacObjInfo.DEADCOUNT, 0) < component2.GetInfo(PacObjInfo.DEADCOUNT, 0))
+						if (info1.GetInfo(PacObjInfo.DEADCOUNT, 0) < info2.GetInfo(PacObjInfo.DEADCOUNT, 0))
 						{
 								return 1;
 						}
-						if (component.GetInfo(PacObjInfo.SCORE, 0) > component2.GetInfo(PacObjInfo.SCORE, 0))
+						if (info1.GetInfo(PacObjInfo.SCORE, 0) > info2.GetInfo(PacObjInfo.SCORE, 0))
 						{
 								return -1;
 						}
-						if (component.GetInfo(PacObjInfo.SCORE, 0) < component2.GetInfo(PacObjInfo.SCORE, 0))
+						if (info1.GetInfo(PacObjInfo.SCORE, 0) < info2.GetInfo(PacObjInfo.SCORE, 0))
 						{
 								return 1;
 						}
@@ -638,11 +636,11 @@ public class CharManager : SingletonComponent<CharManager>
 				Random random = new Random();
 				for (; ; )
 				{
-						int num = random.Next(0, m_randomNames.Length);
-						if (!m_randomIndex.Contains(num))
+						int index = random.Next(0, m_randomNames.Length);
+						if (!m_randomIndex.Contains(index))
 						{
-								m_randomIndex.Add(num);
-								return m_randomNames[num];
+								m_randomIndex.Add(index);
+								return m_randomNames[index];
 						}
 				}
 		}
@@ -664,11 +662,11 @@ public class CharManager : SingletonComponent<CharManager>
 		/// threshold exceeds the score. With thresholds 100 and 300, a score of 150 gets the second
 		/// band. A score at or above the last threshold gets 0.
 		/// </summary>
-		public static int GetAtkPlusByScore(int scroe)
+		public static int GetAtkPlusByScore(int score)
 		{
 				for (int i = 0; i < s_listScore.Count; i++)
 				{
-						if (scroe < s_listScore[i].score)
+						if (score < s_listScore[i].score)
 						{
 								return s_listScore[i].atkgrowup;
 						}
@@ -680,11 +678,11 @@ public class CharManager : SingletonComponent<CharManager>
 		/// The band lookup matches GetAtkPlusByScore. At or above the last threshold the result is
 		/// 0f.
 		/// </summary>
-		public static float GetKillRangeByScore(int scroe)
+		public static float GetKillRangeByScore(int score)
 		{
 				for (int i = 0; i < s_listScore.Count; i++)
 				{
-						if (scroe < s_listScore[i].score)
+						if (score < s_listScore[i].score)
 						{
 								return s_listScore[i].killrange;
 						}
