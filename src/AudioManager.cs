@@ -15,7 +15,7 @@ public class AudioManager : Singleton<AudioManager>
     protected Dictionary<string, GameObject> m_dicSingleAudio = new Dictionary<string, GameObject>();
     protected Dictionary<GameObject, float> m_dicAudioList = new Dictionary<GameObject, float>();
     protected Dictionary<string, List<GameObject>> m_dicAudioUnList = new Dictionary<string, List<GameObject>>();
-    List<GameObject> m_steplg = new List<GameObject>();
+    List<GameObject> m_expiredAudio = new List<GameObject>();
 
     public void Init()
     {
@@ -43,8 +43,8 @@ public class AudioManager : Singleton<AudioManager>
             thisGo.transform.parent = m_gameObject.transform;
             thisGo.name = "audio : " + file;
           
-            AudioLoadComponent afcom = thisGo.AddComponent<AudioLoadComponent>();
-            afcom.Load(file, typeof(GameObject), file);
+            AudioLoadComponent loader = thisGo.AddComponent<AudioLoadComponent>();
+            loader.Load(file, typeof(GameObject), file);
             
             m_dicSingleAudio.Add(file, thisGo);
         }
@@ -96,8 +96,8 @@ public class AudioManager : Singleton<AudioManager>
             thisGo.transform.parent = m_gameObject.transform;
             thisGo.name = file;
 
-            AudioLoadComponent afcom = thisGo.AddComponent<AudioLoadComponent>();
-            afcom.Load("AudioPrefab/" + file + ".prefab", typeof(GameObject), file);
+            AudioLoadComponent loader = thisGo.AddComponent<AudioLoadComponent>();
+            loader.Load("AudioPrefab/" + file + ".prefab", typeof(GameObject), file);
         }
         else
         {
@@ -114,8 +114,8 @@ public class AudioManager : Singleton<AudioManager>
                 thisGo.transform.parent = m_gameObject.transform;
                 thisGo.name = file;
 
-                AudioLoadComponent afcom = thisGo.AddComponent<AudioLoadComponent>();
-                afcom.Load("AudioPrefab/" + file + ".prefab", typeof(GameObject), file);
+                AudioLoadComponent loader = thisGo.AddComponent<AudioLoadComponent>();
+                loader.Load("AudioPrefab/" + file + ".prefab", typeof(GameObject), file);
             }
         }
         
@@ -144,7 +144,7 @@ public class AudioManager : Singleton<AudioManager>
                 m_dicAudioList[thisGo] = time - deltaTime;
                 if (m_dicAudioList[thisGo] < 0)
                 {
-                    m_steplg.Add(thisGo);            
+                    m_expiredAudio.Add(thisGo);            
                 }
             }
             else
@@ -158,9 +158,9 @@ public class AudioManager : Singleton<AudioManager>
             }
         }
 
-        if (m_steplg.Count > 0)
+        if (m_expiredAudio.Count > 0)
         {
-            foreach (GameObject thisGo in m_steplg)
+            foreach (GameObject thisGo in m_expiredAudio)
             {
                 m_dicAudioList.Remove(thisGo);
                 List<GameObject> goList;
@@ -173,7 +173,7 @@ public class AudioManager : Singleton<AudioManager>
                 thisGo.SetActive(false);
                 goList.Add(thisGo);
             }
-            m_steplg.Clear();
+            m_expiredAudio.Clear();
         }
     }
 

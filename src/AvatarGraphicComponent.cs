@@ -13,8 +13,8 @@ public class AvatarGraphicComponent : GraphicComponent
 	public float m_TransTime = 0;
 
 
-	private Texture m_tex1 = null;
-	private Texture m_tex2 = null;
+	private Texture m_normalTex = null;
+	private Texture m_scaredTex = null;
 	private SkinnedMeshRenderer m_render;
 	private bool m_startScared = false;
 
@@ -100,18 +100,18 @@ public class AvatarGraphicComponent : GraphicComponent
 
 						m_startScared = true;
 
-						if (null != m_tex2 && m_render.materials.Length > 0)
+						if (null != m_scaredTex && m_render.materials.Length > 0)
 						{
-							m_render.materials[0].mainTexture = m_tex2;
+							m_render.materials[0].mainTexture = m_scaredTex;
 						}
 					}
 					else if (!scared && m_startScared)
 					{
 						m_startScared = false;
 						
-						if (null != m_tex1 && m_render.materials.Length > 0)
+						if (null != m_normalTex && m_render.materials.Length > 0)
 						{
-							m_render.materials[0].mainTexture = m_tex1;
+							m_render.materials[0].mainTexture = m_normalTex;
 						}
 					}
 				}
@@ -132,7 +132,7 @@ public class AvatarGraphicComponent : GraphicComponent
 	{
         base.OnLoadedGameObject(obj, file, name);
 
-		// The default load is the base model; its first material's texture is kept as m_tex1 so
+		// The default load is the base model; its first material's texture is kept as m_normalTex so
 		// the unscared look can be restored.
 		if (name == LoadComponent.DefaultLoadName)
 		{
@@ -141,7 +141,7 @@ public class AvatarGraphicComponent : GraphicComponent
 			SkinnedMeshRenderer render = obj.GetComponentInChildren<SkinnedMeshRenderer>();
             if (null != render && render.materials.Length > 0)
             {
-                m_tex1 = render.materials[0].mainTexture;
+                m_normalTex = render.materials[0].mainTexture;
             }
 		}
 		else if (name == s_sEquip)
@@ -160,11 +160,11 @@ public class AvatarGraphicComponent : GraphicComponent
 		}
 	}
 
-    public override void OnLoadedTexture(Texture sp, string file, string name)
+    public override void OnLoadedTexture(Texture texture, string file, string name)
 	{
-        base.OnLoadedTexture(sp, file, name);
+        base.OnLoadedTexture(texture, file, name);
 		// Every loaded texture is taken as the scared texture.
-		m_tex2 = sp;
+		m_scaredTex = texture;
 	}
 
 	public void SetCurAnimation(Animation anim)

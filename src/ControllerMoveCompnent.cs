@@ -43,7 +43,6 @@ public class ControllerMoveCompnent : MonoBehaviour
         PacObjInfo info = this.GetComponent<PacObjInfo>();
         info.SetInfo<string>(PacObjInfo.ANIMATIONSTATE, CharManager.Idle);
         info.SetInfo<string>(PacObjInfo.ANIMATIONRECTION, CharManager.Down);
-        info.SetInfo<string>(PacObjInfo.ANIMATIONRECTION, CharManager.Down);
         info.SetInfo<string>(PacObjInfo.WANTDIR, CharManager.Down);
         m_animationState = CharManager.Idle;
 	}
@@ -67,7 +66,6 @@ public class ControllerMoveCompnent : MonoBehaviour
         // Note Math.Max, not Min: s_frame is never below 0.3 seconds.
         s_frame = Math.Max(0.3f, Time.deltaTime);
 
-        PacObjInfo info = this.GetComponent<PacObjInfo>();
         ProcessMove();
     }
 
@@ -169,20 +167,20 @@ public class ControllerMoveCompnent : MonoBehaviour
         
         float moveSpeed = speed * speedPlus;
 
-        int attr = info.GetInfo<int>(PacObjInfo.ATTACK, 0);
+        int attack = info.GetInfo<int>(PacObjInfo.ATTACK, 0);
         // Below 100 attack, speed is reduced by a score-based amount. If that amount exceeds the
         // speed, the speed drops to a crawl of 0.1 rather than going negative. Example: speed 3,
         // penalty 1 gives 2.
-        if (attr < 100)
+        if (attack < 100)
         {
-            float spe = CharManager.GetMoveSpeedByScore(info.GetInfo<int>(PacObjInfo.SCORE, 0));
-            if (spe > moveSpeed)
+            float speedPenalty = CharManager.GetMoveSpeedByScore(info.GetInfo<int>(PacObjInfo.SCORE, 0));
+            if (speedPenalty > moveSpeed)
             {
                 moveSpeed = 0.1f;
             }
             else
             {
-                moveSpeed = moveSpeed - spe;
+                moveSpeed = moveSpeed - speedPenalty;
             }
         }
         // Caps a single step at 0.15 seconds of travel so a long frame cannot jump the character
@@ -273,44 +271,44 @@ public class ControllerMoveCompnent : MonoBehaviour
     void MoveToPosition(string dir, Pacman.Position newPos, float time, float speed, bool bTouchPos = false)
     {
         Vector3 cPos = transform.position;
-        Vector3 nnewPos = Singleton<MapManager>.GetInstance().PositionToVector(newPos);
+        Vector3 newPosVec = Singleton<MapManager>.GetInstance().PositionToVector(newPos);
         if (dir == CharManager.Right)
         {
             cPos.x += (time * speed);
             // Clamping only when bTouchPos is set lets normal travel overshoot the centre and
             // carry on into the next cell.
-            if (bTouchPos && cPos.x > nnewPos.x)
+            if (bTouchPos && cPos.x > newPosVec.x)
             {
-                cPos.x = nnewPos.x;
+                cPos.x = newPosVec.x;
             }
-            cPos.z = cPos.z * (1 - 0.2f) + nnewPos.z * (0.2f);
+            cPos.z = cPos.z * (1 - 0.2f) + newPosVec.z * (0.2f);
         }
         else if (dir == CharManager.Left)
         {
             cPos.x -= (time * speed);
-            if (bTouchPos && cPos.x < nnewPos.x)
+            if (bTouchPos && cPos.x < newPosVec.x)
             {
-                cPos.x = nnewPos.x;
+                cPos.x = newPosVec.x;
             }
-            cPos.z = cPos.z * (1 - 0.2f) + nnewPos.z * (0.2f);
+            cPos.z = cPos.z * (1 - 0.2f) + newPosVec.z * (0.2f);
         }
         else if (dir == CharManager.Down)
         {
             cPos.z -= (time * speed);
-            if (bTouchPos && cPos.z < nnewPos.z)
+            if (bTouchPos && cPos.z < newPosVec.z)
             {
-                cPos.z = nnewPos.z;
+                cPos.z = newPosVec.z;
             }
-            cPos.x = cPos.x * (1 - 0.2f) + nnewPos.x * (0.2f);
+            cPos.x = cPos.x * (1 - 0.2f) + newPosVec.x * (0.2f);
         }
         else if (dir == CharManager.Up)
         {
             cPos.z += (time * speed);
-            if (bTouchPos && cPos.z > nnewPos.z)
+            if (bTouchPos && cPos.z > newPosVec.z)
             {
-                cPos.z = nnewPos.z;
+                cPos.z = newPosVec.z;
             }
-            cPos.x = cPos.x * (1 - 0.2f) + nnewPos.x * (0.2f);
+            cPos.x = cPos.x * (1 - 0.2f) + newPosVec.x * (0.2f);
         }
         transform.position = cPos;
     }
@@ -377,7 +375,6 @@ public class ControllerMoveCompnent : MonoBehaviour
     {
         PacObjInfo info = this.GetComponent<PacObjInfo>();
         string wantDir = info.GetInfo<string>(PacObjInfo.WANTDIR, CharManager.Down);
-        string lastDir = info.GetInfo<string>(PacObjInfo.ANIMATIONRECTION, CharManager.Down);
         if (CharManager.Up.Equals(wantDir))
         {
             position.Y = position.Y - 1;

@@ -170,12 +170,12 @@ public class DeadComponent : MonoBehaviour
 
             if (type == EObjType.eMainControl) {
                 string eatername = eaterinfo.GetInfo<string>(PacObjInfo.NAME, null);
-                string name = deadinfo.GetInfo<string>(PacObjInfo.NAME, null);
+                string deadname = deadinfo.GetInfo<string>(PacObjInfo.NAME, null);
                 int killcombo = deadinfo.GetInfo<int>(PacObjInfo.KILLCOMBO, 0);
 
-                string info = eatername + "," + name + "," + killcombo.ToString();
+                string killmsg = eatername + "," + deadname + "," + killcombo.ToString();
 
-                UIMessage.SendMsg(MessageDef.KillNotify, info);
+                UIMessage.SendMsg(MessageDef.KillNotify, killmsg);
 
                 // The victim's combo is sent in the kill message first and then reset, so the UI
                 // shows the streak that just ended.
@@ -205,8 +205,7 @@ public class DeadComponent : MonoBehaviour
                     return;
                 }
 
-                int id_ = skillid;
-                Pro.skillConfig cfg = ConfigManager.GetConfig().skill(id_);
+                Pro.skillConfig cfg = ConfigManager.GetConfig().skill(skillid);
                 // Assumes the skill config exists; a null config throws here.
                 if (cfg.skilltype == Pro.skillConfig.SKILLTYPE.SPECIALCHANGE2) {
                     comp.TransGo((int)cfg.specialchangemodel, 0);
@@ -235,7 +234,7 @@ public class DeadComponent : MonoBehaviour
         float wrate = info.GetInfo<float>(PacObjInfo.BDBH, 0);
 
         // when dead, reduce score
-        int nscore = (int)(((float)score) * (1 - wrate));
+        int nscore = (int)(score * (1 - wrate));
         info.SetInfo<int>(PacObjInfo.SCORE, nscore);
 
         CreateBean(info, (int)(bfrate * score), false);
@@ -335,8 +334,6 @@ public class DeadComponent : MonoBehaviour
                         mapmanager.m_pacmanState.DeleteItem(itemid);
                         GameObject beanobj = ObjType.GetGameObjectByID(itemid);
                         if (beanobj != null) {
-                            DeadComponent beancomp = beanobj.GetComponent<DeadComponent>();
-
                             Singleton<BeanManager>.GetInstance().RemoveBean(beanobj);
                         }
                     }

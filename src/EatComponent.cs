@@ -52,7 +52,7 @@ public class EatComponent : MonoBehaviour
         if (count <= 1) {
             return;
         }
-        Vector3 pos1 = transform.position;
+        Vector3 selfPos = transform.position;
         ulong[] ids = pacstate.GetIDs(count);
 
         for (int i = 0; i < count; i++) {
@@ -63,17 +63,17 @@ public class EatComponent : MonoBehaviour
                 continue;
             }
 
-            PacObjInfo ebinfo = checkobj != null ? checkobj.GetComponent<PacObjInfo>() : null;
-            if (ebinfo == null || ebinfo.GetInfo<bool>(PacObjInfo.DEAD, false)) {
+            PacObjInfo eateninfo = checkobj.GetComponent<PacObjInfo>();
+            if (eateninfo == null || eateninfo.GetInfo<bool>(PacObjInfo.DEAD, false)) {
                 continue;
             }
 
             // get godmode
-            if (ebinfo.GetInfo<bool>(PacObjInfo.GODMODE, false)) {
+            if (eateninfo.GetInfo<bool>(PacObjInfo.GODMODE, false)) {
                 continue;
             }
 
-            ulong eatenid = ebinfo.GetInfo<ulong>(PacObjInfo.ID, 0);
+            ulong eatenid = eateninfo.GetInfo<ulong>(PacObjInfo.ID, 0);
             EObjType eatenType = ObjType.GetTypeByID(eatenid);
 
             // only process the main user and enemy
@@ -86,15 +86,15 @@ public class EatComponent : MonoBehaviour
             }
 
             // A target with no ATTACK value defaults to int.MaxValue and can never be eaten.
-            int eatenAttact = ebinfo.GetInfo<int>(PacObjInfo.ATTACK, int.MaxValue);
+            int eatenAttact = eateninfo.GetInfo<int>(PacObjInfo.ATTACK, int.MaxValue);
 
             // angry level; none for a target that can never be eaten, whose value would wrap
-            int scoreeat = ebinfo.GetInfo<int>(PacObjInfo.SCORE, 0);
+            int scoreeat = eateninfo.GetInfo<int>(PacObjInfo.SCORE, 0);
             if (eatenAttact != int.MaxValue)
                 eatenAttact += CharManager.GetAtkPlusByScore(scoreeat);
 
             // if the eaten is in free distance
-            float dis = (checkobj.transform.position - pos1).magnitude;
+            float dis = (checkobj.transform.position - selfPos).magnitude;
             if (dis > killrange) {
                 // the eaten is close enough to be scared
                 if (eatenType == EObjType.eMainControl && attack > eatenAttact && eatenAttact < 100 && dis - killrange < 1f + 0.5f * killrange) {

@@ -8,7 +8,7 @@ public class EffectCharComponent : MonoBehaviour
   #region 成员
   protected GameObject m_KillRangeEffect = null;
   protected GameObject m_EffectGameObj = null;
-  protected int CurTIDID = 0;
+  protected int CurTID = 0;
   protected Vector3 scale = new Vector3();
   protected Vector3 KillRangescale = new Vector3();
   #endregion
@@ -23,7 +23,7 @@ public class EffectCharComponent : MonoBehaviour
 
     if (nTid > 0)
     {
-      if (nTid != CurTIDID)
+      if (nTid != CurTID)
       {
         if (m_EffectGameObj != null)
         {
@@ -34,7 +34,7 @@ public class EffectCharComponent : MonoBehaviour
         // The old tier effect is recycled before the new one plays, so only one tier effect is
         // attached at a time.
         m_EffectGameObj = EffectManager.GetInstance().PlayEffect(nTid, this.gameObject);
-        CurTIDID = nTid;
+        CurTID = nTid;
       }
     }
     else
@@ -44,7 +44,7 @@ public class EffectCharComponent : MonoBehaviour
         EffectComponent effect = m_EffectGameObj.GetComponent<EffectComponent>();
         effect.RecycleEffect();
         m_EffectGameObj = null;
-        CurTIDID = 0;
+        CurTID = 0;
       }
     }
 

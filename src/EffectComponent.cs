@@ -7,7 +7,7 @@ public class EffectComponent :MonoBehaviour
 	public static Dictionary<string, GameObject> m_effectDir;
 	
 	public int m_tid;
-    public void Play(int effectID,GameObject player,bool bAutoM)
+    public void Play(int effectID,GameObject player,bool bAutoRecycle)
     {
 
         m_tid = effectID;
@@ -34,7 +34,7 @@ public class EffectComponent :MonoBehaviour
 
         // Only auto-recycled effects schedule a return to the pool; others stay until recycled or
         // deleted.
-        if (bAutoM)
+        if (bAutoRecycle)
         {
             // A zero duration falls back to a fixed two-second lifetime.
             if (cfg.duration != 0)
@@ -51,7 +51,7 @@ public class EffectComponent :MonoBehaviour
        
     }
 
-	public void PlayInEffectRoot(int effectID, Vector3 position,bool bAutoM)
+	public void PlayInEffectRoot(int effectID, Vector3 position,bool bAutoRecycle)
 	{
 		m_tid = effectID;
 		effectConfig cfg = ConfigManager.GetConfig().effect(effectID);
@@ -60,7 +60,7 @@ public class EffectComponent :MonoBehaviour
 		transform.position = position;
 		transform.localScale = Vector3.one;
 		
-		if (bAutoM)
+		if (bAutoRecycle)
 
 		{
 			if (cfg.duration != 0)

@@ -54,7 +54,7 @@ public class EffectManager : Singleton<EffectManager> {
     /// <param name="effectID">Effect identifier.</param>
     /// <param name="player">Player.</param>
    
-    public GameObject PlayEffect(int effectID, GameObject player, bool bAutoM=true)
+    public GameObject PlayEffect(int effectID, GameObject player, bool bAutoRecycle=true)
     {
         // Character effects start with identity rotation; root effects use a fixed Euler offset
         // instead.
@@ -62,7 +62,7 @@ public class EffectManager : Singleton<EffectManager> {
 
        EffectComponent effect = go.GetComponent<EffectComponent>();
 
-       effect.Play(effectID, player,bAutoM);
+       effect.Play(effectID, player,bAutoRecycle);
 
         return go;
     }
@@ -71,13 +71,13 @@ public class EffectManager : Singleton<EffectManager> {
     /// 放出由ID指定的特效到特效根目录...
     /// </summary>
     /// <param name="effectID">Effect identifier.</param>
-    public GameObject PlayEffectInEffectRoot(int effectID, Transform trans, bool bAutoM)
+    public GameObject PlayEffectInEffectRoot(int effectID, Transform trans, bool bAutoRecycle)
     {
         GameObject go = CreateEffect(effectID, Quaternion.Euler(-90, 0, 180));
 
         EffectComponent effect = go.GetComponent<EffectComponent>();
 
-        effect.PlayInEffectRoot(effectID, trans.position, bAutoM);
+        effect.PlayInEffectRoot(effectID, trans.position, bAutoRecycle);
 
         return go;
     }
@@ -90,16 +90,16 @@ public class EffectManager : Singleton<EffectManager> {
     public void DeleteEffectByID(int effectID, GameObject player)
     {
         // The root node contains all effects.
-        EffectComponent[] effect = player.GetComponentsInChildren<EffectComponent>();
+        EffectComponent[] effects = player.GetComponentsInChildren<EffectComponent>();
 
         // Destroy all child matching ID.
-        if (effect != null)
+        if (effects != null)
         {
-            for (int i = effect.Length - 1; i >= 0 ; i--)
+            for (int i = effects.Length - 1; i >= 0 ; i--)
             {
-                if (effect[i].m_tid == effectID)
+                if (effects[i].m_tid == effectID)
                 {
-                    GameObject.DestroyImmediate(effect[i].gameObject);
+                    GameObject.DestroyImmediate(effects[i].gameObject);
                 }
             }
         }

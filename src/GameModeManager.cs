@@ -17,7 +17,7 @@ using common;
 public class GameModeManager : SingletonComponent<GameModeManager>
 {
     /// <summary>
-    /// Per-player result built at round end and keyed by player ID in m_listRewordInfo; the medal
+    /// Per-player result built at round end and keyed by player ID in m_dicRewordInfo; the medal
     /// fields are flags of 1 for the player who earned them.
     /// </summary>
     public class RewordInfo
@@ -64,7 +64,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
 	/// Keyed by player ID, so enumeration order is not the rank order; LimitWindowFunc numbers rows
 	/// by this order.
 	/// </summary>
-	private Dictionary<UInt64, RewordInfo> m_listRewordInfo = new Dictionary<UInt64, RewordInfo>();
+	private Dictionary<UInt64, RewordInfo> m_dicRewordInfo = new Dictionary<UInt64, RewordInfo>();
 	
     /// <summary>
     /// Mode type and length come from the config row selected by m_GameModeTID, so set that field
@@ -208,7 +208,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
     {
         // Ranking must come before reading m_charsList, because list position becomes the final
         // rank.
-        m_listRewordInfo.Clear();
+        m_dicRewordInfo.Clear();
         //排序
         SingletonComponent<CharManager>.GetInstance().SetFinalRankInfo();
         if (SingletonComponent<CharManager>.GetInstance().m_charsList.Count <= 0)
@@ -239,7 +239,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
 
             // A duplicate ID overwrites the earlier entry, so a player listed twice keeps the
             // later, lower rank.
-            m_listRewordInfo[info.ID] = info;
+            m_dicRewordInfo[info.ID] = info;
         }
 
         SetOtherInfo();
@@ -253,19 +253,19 @@ public class GameModeManager : SingletonComponent<GameModeManager>
     { 
         List<GameObject> mvpArray = SingletonComponent<CharManager>.GetInstance().GetCharMVPValue();
         UInt64 mvpId = mvpArray[0].GetComponent<PacObjInfo>().GetInfo<UInt64>(PacObjInfo.ID, 0);
-        m_listRewordInfo[mvpId].BestDiners = 1;
+        m_dicRewordInfo[mvpId].BestDiners = 1;
 
         List<GameObject> killArray = SingletonComponent<CharManager>.GetInstance().GetCharKillCount();
         UInt64 killId = killArray[0].GetComponent<PacObjInfo>().GetInfo<UInt64>(PacObjInfo.ID, 0);
-        m_listRewordInfo[killId].Monster = 1;
+        m_dicRewordInfo[killId].Monster = 1;
 
         List<GameObject> endArray = SingletonComponent<CharManager>.GetInstance().GetCharAllScore();
         UInt64 scoreId = endArray[0].GetComponent<PacObjInfo>().GetInfo<UInt64>(PacObjInfo.ID);
-        m_listRewordInfo[scoreId].Gourmand = 1;
+        m_dicRewordInfo[scoreId].Gourmand = 1;
 
         List<GameObject> deadArray = SingletonComponent<CharManager>.GetInstance().GetCharDeadRank(); 
         UInt64 deadId = deadArray[0].GetComponent<PacObjInfo>().GetInfo<UInt64>(PacObjInfo.ID);
-        m_listRewordInfo[deadId].Delicacy = 1;
+        m_dicRewordInfo[deadId].Delicacy = 1;
     }
 
     protected void SendServerMsg()
@@ -279,7 +279,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
         {
             PacObjInfo objInfo = mainRole.GetComponent<PacObjInfo>();
             UInt64 mainId = objInfo.GetInfo<UInt64>(PacObjInfo.ID);
-            RewordInfo info = m_listRewordInfo[mainId];
+            RewordInfo info = m_dicRewordInfo[mainId];
             CliSubmitBattleResultReq req = new CliSubmitBattleResultReq();
             BattleResultInfo battleInfo = new BattleResultInfo();
             // Any TID other than 1, 2 or 3 leaves the mode at the message's default value.
@@ -315,7 +315,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
         if (buf != null)
             ack = Serializer.Deserialize<CliSubmitBattleResultAck>(buf);
         // Coins awarded by the server; 0 makes the results screen show its no-coin variant.
-        m_GetCoin = (int)ack.award_coins;
+        m_GetCoin = ack.award_coins;
         print("SendMsg" + ack.award_coins);
 
         if (m_GameType == gamemodeConfig.MODETPYE.TIMEDMODE1) {
@@ -373,31 +373,31 @@ public class GameModeManager : SingletonComponent<GameModeManager>
         GameObject rankTemp = Jiesuan.transform.FindChild("Node/BalanceScrollView/ViewPort/Grid/RankItem").gameObject;
         // The template stays hidden and only its clones are shown.
         rankTemp.SetActive(false);
-        GameObject _TuiChuBtn = Jiesuan.transform.Find("Node/fenxiang").gameObject;
+        GameObject _ShareBtn = Jiesuan.transform.Find("Node/fenxiang").gameObject;
         GameObject _ReturnBtn = Jiesuan.transform.Find("Node/returnLogin").gameObject;
         int count = 0;
-        foreach (KeyValuePair<UInt64, RewordInfo> pair in m_listRewordInfo)
+        foreach (KeyValuePair<UInt64, RewordInfo> pair in m_dicRewordInfo)
         {
             count++;
-            GameObject childGo = (GameObject)GameObject.Instantiate(rankTemp);
-            GameObject playerIcon1 = childGo.transform.FindChild("Image").gameObject;
-            ChangeSpriteComponent changeSpriteIcon1 = playerIcon1.GetComponent<ChangeSpriteComponent>();
-            if (null == changeSpriteIcon1)
+            GameObject childGo = GameObject.Instantiate(rankTemp);
+            GameObject rankIcon = childGo.transform.FindChild("Image").gameObject;
+            ChangeSpriteComponent rankChangeSpriteIcon = rankIcon.GetComponent<ChangeSpriteComponent>();
+            if (null == rankChangeSpriteIcon)
             {
-                changeSpriteIcon1 = playerIcon1.AddComponent<ChangeSpriteComponent>();
+                rankChangeSpriteIcon = rankIcon.AddComponent<ChangeSpriteComponent>();
                 // Only the hero gets their real icon; every other row gets a random one from the
                 // config.
                 if (mainId == pair.Key)
-                    changeSpriteIcon1.Load("UI/Atlas/" + GetPlayerIcon(), typeof(Sprite));
+                    rankChangeSpriteIcon.Load("UI/Atlas/" + GetPlayerIcon(), typeof(Sprite));
                 else
-                    changeSpriteIcon1.Load("UI/Atlas/" + GetRankPlayerIcon(), typeof(Sprite));
+                    rankChangeSpriteIcon.Load("UI/Atlas/" + GetRankPlayerIcon(), typeof(Sprite));
             }
             else
             {
                 if (mainId == pair.Key)
-                    changeSpriteIcon1.Load("UI/Atlas/" + GetPlayerIcon(), typeof(Sprite));
+                    rankChangeSpriteIcon.Load("UI/Atlas/" + GetPlayerIcon(), typeof(Sprite));
                 else
-                    changeSpriteIcon1.Load("UI/Atlas/" + GetRankPlayerIcon(), typeof(Sprite));
+                    rankChangeSpriteIcon.Load("UI/Atlas/" + GetRankPlayerIcon(), typeof(Sprite));
             }
             childGo.SetActive(true);
             childGo.name = "RankItem" + count;
@@ -422,7 +422,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
         }
 
         _ReturnBtn.GetComponent<Button>().onClick.AddListener(ReturnBtn);
-        _TuiChuBtn.GetComponent<Button>().onClick.AddListener(ShareGetCoinBtn);
+        _ShareBtn.GetComponent<Button>().onClick.AddListener(ShareGetCoinBtn);
     }
 
     void UnLimitWindowFunc(GameObject Jiesuan)
@@ -436,22 +436,22 @@ public class GameModeManager : SingletonComponent<GameModeManager>
             PacObjInfo objInfo = mainRole.GetComponent<PacObjInfo>();
             UInt64 mainId = objInfo.GetInfo<UInt64>(PacObjInfo.ID);
 
-            int finalMin = m_listRewordInfo[mainId].SurvivalTime / 60;
-            int finalSec = m_listRewordInfo[mainId].SurvivalTime % 60;
+            int finalMin = m_dicRewordInfo[mainId].SurvivalTime / 60;
+            int finalSec = m_dicRewordInfo[mainId].SurvivalTime % 60;
             // For example, 125 seconds shows as 02分05秒.
             myData.transform.FindChild("SurvivalTimeTxt").GetComponent<Text>().text = finalMin.ToString("00") + "分" + finalSec.ToString("00") + "秒";
-            myData.transform.FindChild("KillPersonNumTxt").GetComponent<Text>().text = m_listRewordInfo[mainId].KillPersonNum.ToString();
-            myData.transform.FindChild("TotalScoreTxt").GetComponent<Text>().text = m_listRewordInfo[mainId].TotalScore.ToString();
+            myData.transform.FindChild("KillPersonNumTxt").GetComponent<Text>().text = m_dicRewordInfo[mainId].KillPersonNum.ToString();
+            myData.transform.FindChild("TotalScoreTxt").GetComponent<Text>().text = m_dicRewordInfo[mainId].TotalScore.ToString();
         }
 
-        GameObject _TuiChuBtn = Jiesuan.transform.Find("Node/fenxiang").gameObject;
+        GameObject _ShareBtn = Jiesuan.transform.Find("Node/fenxiang").gameObject;
         GameObject _ReturnBtn = Jiesuan.transform.Find("Node/returnLogin").gameObject;
         // This button starts a new round, which is why only the unlimited screen wires up
         // PlayAgainBtn.
         GameObject _PlayBtn = Jiesuan.transform.Find("Node/returnLogin (1)").gameObject;     
 
         _ReturnBtn.GetComponent<Button>().onClick.AddListener(ReturnBtn);
-        _TuiChuBtn.GetComponent<Button>().onClick.AddListener(ShareGetCoinBtn);
+        _ShareBtn.GetComponent<Button>().onClick.AddListener(ShareGetCoinBtn);
         _PlayBtn.GetComponent<Button>().onClick.AddListener(PlayAgainBtn);
     }
 
@@ -510,7 +510,7 @@ public class GameModeManager : SingletonComponent<GameModeManager>
         ShareFunc(3);
     }
 
-    protected void ShareFunc(int i)
+    protected void ShareFunc(int wxType)
     {
         List<string> ListStr = new List<string>();
         GameObject mainRole = SingletonComponent<CharManager>.GetInstance().m_mainRole;
@@ -518,18 +518,18 @@ public class GameModeManager : SingletonComponent<GameModeManager>
         {
             PacObjInfo objInfo = mainRole.GetComponent<PacObjInfo>();
             UInt64 mainId = objInfo.GetInfo<UInt64>(PacObjInfo.ID);
-            ListStr.Add(m_listRewordInfo[mainId].KillPersonNum.ToString());
-            ListStr.Add(m_listRewordInfo[mainId].TotalScore.ToString());
+            ListStr.Add(m_dicRewordInfo[mainId].KillPersonNum.ToString());
+            ListStr.Add(m_dicRewordInfo[mainId].TotalScore.ToString());
         }
 
         Singleton<ShareManager>.GetInstance().MList = ListStr;
         Singleton<ShareManager>.GetInstance().Longurl = GetShareLink();
         // The name is added as a URL query parameter, so it is percent-encoded first.
         Singleton<ShareManager>.GetInstance().Uid = m_iUserID.ToString() + "&n=" + UrlEncode(m_HeroName);
-        Singleton<ShareManager>.GetInstance().GetSharePicture("UI/prefab/SharePicture.prefab", delegate (string path1, string path2)
+        Singleton<ShareManager>.GetInstance().GetSharePicture("UI/prefab/SharePicture.prefab", delegate (string path, string smallPath)
         {
-            Debug.Log(path1);
-            SingletonComponent<ServiceProvide>.GetInstance().AndroidSDKShareImage(i, path1, path2);
+            Debug.Log(path);
+            SingletonComponent<ServiceProvide>.GetInstance().AndroidSDKShareImage(wxType, path, smallPath);
             Singleton<ShareManager>.GetInstance().UnLoad();  
         });
     }
@@ -586,8 +586,8 @@ public class GameModeManager : SingletonComponent<GameModeManager>
         });
         // Random.Range with int bounds leaves out the maximum, so the index stays within the list;
         // an empty table throws.
-        int value = UnityEngine.Random.Range(0, headIcon.Count);
-        headiconConfig headiconConfig = cof.headicon(headIcon[value]);
+        int index = UnityEngine.Random.Range(0, headIcon.Count);
+        headiconConfig headiconConfig = cof.headicon(headIcon[index]);
         return headiconConfig.headpic;
     }
 

@@ -103,9 +103,9 @@ public class GameObjPool : Singleton<GameObjPool>
         {
             foreach (HashSet<GameObject> objs in items.Values)
             {
-                foreach (GameObject qObj in objs)
+                foreach (GameObject obj in objs)
                 {
-                    GameObject.Destroy(qObj);
+                    GameObject.Destroy(obj);
                 }
             }
         }

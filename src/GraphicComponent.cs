@@ -20,8 +20,7 @@ public class GraphicComponent : LoadComponent
         base.OnLoadedGameObject(obj, file, name);
 
         // The model is rotated by fixed Euler angles after every load.
-        Quaternion q = Quaternion.Euler(-90, 0, 180);
-        transform.localRotation = q;
+        transform.localRotation = Quaternion.Euler(-90, 0, 180);
 
         if (null != m_preLoadCharDelegate)
         {

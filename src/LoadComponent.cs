@@ -91,17 +91,17 @@ public class LoadComponent : MonoBehaviour
     {
         m_dicLoadedMap[name] = sp;
     }
-    public virtual void OnLoadedAudioClip(AudioClip sp, string file, string name)
+    public virtual void OnLoadedAudioClip(AudioClip clip, string file, string name)
     {
-        m_dicLoadedMap[name] = sp;
+        m_dicLoadedMap[name] = clip;
     }
-    public virtual void OnLoadedTexture(Texture sp, string file, string name)
+    public virtual void OnLoadedTexture(Texture texture, string file, string name)
     {
-        m_dicLoadedMap[name] = sp;
+        m_dicLoadedMap[name] = texture;
     }
-    public virtual void OnLoadedMaterial(Material sp, string file, string name)
+    public virtual void OnLoadedMaterial(Material material, string file, string name)
     {
-        m_dicLoadedMap[name] = sp;
+        m_dicLoadedMap[name] = material;
     }
     public virtual void OnLoadedShader(Shader s, string file, string name)
     {

@@ -40,22 +40,22 @@ public class LoadComponentPromise : LoadComponent
         Resolve(name, sp);
     }
 
-    public override void OnLoadedAudioClip(AudioClip sp, string file, string name)
+    public override void OnLoadedAudioClip(AudioClip clip, string file, string name)
     {
-        base.OnLoadedAudioClip(sp, file, name);
-        Resolve(name, sp);
+        base.OnLoadedAudioClip(clip, file, name);
+        Resolve(name, clip);
     }
 
-    public override void OnLoadedTexture(Texture sp, string file, string name)
+    public override void OnLoadedTexture(Texture texture, string file, string name)
     {
-        base.OnLoadedTexture(sp, file, name);
-        Resolve(name, sp);
+        base.OnLoadedTexture(texture, file, name);
+        Resolve(name, texture);
     }
 
-    public override void OnLoadedMaterial(Material sp, string file, string name)
+    public override void OnLoadedMaterial(Material material, string file, string name)
     {
-        base.OnLoadedMaterial(sp, file, name);
-        Resolve(name, sp);
+        base.OnLoadedMaterial(material, file, name);
+        Resolve(name, material);
     }
 
     public override void OnLoadedShader(Shader s, string file, string name)
