@@ -40,7 +40,7 @@ public class AIManagaer : Singleton<AIManagaer>
 
         // metatable reflection
 		System.Type T = typeof(aitypeConfig);
-		System.Collections.Generic.List<FieldInfo> fs = new System.Collections.Generic.List<FieldInfo>();
+		List<FieldInfo> fs = new List<FieldInfo>();
 
 		int i = 1;
         // Reads the properties aiid1/airate1, aiid2/airate2 and so on until the first missing

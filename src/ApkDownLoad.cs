@@ -28,43 +28,43 @@ public class ApkDownLoad : SingletonComponent<ApkDownLoad>
     }
     public void DoDownLoad()
     {
-        long fe = 0;//本地文件已下载的长度         
+        long downloadedLength = 0;//本地文件已下载的长度         
         FileStream fs;
         if (File.Exists(m_path))
         {
             DebugComponent.s_LogText = DebugComponent.s_LogText + "\n" + "11111111111";
             fs = File.OpenWrite(m_path);
-            fe = fs.Length;
-            fs.Seek(fe, SeekOrigin.Begin);//跳转到文件指定位置             
+            downloadedLength = fs.Length;
+            fs.Seek(downloadedLength, SeekOrigin.Begin);//跳转到文件指定位置             
         }
         else
         {
             fs = new FileStream(m_path, FileMode.CreateNew);
-            fe = 0;
+            downloadedLength = 0;
         }
 
         try
         {
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(m_url);
             HttpWebResponse response = (HttpWebResponse)req.GetResponse();
-            var fileSizel = response.ContentLength; //返回正被下载文件的大小      
+            var fileSize = response.ContentLength; //返回正被下载文件的大小      
           
-            if (fileSizel > fe)//判断文件在服务端有没有被更新，以服务端最高版大小为依据                 
+            if (fileSize > downloadedLength)//判断文件在服务端有没有被更新，以服务端最高版大小为依据                 
             { 
-                if (fe > 0)
+                if (downloadedLength > 0)
                 {
-                    req.AddRange((int)fe);//通知服务端断点开始位置请求数据
+                    req.AddRange((int)downloadedLength);//通知服务端断点开始位置请求数据
                 }
                 Stream stream = response.GetResponseStream();
                 byte[] buff = new byte[m_BufferSize];
-                int i = stream.Read(buff, 0, m_BufferSize);//开始接受数据
-                while (i > 0)//如果接受到数据
+                int nRead = stream.Read(buff, 0, m_BufferSize);//开始接受数据
+                while (nRead > 0)//如果接受到数据
                 {
-                    fe += i;
-                    fs.Write(buff, 0, i);
-                    m_rate = (float)fe/(float)fileSizel;
-                    i = stream.Read(buff, 0, m_BufferSize);//再次请求数据，如果数据接收完 nRead==0  结束循环 
-                    Debug.Log(i);
+                    downloadedLength += nRead;
+                    fs.Write(buff, 0, nRead);
+                    m_rate = (float)downloadedLength/fileSize;
+                    nRead = stream.Read(buff, 0, m_BufferSize);//再次请求数据，如果数据接收完 nRead==0  结束循环 
+                    Debug.Log(nRead);
                 }
                 m_rate = 2;
                 response.Close(); stream.Close(); stream.Dispose(); fs.Close(); fs.Dispose();//关闭流 
@@ -95,26 +95,26 @@ public class ApkDownLoad : SingletonComponent<ApkDownLoad>
                 Directory.CreateDirectory(dir);
             }
 
-            long fe = 0;//本地文件已下载的长度            
+            long downloadedLength = 0;//本地文件已下载的长度            
             if (File.Exists(m_path))
             {
                 fs = File.OpenWrite(m_path);
-                fe = fs.Length;
-                fs.Seek(fe, SeekOrigin.Begin);//跳转到文件指定位置         
+                downloadedLength = fs.Length;
+                fs.Seek(downloadedLength, SeekOrigin.Begin);//跳转到文件指定位置         
             }
             else
             {
                 fs = new FileStream(m_path, FileMode.CreateNew);
-                fe = 0;
+                downloadedLength = 0;
             }
 
 
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(m_url);
             req.Timeout = 60000;
             req.ReadWriteTimeout = 60000;
-            if (fe > 0)
+            if (downloadedLength > 0)
             {
-                req.AddRange((int)fe);//通知服务端断点开始位置请求数据
+                req.AddRange((int)downloadedLength);//通知服务端断点开始位置请求数据
             }
 
             response = (HttpWebResponse)req.GetResponse();
@@ -133,27 +133,25 @@ public class ApkDownLoad : SingletonComponent<ApkDownLoad>
 
             // A server that ignores the range answers with the whole file: it is written from the
             // start.
-            if (fe > 0 && response.StatusCode != HttpStatusCode.PartialContent)
+            if (downloadedLength > 0 && response.StatusCode != HttpStatusCode.PartialContent)
             {
                 fs.SetLength(0);
-                fe = 0;
+                downloadedLength = 0;
             }
 
             stream = response.GetResponseStream();//获取请求的流
             long totalLength = 0;
             long totalRead = 0;
-            totalRead = fe;
-            totalLength = response.ContentLength + fe;
+            totalRead = downloadedLength;
+            totalLength = response.ContentLength + downloadedLength;
 
             byte[] buff = new byte[32768];//缓冲区
-            int l = 0;
-            int totalBytesRead = 0;
-            while ((l = stream.Read(buff, 0, buff.Length)) > 0)
+            int nRead = 0;
+            while ((nRead = stream.Read(buff, 0, buff.Length)) > 0)
             {
-                totalBytesRead += l;
-                totalRead += l;
-                fs.Write(buff, 0, l);
-                m_rate = (float)totalRead / (float)totalLength;
+                totalRead += nRead;
+                fs.Write(buff, 0, nRead);
+                m_rate = (float)totalRead / totalLength;
             }
         }
         catch (WebException ex) when (ex.Response is HttpWebResponse && ((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.RequestedRangeNotSatisfiable)

@@ -45,7 +45,7 @@ public class ApkUpdateComponent : MonoBehaviour
 
     public static void UpdateRate()
     {
-        m_updateRate.value = (1f-GetRate());
+        m_updateRate.value = 1f-GetRate();
     }
 
     public static void ClearAutoApk()
@@ -62,8 +62,8 @@ public class ApkUpdateComponent : MonoBehaviour
         {
             Directory.CreateDirectory(s_path);
         }
-        int whereIns = url.LastIndexOf("/");
-        m_file = s_path + "/"+url.Substring(whereIns, url.Length - whereIns);
+        int slashIndex = url.LastIndexOf("/");
+        m_file = s_path + "/"+url.Substring(slashIndex, url.Length - slashIndex);
         
         ApkDownLoad.GetInstance().DownLoad(url, m_file);
     } 
@@ -80,7 +80,7 @@ public class ApkUpdateComponent : MonoBehaviour
 
     public bool isDown()
     {
-        return (ApkDownLoad.GetInstance().m_rate > 1.1f);
+        return ApkDownLoad.GetInstance().m_rate > 1.1f;
     }
 
     public void OnDestroy()

@@ -145,13 +145,13 @@ public class BaseInfo {
 	}
 
 	public void OnSDKInitSuccess(string strs){
-		string[] temp = strs.Split (';');
-		this.appvers = temp [0];
-		this.token = temp [1];
-		this.device = temp [2];
-		this.deviceuuid = temp [3];
-		this.os = temp [4];
-		this.osvers = temp [5];
+		string[] parts = strs.Split (';');
+		this.appvers = parts [0];
+		this.token = parts [1];
+		this.device = parts [2];
+		this.deviceuuid = parts [3];
+		this.os = parts [4];
+		this.osvers = parts [5];
 		SingletonComponent<ServiceProvide>.GetInstance ().OnSDKInitSuccess ();
 	}
 
@@ -159,10 +159,10 @@ public class BaseInfo {
 	}
 
 	public void OnSDKInitSuccessAndroid(string strs){
-		string[] temp = strs.Split (';');
-		this.token = temp [0];
-		this.deviceuuid = temp [2];
-		this.cpscid = temp [3];
+		string[] parts = strs.Split (';');
+		this.token = parts [0];
+		this.deviceuuid = parts [2];
+		this.cpscid = parts [3];
 		SingletonComponent<ServiceProvide>.GetInstance ().OnSDKInitSuccess ();
 	}
 }

@@ -25,7 +25,7 @@ public class BaseSocket
     {
         // Reads the size of the packed header, 18 bytes. This is static, so every instance writes
         // the same value.
-        HEAD_LENGTH = (Int32)MessageHeader.GetHeaderLen(); ;
+        HEAD_LENGTH = (Int32)MessageHeader.GetHeaderLen();
         // The receive buffer holds 8192 bytes. A single message longer than this is rejected as
         // invalid.
         m_RecvBuffer = new byte[8192];
@@ -211,8 +211,8 @@ public class BaseSocket
                     }
                     //处理数据
                     //拷贝剩余数据,并把m_RecvPtr重新定位
-                    Array.Copy(m_RecvBuffer, (Int32)nCanReadLen, m_RecvBuffer, 0, m_RecvPtr - nCanReadLen);
-                    m_RecvPtr -= (Int32)nCanReadLen;
+                    Array.Copy(m_RecvBuffer, nCanReadLen, m_RecvBuffer, 0, m_RecvPtr - nCanReadLen);
+                    m_RecvPtr -= nCanReadLen;
 
 
                 }

@@ -34,7 +34,7 @@ public class BaseVersionManager : MonoBehaviour{
 	public string[] ServerInfo;
 	public string VersionNumber;
 	public string autoDownLoadURL;
-	private int Count;
+	private int m_failCount;
 	private IVersionInterface m_VersionInterface;
 
 	public IVersionInterface VersionInterface{
@@ -51,12 +51,12 @@ public class BaseVersionManager : MonoBehaviour{
 	public static BaseVersionManager GetInstance(){
 		return m_instance;
 	}
-	public static T CreateInstance<T>(IVersionInterface m_GameMain) where T:BaseVersionManager{
+	public static T CreateInstance<T>(IVersionInterface versionInterface) where T:BaseVersionManager{
 		if (null == m_instance) {
 			GameObject obj = new GameObject ();
 			obj.name = "VersionManager";
 			m_instance=obj.AddComponent<T>();	
-			m_instance.m_VersionInterface = m_GameMain;
+			m_instance.m_VersionInterface = versionInterface;
 		}
 		return m_instance as T;
 	}
@@ -69,10 +69,10 @@ public class BaseVersionManager : MonoBehaviour{
 		VersionJsonPost versionpost = new VersionJsonPost ();
 		versionpost.channel = SingletonComponent<ServiceProvide>.GetInstance().baseInfo.channel;
 		versionpost.type = SingletonComponent<ServiceProvide>.GetInstance().baseInfo.type;
-		string temp = "channel=" + SingletonComponent<ServiceProvide>.GetInstance ().baseInfo.channel 
+		string signSource = "channel=" + SingletonComponent<ServiceProvide>.GetInstance ().baseInfo.channel 
 			+ "type=" + SingletonComponent<ServiceProvide>.GetInstance ().baseInfo.type
 			+ SingletonComponent<ServiceProvide>.GetInstance ().baseInfo.appSecret;
-		string sign = md5 (temp).ToLower();
+		string sign = md5 (signSource).ToLower();
 		versionpost.sign = sign;
 		string json = JsonUtility.ToJson (versionpost);
 		WWW www = new WWW(SingletonComponent<ServiceProvide>.GetInstance().baseInfo.url,System.Text.Encoding.UTF8.GetBytes(json));
@@ -95,11 +95,11 @@ public class BaseVersionManager : MonoBehaviour{
 			yield return new WaitForEndOfFrame();
 		}
 		if (www.error != null) {
-			Count++;
+			m_failCount++;
 			print (www.error);
 			yield return new WaitForSeconds (5f);
 			www.Dispose();
-			if (Count < 4) {
+			if (m_failCount < 4) {
 				www = new WWW (SingletonComponent<ServiceProvide>.GetInstance ().baseInfo.url, System.Text.Encoding.UTF8.GetBytes (json));
 				this.StartCoroutine (WaitServerInfo (www, json));
 			} else {
@@ -108,8 +108,7 @@ public class BaseVersionManager : MonoBehaviour{
 		} else {
 			if (www.isDone) {
 				print ("WaitServerInfo"+www.text);
-				VersionJsonGet versionget = new VersionJsonGet ();
-				versionget = JsonUtility.FromJson<VersionJsonGet> (www.text);
+				VersionJsonGet versionget = JsonUtility.FromJson<VersionJsonGet> (www.text);
 				this.download_url = versionget.download_url;
 				this.autoDownLoadURL = versionget.auto_download_url;
 				this.ServerInfo = new string[versionget.servers.Count * 2];

@@ -39,10 +39,10 @@ public class ServerJsonGet{
 }
     
 public class ServiceProvide : SingletonComponent<ServiceProvide>{
-	public bool switchCount = false;
+	public bool loggedIn = false;
 	public delegate void HTTPRequestCallBackFun(int StatusCode, string ResponseContent, object CallParam);
 	public BaseInfo baseInfo;
-	private int Count;
+	private int m_failCount;
 
 	public void RegistSDK(){
 		SingletonComponent<ServiceProvide>.GetInstance ().PostData ("onRegister", 1, "OK");
@@ -59,9 +59,9 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 			postForm.AddField ("passport", baseInfo.passport);
 			postForm.AddField ("source", baseInfo.source);
 			postForm.AddField ("time", baseInfo.time);
-			string temp = baseInfo.appid + baseInfo.appvers + baseInfo.device + baseInfo.deviceuuid + "TouristRegist"
+			string signSource = baseInfo.appid + baseInfo.appvers + baseInfo.device + baseInfo.deviceuuid + "TouristRegist"
 			              + baseInfo.os + baseInfo.osvers + baseInfo.passport + baseInfo.source + baseInfo.time + baseInfo.appSecret;
-			string sign = Encryption.md5 (temp).ToLower();
+			string sign = Encryption.md5 (signSource).ToLower();
 			postForm.AddField ("sign", sign);
 			string url = ServerSettings.Http + "/OAuth1/User/TouristRegist";
 			WWW www = new WWW(url,postForm);
@@ -85,8 +85,7 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 			this.StartCoroutine (WaitForRequestChannel (www, url, form));
 		} else {
 			if (www.isDone) {
-				ChannelJsonGet channelget= new ChannelJsonGet ();
-				channelget = JsonUtility.FromJson<ChannelJsonGet> (www.text);
+				ChannelJsonGet channelget = JsonUtility.FromJson<ChannelJsonGet> (www.text);
 				this.baseInfo.token = channelget.data.token;
 				RequestSDKOK ();
 			}
@@ -115,7 +114,7 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 	public void WaitVerification(){
 		Debug.Log ("WaitVerification:deviceuuid:"+baseInfo.deviceuuid);
 		// Each verification has its own tries.
-		Count = 0;
+		m_failCount = 0;
 		SendServerJsonPost sendpost = new SendServerJsonPost ();
 		ServerJsonPost post = new ServerJsonPost ();
 		post.appvers = baseInfo.appvers;
@@ -124,9 +123,9 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 		post.deviceuuid = baseInfo.deviceuuid;
 		post.os = baseInfo.os;
 		post.osvers = baseInfo.osvers;
-		string temp = "appvers="+baseInfo.appvers+"device="+baseInfo.device+"deviceuuid="+baseInfo.deviceuuid
+		string signSource = "appvers="+baseInfo.appvers+"device="+baseInfo.device+"deviceuuid="+baseInfo.deviceuuid
 			+"os="+baseInfo.os+"osvers="+baseInfo.osvers+"token="+baseInfo.token+baseInfo.appSecret;
-		string sign = Encryption.md5 (temp).ToLower();
+		string sign = Encryption.md5 (signSource).ToLower();
 		post.sign = sign;
 		sendpost.data = post;
 		sendpost.channel = baseInfo.channel;
@@ -143,18 +142,18 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 			sb.Append(@"%" + Convert.ToString(byStr[i],16).PadLeft(2, '0'));
 		}
 
-		return (sb.ToString());
+		return sb.ToString();
 	}
 	IEnumerator WaitForRequestServer(WWW www,string json){
 		while(!www.isDone){
 			yield return new WaitForEndOfFrame();
 		}
 		if (www.error != null) {
-			Count++;
+			m_failCount++;
 			print (www.error);
 			yield return new WaitForEndOfFrame();
 			www.Dispose();
-			if (Count < 4) {
+			if (m_failCount < 4) {
 				www = new WWW (baseInfo.phpVersion, System.Text.Encoding.UTF8.GetBytes (UrlEncode (json)));
 				this.StartCoroutine (WaitForRequestServer (www, json));
 			} else {
@@ -163,13 +162,12 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 		} else {
 			if (www.isDone) {
 				Debug.Log ("WaitServerInfo");
-				ServerJsonGet serverget = new ServerJsonGet ();
-				serverget = JsonUtility.FromJson<ServerJsonGet> (www.text);
+				ServerJsonGet serverget = JsonUtility.FromJson<ServerJsonGet> (www.text);
 				BaseVersionManager.GetInstance ().token = serverget.token;
 				BaseVersionManager.GetInstance ().userid = serverget.account_id;
 				SingletonComponent<ServiceProvide>.GetInstance ().PostData ("onLogin", 1, "OK");
-				if (!this.switchCount) {
-					this.switchCount = true;
+				if (!this.loggedIn) {
+					this.loggedIn = true;
 					BaseVersionManager.GetInstance ().VersionInterface.InitManager ();
 				} else {
 					BaseVersionManager.GetInstance ().VersionInterface.SwitchAccount ();
@@ -188,8 +186,8 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 	}
 	public void AndroidSDKShareWebpage(int wxType, string Url, string NikeName, string Title, string Description,  string iconAddress)
 	{
-		string Url1 = Url + "&n=" + UrlEncode(NikeName);
-		baseInfo.SDKShareWebpage (wxType, Url1, Title, Description, iconAddress);
+		string shareUrl = Url + "&n=" + UrlEncode(NikeName);
+		baseInfo.SDKShareWebpage (wxType, shareUrl, Title, Description, iconAddress);
 	}
 	public void ShareSuccessAndroid (string strs){
 		BaseVersionManager.GetInstance ().VersionInterface.ShareSuccess ();
@@ -213,9 +211,9 @@ public class ServiceProvide : SingletonComponent<ServiceProvide>{
 		postForm.AddField ("os", baseInfo.os);
 		postForm.AddField ("osvers", baseInfo.osvers);
 		postForm.AddField ("time", timeStamp);
-		string temp = baseInfo.appid + baseInfo.area + UrlEncode(baseInfo.device) + baseInfo.deviceuuid + dkey + dtype + dvalue + baseInfo.channel + "PostData"
+		string signSource = baseInfo.appid + baseInfo.area + UrlEncode(baseInfo.device) + baseInfo.deviceuuid + dkey + dtype + dvalue + baseInfo.channel + "PostData"
 			+ baseInfo.os + baseInfo.osvers + timeStamp + baseInfo.appSecret;
-		string sign = Encryption.md5 (temp).ToLower();
+		string sign = Encryption.md5 (signSource).ToLower();
 		postForm.AddField ("sign", sign);
 		string url = ServerSettings.Http + "/OAuth1/Game/PostData";
 
