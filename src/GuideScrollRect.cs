@@ -19,14 +19,14 @@ public class GuideScrollRect : MonoBehaviour,
     public float smoothing = 4f;
     private bool isDraging;
 	//控制刹车
-	bool isOk = true;
+	bool isForward = true;
 	public GameObject getInButton;
 	public GameObject tip;
-	float star;
-	float end;
+	float startX;
+	float endX;
 
-	int index1 = 0;
-	int index2 = 0;
+	int pageIndex = 0;
+	int backIndex = 0;
     void Start()
     {
         scrollRect = GetComponent<ScrollRect>();
@@ -42,70 +42,70 @@ public class GuideScrollRect : MonoBehaviour,
 
     public void OnBeginDrag(PointerEventData eventData)
     {
-		star = Input.mousePosition.x;
+		startX = Input.mousePosition.x;
         isDraging = true;
     }
 
     public void OnEndDrag(PointerEventData eventData)
     {
-			end = Input.mousePosition.x;
-			// A drag to the left, or any drag while index1 is 0, counts as forward. Anything else
+			endX = Input.mousePosition.x;
+			// A drag to the left, or any drag while pageIndex is 0, counts as forward. Anything else
 			// counts as back.
-			if ((star - end) > 0||index1 ==0) {
-				isOk = true;
+			if ((startX - endX) > 0||pageIndex ==0) {
+				isForward = true;
 			} else {
-				isOk = false;
+				isForward = false;
 			}
-			if (isOk) {
+			if (isForward) {
 				isDraging = false;
 			float pos = scrollRect.horizontalNormalizedPosition;
-			float distanceToCenter = Mathf.Abs(pageArray[index1] - pos);
+			float distanceToCenter = Mathf.Abs(pageArray[pageIndex] - pos);
 			// From the current stop, any later stop whose distance is within 0.3 of the best so
 			// far is taken, so the choice leans toward later stops.
 			for (int i = 1; i < pageArray.Length; i++) {
-				float disntanceA = Mathf.Abs(pageArray [i] - pos);
+				float distance = Mathf.Abs(pageArray [i] - pos);
 				//修复默认roll到中间是往左靠的问题
-				if (Mathf.Abs (disntanceA - distanceToCenter) < 0.3f) {
-					index1 = i;
-					distanceToCenter = disntanceA;
+				if (Mathf.Abs (distance - distanceToCenter) < 0.3f) {
+					pageIndex = i;
+					distanceToCenter = distance;
 				}
 			}
-			targetHorizontalPosition = pageArray[index1];
+			targetHorizontalPosition = pageArray[pageIndex];
 			// The back stops start from the same page.
-			index2 = backArray.Length - 1 - index1;
+			backIndex = backArray.Length - 1 - pageIndex;
 			// Reaching the last page shows the enter button and hides the tip.
-			if (pageArray [index1] == pageArray [pageArray.Length - 1]) {
+			if (pageArray [pageIndex] == pageArray [pageArray.Length - 1]) {
 				getInButton.gameObject.SetActive (true);
 				tip.gameObject.SetActive (false);
-				index2 = 0;
+				backIndex = 0;
 
 			}
 			//刹车,不让返回index2永久不回到0
-			if (backArray [index2] == backArray [backArray.Length - 1]) {
-				isOk = true;
+			if (backArray [backIndex] == backArray [backArray.Length - 1]) {
+				isForward = true;
 			}
 
 }
-			if (!isOk) {
+			if (!isForward) {
 				isDraging = false;
 			float pos = scrollRect.horizontalNormalizedPosition;
-			float distanceToCenter = Mathf.Abs(backArray[index2] - pos);
+			float distanceToCenter = Mathf.Abs(backArray[backIndex] - pos);
 			for (int i = 1; i < backArray.Length; i++) {
-				float disntanceA = Mathf.Abs(backArray [i] - pos);
+				float distance = Mathf.Abs(backArray [i] - pos);
 				//修复默认roll到中间是往左靠的问题
-				if (Mathf.Abs (disntanceA - distanceToCenter) < 0.3f) {
-					index2 = i;
-					distanceToCenter = disntanceA;
+				if (Mathf.Abs (distance - distanceToCenter) < 0.3f) {
+					backIndex = i;
+					distanceToCenter = distance;
 				}
 			}
-			targetHorizontalPosition = backArray[index2];
-			if (backArray[index2] == backArray[backArray.Length - 1]) {
-				isOk = true;
-					index1 = 0;
+			targetHorizontalPosition = backArray[backIndex];
+			if (backArray[backIndex] == backArray[backArray.Length - 1]) {
+				isForward = true;
+					pageIndex = 0;
 			}
 
-			if (pageArray [index1] == pageArray [pageArray.Length - 1]) {
-				isOk = false;
+			if (pageArray [pageIndex] == pageArray [pageArray.Length - 1]) {
+				isForward = false;
 			}
 	}
 	}

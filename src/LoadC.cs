@@ -32,18 +32,18 @@ public class LoadC : MonoBehaviour
     {
         // Each line of the list is "asset path,bundle name"; entries here override the bundle name
         // that is otherwise derived from the path.
-        AssetBundle tmpl = AssetBundle.LoadFromFile(UtilityFun.LoadFromFilePath("resfrombundlelist.bundle"));
-        TextAsset kLuaAsset = tmpl.LoadAsset<TextAsset>("Assets/ResFromBundleList.bytes");
-        string sStr = kLuaAsset.text;
-        string[] line = sStr.Split("\r\n".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
-        foreach (string s in line)
+        AssetBundle listBundle = AssetBundle.LoadFromFile(UtilityFun.LoadFromFilePath("resfrombundlelist.bundle"));
+        TextAsset kListAsset = listBundle.LoadAsset<TextAsset>("Assets/ResFromBundleList.bytes");
+        string sList = kListAsset.text;
+        string[] lines = sList.Split("\r\n".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
+        foreach (string s in lines)
         {
             string[] splitStr = s.Split(','); //Assets/Res/Com/Prefab/Effect/atk_fanwei02_mubiao_prefab.prefab
             // A line without a comma throws here; a repeated asset path keeps the last bundle
             // name.
             m_resFromBundleMap[splitStr[0]] = splitStr[1];
         }
-        tmpl.Unload(false);
+        listBundle.Unload(false);
         m_kLuaBundle = AssetBundle.LoadFromFile(UtilityFun.LoadFromFilePath(s_sluaTo+".bundle"));
         m_kPbBundle = AssetBundle.LoadFromFile(UtilityFun.LoadFromFilePath(s_sPbBundle));
         {
@@ -101,8 +101,8 @@ public class LoadC : MonoBehaviour
         byte[] btRes = null;
 
         string sToFile = file.Replace("\\", "/");
-        string tmp = UtilityFun.FilePathToBundlePath(sToFile).ToLower();
-        AssetBundle bundle = AssetBundle.LoadFromFile(UtilityFun.LoadFromFilePath(tmp));
+        string sBundlePath = UtilityFun.FilePathToBundlePath(sToFile).ToLower();
+        AssetBundle bundle = AssetBundle.LoadFromFile(UtilityFun.LoadFromFilePath(sBundlePath));
         sToFile = "Assets/Res/" + sToFile;
 
         TextAsset kPre = bundle.LoadAsset<TextAsset>(sToFile);
@@ -138,11 +138,11 @@ public class LoadC : MonoBehaviour
 
             string[] names = bundle.GetAllAssetNames();
 
-            foreach (string ass in names)
+            foreach (string assetName in names)
             {
-                TextAsset textAsset = bundle.LoadAsset<TextAsset>(ass);
-                _binaryFileMap[ass] = textAsset;
-                Debug.Log(ass);
+                TextAsset textAsset = bundle.LoadAsset<TextAsset>(assetName);
+                _binaryFileMap[assetName] = textAsset;
+                Debug.Log(assetName);
             }
             bundle.Unload(false);
 
@@ -163,10 +163,10 @@ public class LoadC : MonoBehaviour
         AssetBundle bundle = AssetBundle.LoadFromFile(UtilityFun.LoadFromFilePath(sPath));
         string[] names = bundle.GetAllAssetNames();
 
-        foreach (string ass in names)
+        foreach (string assetName in names)
         {
-            TextAsset textAsset = bundle.LoadAsset<TextAsset>(ass);
-            _binaryFileMap[ass] = textAsset;
+            TextAsset textAsset = bundle.LoadAsset<TextAsset>(assetName);
+            _binaryFileMap[assetName] = textAsset;
         }
 
         bundle.Unload(false);

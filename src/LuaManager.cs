@@ -85,12 +85,11 @@ public class LuaManager : Singleton<LuaManager>
         return lua.GetTable(fullPath, beLogMiss);
     }
 
-    public int GetIntValue(string val)
+    public int GetIntValue(string name)
     {
         try
         {
-            object num = lua[val];
-            return Convert.ToInt32(num);
+            return Convert.ToInt32(lua[name]);
         }
         catch
         {
@@ -98,12 +97,11 @@ public class LuaManager : Singleton<LuaManager>
         }
     }
 
-    public UInt64 GetUInt64Value(string val)
+    public UInt64 GetUInt64Value(string name)
     {
         try
         {
-            object num = lua[val];
-            return Convert.ToUInt64(num);
+            return Convert.ToUInt64(lua[name]);
         }
         catch
         {
@@ -137,8 +135,7 @@ public class LuaManager : Singleton<LuaManager>
     /// </summary>
     public LuaFunction GetFunction(string funcName)
     {
-        LuaFunction func = lua.GetFunction(funcName, true);
-        return func;
+        return lua.GetFunction(funcName, true);
     }
          
 

@@ -60,9 +60,9 @@ public class MapManager : Singleton<MapManager> {
 		// does not wait for it.
 		if(null == m_ColorShaderColor)
 		{
-			GameObject ggg = new GameObject();
-			MapShaderLoadComponent mc= ggg.AddComponent<MapShaderLoadComponent>();
-			mc.LoadImm<Shader>("shader/MapColorShader.shader" ,"default");
+			GameObject shaderLoaderObj = new GameObject();
+			MapShaderLoadComponent shaderLoader= shaderLoaderObj.AddComponent<MapShaderLoadComponent>();
+			shaderLoader.LoadImm<Shader>("shader/MapColorShader.shader" ,"default");
 		}
         m_Loaded = true;
     }
@@ -94,19 +94,19 @@ public class MapManager : Singleton<MapManager> {
     private void CreateLogicMap()
     {
         m_pacmanState = new PacmanState(Current.Width, Current.Height);
-        int[] bean = new int[Current.heightCache_.Length];
+        int[] weights = new int[Current.heightCache_.Length];
         for(int n = 0; n < Current.heightCache_.Length; n++)
         {
             if(Current.heightCache_[n] == 0)
             {
-                bean[n] = NOBEAN;
+                weights[n] = NOBEAN;
             }
             else
             {
-                bean[n] = NOWALK;
+                weights[n] = NOWALK;
             }
         }
-        m_pacmanState.SetWeightMap(bean, 0);
+        m_pacmanState.SetWeightMap(weights, 0);
     }
 
 
@@ -114,14 +114,12 @@ public class MapManager : Singleton<MapManager> {
     {
         // Map Y runs along negative world Z. World (3, 5, -7) maps to position (3, 7) and back,
         // with height fixed at 5.
-        Position p = new Position(vec.x, -vec.z);
-        return p;
+        return new Position(vec.x, -vec.z);
     }
 
     public Vector3 PositionToVector(Position position)
     {
-        Vector3 pos = new Vector3(position.X, 5, -position.Y);
-        return pos;
+        return new Vector3(position.X, 5, -position.Y);
     }
 
     /// <summary>
@@ -139,8 +137,7 @@ public class MapManager : Singleton<MapManager> {
 
     public bool CanUsePosition(Position position)
     {
-        int u = m_pacmanState.GetWeight(position.X, position.Y);
-        if (u != NOWALK)
+        if (m_pacmanState.GetWeight(position.X, position.Y) != NOWALK)
         {
             return true;
         }

@@ -66,12 +66,12 @@ public class MapMeshRender : MonoBehaviour {
 			_ren.material = material;
 		}
 
-		int MapMeshCount = m_MapMeshList.Count * 4;
+		int vertCount = m_MapMeshList.Count * 4;
 
-		if( MapMeshCount < 65000 )
+		if( vertCount < 65000 )
 		{
 			// Two triangles per face: 4 vertices give (4>>1)*3 = 6 indices.
-			int IndexCount = (MapMeshCount>>1) * 3;
+			int IndexCount = (vertCount>>1) * 3;
 
 			if( _indices == null || _indices.Length != IndexCount )
 			{
@@ -86,18 +86,18 @@ public class MapMeshRender : MonoBehaviour {
 			}
 			// Vertex arrays grow in blocks of 64 and are rebuilt only when too small or more than
 			// a block too large, so small changes reuse them.
-			if( MapMeshCount > oldVertSize || MapMeshCount < (oldVertSize-blockGrowSize))
+			if( vertCount > oldVertSize || vertCount < (oldVertSize-blockGrowSize))
 			{
 				bRefresh = true;
 				// Rounds up to the next block: 130 vertices become (130/64+1)*64 = 192. Unused
 				// slots stay as zero vertices no triangle indexes.
-				MapMeshCount = (Mathf.FloorToInt((float)(MapMeshCount/blockGrowSize))+1)*blockGrowSize;
+				vertCount = (Mathf.FloorToInt(vertCount/blockGrowSize)+1)*blockGrowSize;
 			}
 			if( bRefresh )
 			{
-				_verts = new Vector3[MapMeshCount];
-				_uvs = new Vector2[MapMeshCount];
-				_norms = new Vector3[MapMeshCount];
+				_verts = new Vector3[vertCount];
+				_uvs = new Vector2[vertCount];
+				_norms = new Vector3[vertCount];
 			}
 
 			int iIndex = 0;

@@ -17,12 +17,12 @@ public class MapView : LoadComponentPromise
 		map.Binding = gameObject;
 		var size = Vector3.one;
 		var center = Vector3.zero;
-		var num = 0;
+		var tileSetNumber = 0;
 		var proms = new List<RSG.IPromise<Material>>();
         foreach (var ts in map.TileSetList)
         {
-			GameObject mtrMesh = new GameObject("MapValues"+ (++num));
-			MapMeshRender mapMeshRender = mtrMesh.AddComponent<MapMeshRender>();
+			GameObject meshObj = new GameObject("MapValues"+ (++tileSetNumber));
+			MapMeshRender mapMeshRender = meshObj.AddComponent<MapMeshRender>();
 			mapMeshRender.transform.parent = gameObject.transform;
 			mapMeshRender.transform.localPosition = Vector3.zero;
 			mapMeshRender.transform.localScale = Vector3.one;
@@ -36,34 +36,33 @@ public class MapView : LoadComponentPromise
 
                 var mesh = meshPool_.Alloc();
                 mesh = meshPool_.Alloc();
-                Vector3 f;
-                f.x = v.X;
+                Vector3 startPos;
+                startPos.x = v.X;
                 // The layer index becomes the height, so later layers sit above earlier ones; z is
                 // -Y to match PositionToVector.
-                f.y = v.Layer.Index;
-                f.z = -v.Y;
-                mesh.InitPos(f, 1f, 1f, 0f, MapMeshSingle.MESH_TYPE.MESH_TYPE_BOTTOM);
+                startPos.y = v.Layer.Index;
+                startPos.z = -v.Y;
+                mesh.InitPos(startPos, 1f, 1f, 0f, MapMeshSingle.MESH_TYPE.MESH_TYPE_BOTTOM);
                 mesh.InitUV(v.UV);
                 mapMeshRender.AddMap(mesh);
             }
             // A tile set with no tiles gets no object and no material load.
             if (mapMeshRender.Count == 0)
             {
-                Destroy(mtrMesh);
+                Destroy(meshObj);
                 continue;
             }
-			var p = LoadP<Material>("Material/" + ts.Name + ".mat", ts.Name)
+			var promise = LoadP<Material>("Material/" + ts.Name + ".mat", ts.Name)
 				.Then(m =>
 				{
 					mapMeshRender.CreateMesh(m);
 				});
-			proms.Add(p);
+			proms.Add(promise);
 			// The collider takes the bounds of the single largest tile-set mesh by size magnitude,
 			// not their union.
 			if(size.magnitude < mapMeshRender.Meshbounds().size.magnitude)
 			{
-				var b = mapMeshRender.Meshbounds();
-				size = b.size;
+				size = mapMeshRender.Meshbounds().size;
 				center = mapMeshRender.Meshbounds().center;
 			}
 

@@ -38,9 +38,8 @@ public class MessageHeader
         }
         public override string ToString()
         {
-            string str = string.Format("nLen = {0}, nMsgID = {1}, nUserID = {2}, nReVal = {3}",
+            return string.Format("nLen = {0}, nMsgID = {1}, nUserID = {2}, nReVal = {3}",
                 nHeadBodyTotalLen, nMsgID, nUserID, nReVal);
-            return str;
         }
     }
     /// <summary>

@@ -29,8 +29,7 @@ public class ObjType:Singleton<ObjType>
     public static EObjType GetTypeByID(ulong id)
     {
         // Reads back the kind from the low 32 bits.
-        ulong tvalue = id & 0xffffffff;
-        return (EObjType)tvalue;
+        return (EObjType)(id & 0xffffffff);
     }
 
     public static GameObject GetRootByTypeID(EObjType type)

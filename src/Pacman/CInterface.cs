@@ -132,7 +132,7 @@ namespace Pacman
         {
             Position o = new Position(x, y);
             return FindItems(Get(s), o, true, count, item =>
-                item.Weight >= l && item.Weight <= u && o.GetDistance(new Position(item.X, item.Y)) <= (long)r);
+                item.Weight >= l && item.Weight <= u && o.GetDistance(new Position(item.X, item.Y)) <= r);
         }
 
         /// <summary>

@@ -62,8 +62,8 @@ namespace Pacman
 				{
 					// The layer is null because event layers are not kept as MapLayers.
 					// FindMapBlock throws for a gid outside every tile set.
-					var o = map.FindMapBlock(null, x + i, y + j, index);
-				    var ts = o.TileSet;
+					var tile = map.FindMapBlock(null, x + i, y + j, index);
+				    var ts = tile.TileSet;
 				    var trigger = new MapTrigger();
 				    trigger.Map = map;
 				    trigger.X = x + i;

@@ -27,7 +27,7 @@ namespace Pacman
         /// <summary>
         /// This is the native handle; it is zero once the state has been disposed.
         /// </summary>
-        public IntPtr S { get; private set; }
+        public IntPtr Handle { get; private set; }
         public int Width { get; private set; }
         public int Height { get; private set; }
 
@@ -36,7 +36,7 @@ namespace Pacman
 
         public PacmanState(int width, int height)
         {
-            S = CInterface.pm_new(width, height);
+            Handle = CInterface.pm_new(width, height);
             this.Width = width;
             this.Height = height;
         }
@@ -52,10 +52,10 @@ namespace Pacman
 
         public void Dispose()
         {
-            if (S != IntPtr.Zero)
+            if (Handle != IntPtr.Zero)
             {
-                CInterface.pm_delete(S);
-                S = IntPtr.Zero;
+                CInterface.pm_delete(Handle);
+                Handle = IntPtr.Zero;
             }
         }
 
@@ -65,7 +65,7 @@ namespace Pacman
         /// </summary>
         public unsafe void SetWeightMap(int[] weights, int offset = 0)
         {
-            int* ptr = (int*)CInterface.pm_getWeightMap(S);
+            int* ptr = (int*)CInterface.pm_getWeightMap(Handle);
             int count = Width * Height - offset;
             if (count > weights.Length)
                 count = weights.Length;
@@ -78,19 +78,19 @@ namespace Pacman
         /// </summary>
         public unsafe void SetBlock(int x, int y, int weight)
         {
-            int* ptr = (int*)CInterface.pm_getWeightMap(S);
+            int* ptr = (int*)CInterface.pm_getWeightMap(Handle);
             *(ptr + y * Width + x) = weight;
         }
 
         public int GetWeight(int x, int y)
         {
-            return CInterface.pm_getWeight(S, x, y);
+            return CInterface.pm_getWeight(Handle, x, y);
         }
 
         //获取附近的位置
         public int GetNearPositions(int l, int u, int x, int y, int r, int count)
         {
-            return CInterface.pm_getNearPositions(S, l, u, x, y, r, count);
+            return CInterface.pm_getNearPositions(Handle, l, u, x, y, r, count);
         }
         public int GetNearPositions(int w, int x, int y, int r, int count)
         {
@@ -100,7 +100,7 @@ namespace Pacman
         //获取附近的豆子，由豆子的位置标识
         public int GetNearItems(int l, int u, int x, int y, int r, int count)
         {
-            return CInterface.pm_getNearItems(S, l, u, x, y, r, count);
+            return CInterface.pm_getNearItems(Handle, l, u, x, y, r, count);
         }
         public int GetNearItems(int w, int x, int y, int r, int count)
         {
@@ -117,11 +117,10 @@ namespace Pacman
             if (r <= 0)
                 r = Width + Height;
             // The default radius, Width + Height, covers the whole map from any start.
-            int c = GetNearPositions(0, int.MaxValue, o.X, o.Y, r, 1);
-            if (c == 0)
+            int count = GetNearPositions(0, int.MaxValue, o.X, o.Y, r, 1);
+            if (count == 0)
                 return new Position(-1, -1);
-            Position[] ps = GetPositions(c);
-            return ps[0];
+            return GetPositions(count)[0];
         }
 
         public Position RandomPosition(int x, int y, int r = 5)
@@ -129,11 +128,10 @@ namespace Pacman
             // Random.Range with ints excludes the upper bound, so the sample is not centred
             // exactly on x and y.
             Position v = new Position(UnityEngine.Random.Range(x - r, x + r), UnityEngine.Random.Range(y - r, y + r));
-            int c = GetNearPositions(0, int.MaxValue, v.X, v.Y, r, 1);
-            if (c == 0)
+            int count = GetNearPositions(0, int.MaxValue, v.X, v.Y, r, 1);
+            if (count == 0)
                 return new Position(-1, -1);
-            Position[] ps = GetPositions(c);
-            return ps[0];
+            return GetPositions(count)[0];
         }
 
         public void UpdateItem(ulong id, int x, int y, int weight)
@@ -142,16 +140,16 @@ namespace Pacman
             {
                 Debug.LogWarning("updateItem on NOWALK!!!");
             }
-            if (S == IntPtr.Zero)
+            if (Handle == IntPtr.Zero)
                 throw new OutOfMemoryException();
-            if (!CInterface.pm_updateItem(S, id, x, y, weight))
+            if (!CInterface.pm_updateItem(Handle, id, x, y, weight))
                 throw new OutOfMemoryException();
         }
 
         public void DeleteItem(ulong id)
         {
-            if (S != IntPtr.Zero)
-                CInterface.pm_updateItem(S, id, -1, -1, 0);
+            if (Handle != IntPtr.Zero)
+                CInterface.pm_updateItem(Handle, id, -1, -1, 0);
         }
 
         public bool GetItemInfo(ulong id, out ItemInfo info)
@@ -159,11 +157,11 @@ namespace Pacman
             int x = -1;
             int y = -1;
             int w = 0;
-            bool b = CInterface.pm_getItemInfo(S, id, out x, out y, out w);
+            bool found = CInterface.pm_getItemInfo(Handle, id, out x, out y, out w);
             // When the lookup fails, info holds the default of ID 0 at (-1,-1); new ItemInfo() would
             // leave the struct zeroed, at (0,0).
-            info = b ? new ItemInfo(id, x, y, w) : new ItemInfo(0);
-            return b;
+            info = found ? new ItemInfo(id, x, y, w) : new ItemInfo(0);
+            return found;
         }
         public ItemInfo GetItemInfo(ulong id)
         {
@@ -176,17 +174,17 @@ namespace Pacman
 
         public int GetItems(int x=0, int y=0, int w=1, int h=1)
         {
-            return CInterface.pm_getItems(S, x, y, w, h);
+            return CInterface.pm_getItems(Handle, x, y, w, h);
         }
 
         public int FindPathWeight(int startX, int startY, int endX, int endY)
         {
-            return CInterface.pm_findPathWeight(S, startX, startY, endX, endY);
+            return CInterface.pm_findPathWeight(Handle, startX, startY, endX, endY);
         }
 
         public int FindPath(int startX, int startY, int endX, int endY)
         {
-            return CInterface.pm_findPath(S, startX, startY, endX, endY);
+            return CInterface.pm_findPath(Handle, startX, startY, endX, endY);
         }
 
         public static void Test()
@@ -199,10 +197,10 @@ namespace Pacman
                 p.SetWeightMap(new int[] { -1 }, 100);
                 p.SetWeightMap(new int[] { -1 }, 200);
 
-                int c = p.GetNearPositions(0, 0, 0, 5, 1);
-                Debug.Log(c);
-                Position[] l = p.GetPositions(1);
-                Debug.Log(l[0]);
+                int count = p.GetNearPositions(0, 0, 0, 5, 1);
+                Debug.Log(count);
+                Position[] positions = p.GetPositions(1);
+                Debug.Log(positions[0]);
             }
         }
     }

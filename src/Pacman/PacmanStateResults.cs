@@ -10,7 +10,7 @@ namespace Pacman
         {
             if (m_positions == null || m_positions.Length != count)
                 m_positions = new Position[count];
-            CInterface.pm_getPositions(S, m_positions, count);
+            CInterface.pm_getPositions(Handle, m_positions, count);
             return m_positions;
         }
 
@@ -21,7 +21,7 @@ namespace Pacman
         {
             if (m_ids == null || m_ids.Length != count)
                 m_ids = new ulong[count];
-            CInterface.pm_getIDs(S, m_ids, count);
+            CInterface.pm_getIDs(Handle, m_ids, count);
             return m_ids;
         }
     }

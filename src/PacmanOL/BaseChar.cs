@@ -79,15 +79,15 @@ namespace PacmanOL
                     loadTex.LoadImm(modelpath, typeof(GameObject), "default");
 
                     //加载带有贴图的模型
-                    int starPos = modelpath.LastIndexOf('/') + 1;  //最后一个路径分隔符的位置
-                    int temPos = modelpath.LastIndexOf('.');
+                    int startPos = modelpath.LastIndexOf('/') + 1;  //最后一个路径分隔符的位置
+                    int endPos = modelpath.LastIndexOf('.');
                     // Assumes the path contains a '.' after the last '/'; otherwise the length
                     // goes negative and Substring throws.
-                    string modelName = modelpath.Substring(starPos, temPos - starPos);
+                    string modelName = modelpath.Substring(startPos, endPos - startPos);
                     if (modelName.EndsWith("_tex"))
                     {
-                        string firstChar = modelName + "_02" + ".jpg";
-                        loadTex.LoadImm("Char/texFile/" + firstChar, typeof(Texture), "tex");
+                        string texFile = modelName + "_02" + ".jpg";
+                        loadTex.LoadImm("Char/texFile/" + texFile, typeof(Texture), "tex");
                     }
                 }
             }
@@ -128,8 +128,7 @@ namespace PacmanOL
 
         public void AddEventTrigger(float StartTime, float TimeOut, float TriggerTime, TriggerFun Fun)
         {
-            EventTrigger et = new EventTrigger(StartTime, TimeOut, TriggerTime, Fun);
-            m_EventTrigger.Add(et);
+            m_EventTrigger.Add(new EventTrigger(StartTime, TimeOut, TriggerTime, Fun));
         }
 
         public delegate void TriggerFun(bool IsEnd);

@@ -66,14 +66,14 @@ namespace PacmanOL
                     loadTex.LoadImm(modelpath, typeof(GameObject), "default");
 
                     //加载带有贴图的模型
-                    int starPos = modelpath.LastIndexOf('/') + 1;  //最后一个路径分隔符的位置
-                    int temPos = modelpath.LastIndexOf('.');
+                    int startPos = modelpath.LastIndexOf('/') + 1;  //最后一个路径分隔符的位置
+                    int endPos = modelpath.LastIndexOf('.');
                     // Needs a '.' after the last '/' in the path, or Substring throws.
-                    string modelName = modelpath.Substring(starPos, temPos - starPos);
+                    string modelName = modelpath.Substring(startPos, endPos - startPos);
                     if (modelName.EndsWith("_tex"))
                     {
-                        string firstChar = modelName + "_02" + ".jpg";
-                        loadTex.LoadImm("Char/texFile/" + firstChar, typeof(Texture), "tex");
+                        string texFile = modelName + "_02" + ".jpg";
+                        loadTex.LoadImm("Char/texFile/" + texFile, typeof(Texture), "tex");
                     }
                 }
             }

@@ -164,8 +164,8 @@ namespace PacmanOL
         /// </summary>
         void Update()
         {
-            Charmanager CharManager = Singleton<Charmanager>.GetInstance();
-            BaseChar Char = CharManager.GetCharByCharID(m_CharID);
+            Charmanager manager = Singleton<Charmanager>.GetInstance();
+            BaseChar Char = manager.GetCharByCharID(m_CharID);
             if(Char != null)
             {
                 // Uses localPosition, so the stored position is relative to the parent this object
