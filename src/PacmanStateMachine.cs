@@ -19,12 +19,12 @@ public class PacLoginState : LoginState
 
 	public override void Update(float time)
 	{
-		bool b;
+		bool isExit;
 		// Nothing happens until m_work.Update reports completion; the out flag then picks the
 		// branch.
-		if (m_work.Update(out b))
+		if (m_work.Update(out isExit))
 		{
-			if (b)
+			if (isExit)
 				SingletonComponent<PacManOffLineManager>.GetInstance().LoginDisConnection();
 			else
 			{
@@ -262,13 +262,13 @@ public class PlayStateToReConnectionProduce : BaseStateProduce
 	{
 		if (SingletonComponent<PacManOffLineManager>.GetInstance().Line == false)
 		{
-			bool b;
-            if (!m_work.Update(out b))
+			bool isExit;
+            if (!m_work.Update(out isExit))
             {
                 return false;
             }
 
-			if (b)
+			if (isExit)
 			{
                 SingletonComponent<PacManOffLineManager>.GetInstance().LoginDisConnection();
 			}
@@ -310,7 +310,7 @@ public class LoginToBattleProduce : BaseStateProduce
 
 		// The loading UI and preload start only on the first pass; s_bLoaded is set once loading
 		// completes.
-		if (PreLoad.s_bLoaded == false && PreLoad.s_stated == false)
+		if (PreLoad.s_bLoaded == false && PreLoad.s_bStarted == false)
 		{
             m_loadRoot = GameObject.Find("UI_Root/depth5/Loading");
 			if (m_loadRoot != null)
@@ -341,16 +341,15 @@ public class LoginToBattleProduce : BaseStateProduce
 			return false;
 		}
 
-        var f = 0.0f;
-        f = Singleton<PreLoad>.GetInstance().LoadPercent();
+        float remaining = Singleton<PreLoad>.GetInstance().LoadPercent();
         if (m_loadSlider != null)
 	    {
-		    m_loadSlider.value = 1 - f;
+		    m_loadSlider.value = 1 - remaining;
 	    }
 
 		// Completion is taken as LoadPercent returning exactly 0. Only then is s_bLoaded set, the
 		// loading UI hidden and bLoadMap reset.
-		if (f == 0.0f)
+		if (remaining == 0.0f)
         {
             PreLoad.s_bLoaded = true;
             bLoadMap = false;

@@ -7,7 +7,7 @@ public class PreLoad : Singleton<PreLoad>
 {
 	public static bool s_bLoaded = false;
 	
-	public static bool s_stated = false;
+	public static bool s_bStarted = false;
 	
 	private int m_loadedCount = 0;
 	
@@ -15,7 +15,7 @@ public class PreLoad : Singleton<PreLoad>
 	
 	public void StartLoad()
 	{
-		s_stated = true;
+		s_bStarted = true;
 		StartPreLoad();
 	}
 	
@@ -75,12 +75,12 @@ public class PreLoad : Singleton<PreLoad>
 			
 			for (int j = 0; j < effectItem.quantity[i]; j++)
 			{
-				string beanPrefafb = ConfigManager.GetConfig().effect(beanID).model;
+				string effectModel = ConfigManager.GetConfig().effect(beanID).model;
 				
 				ulong uiDBID = Singleton<ObjType>.GetInstance().GetTypeCanUseID(EObjType.eEffect);		//特效ID
 				GameObject item = EffectManager.GetInstance().CreateEffect(beanID, Quaternion.Euler(-90, 0, 180), true);
 				EffectLoadComponent eff = item.AddComponent<EffectLoadComponent>();
-				eff.PreLoadEffect(EffectLoadedDelegate, beanPrefafb, typeof(GameObject), "default");
+				eff.PreLoadEffect(EffectLoadedDelegate, effectModel, typeof(GameObject), "default");
 			}
 		}
 		
@@ -90,13 +90,13 @@ public class PreLoad : Singleton<PreLoad>
 			int beanID = buildItem.beanid[i];
 			for (int j = 0; j < buildItem.quantity[i]; j++)
 			{
-				string beanPrefafb = ConfigManager.GetConfig().npc(beanID).model;
+				string npcModel = ConfigManager.GetConfig().npc(beanID).model;
 				
 				ulong uiDBID = Singleton<ObjType>.GetInstance().GetTypeCanUseID(EObjType.ePlayer);		//怪ID
 				
 				GameObject item = CharManager.GetInstance().PreLoadChar(beanID, "1");
 				GraphicComponent graphic = item.AddComponent<GraphicComponent>();
-				graphic.PreLoadChar(CharLoadedDelegate, beanPrefafb, typeof(GameObject), "default");
+				graphic.PreLoadChar(CharLoadedDelegate, npcModel, typeof(GameObject), "default");
 			}
 		}
 
@@ -119,7 +119,7 @@ public class PreLoad : Singleton<PreLoad>
 	{
 		m_loadedCount += 1;
 		
-		EffectComponent component = go.transform.parent.GetComponent<EffectComponent>() as EffectComponent;
+		EffectComponent component = go.transform.parent.GetComponent<EffectComponent>();
 		int tid = component.m_tid;
 		
 		// Returns the effect to the shared pool as unused, so it can be handed out again later
@@ -151,8 +151,7 @@ public class PreLoad : Singleton<PreLoad>
 		// Returns 0 once every expected load has reported in.
 		if (m_allCount > m_loadedCount)
 		{
-			float loadedlength =  (float)(m_allCount - m_loadedCount) / (float)(m_allCount);
-			return loadedlength;
+			return (float)(m_allCount - m_loadedCount) / m_allCount;
 		}
 		
 		return 0.0f;

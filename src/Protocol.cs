@@ -31,15 +31,15 @@ public class Protocol
     {
         // Each instance gets its own 8192-byte buffer, so header plus body must stay under that
         // size.
-        if (null == s_buffer)
-            s_buffer = new byte[8192];
+        if (null == m_buffer)
+            m_buffer = new byte[8192];
     }
     #endregion
 
     const short HEAD_LENGTH = 4;
 
-    byte[] s_buffer;
-    public byte[] Buffer { get { return s_buffer; } }
+    byte[] m_buffer;
+    public byte[] Buffer { get { return m_buffer; } }
 
     /// <summary>
     /// Lays out header then body. For example, a 10-byte body gives nSize 28, with the body
@@ -55,9 +55,9 @@ public class Protocol
         int out_size;
         byte[] head = ObjectBytesTrans.StructToBytes(header, out out_size);
         int nOffest = out_size;
-        Array.Copy(head, 0, s_buffer, 0, nOffest);
+        Array.Copy(head, 0, m_buffer, 0, nOffest);
         if (buff != null)
-            Array.Copy(buff, 0, s_buffer, nOffest, length);
+            Array.Copy(buff, 0, m_buffer, nOffest, length);
         return nSize;
     }
 

@@ -107,13 +107,13 @@ public class ResourceManager : Singleton<ResourceManager>
     /// <summary>
     /// 异步加载
     /// </summary>
-    /// <param name="path2"></param>
+    /// <param name="path"></param>
     /// <param name="type"></param>
     /// <param name="comp"></param>
     /// <param name="name"></param>
-    public void LoadAsy(string path2, Type type, LoadComponent comp, string name)
+    public void LoadAsy(string path, Type type, LoadComponent comp, string name)
     {
-        string filepath = UtilityFun.FilePathStand(path2);
+        string filepath = UtilityFun.FilePathStand(path);
         ObjectRef objRef;
         if(!m_dicGameObjectRef.ContainsKey(filepath))
         {
@@ -137,9 +137,9 @@ public class ResourceManager : Singleton<ResourceManager>
             m_dicNeedLoad.Add(filepath, type);
         }
     }
-    public void LoadImm(string path2, Type type, LoadComponent comp, string name)
+    public void LoadImm(string path, Type type, LoadComponent comp, string name)
     {
-        string filepath = UtilityFun.FilePathStand(path2);
+        string filepath = UtilityFun.FilePathStand(path);
         ObjectRef objRef;
         if(!m_dicGameObjectRef.ContainsKey(filepath))
         {
@@ -171,9 +171,9 @@ public class ResourceManager : Singleton<ResourceManager>
 
     }
 
-    public void UnLoad(string path2, LoadComponent comp, string name)
+    public void UnLoad(string path, LoadComponent comp, string name)
     {
-        string filepath = UtilityFun.FilePathStand(path2);
+        string filepath = UtilityFun.FilePathStand(path);
 
         ObjectRef objRef = null;
         if (!m_dicGameObjectRef.TryGetValue(filepath, out objRef))

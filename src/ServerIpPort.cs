@@ -7,10 +7,10 @@ public class ServerIpPort
     public string key; public int port; public string ip;
     public string strDomain;
     
-    public ServerIpPort(string strDomain,string _ipa, int _port, string strKey)
+    public ServerIpPort(string strDomain,string strIP, int nPort, string strKey)
     {
-        ip = _ipa;
-        port = _port;
+        ip = strIP;
+        port = nPort;
         key = strKey;
         this.strDomain = strDomain;
     }

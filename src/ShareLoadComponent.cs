@@ -15,8 +15,7 @@ public class ShareLoadComponent:LoadComponent
 	{
 		UnityEngine.Object loadObj;
 		if (this.m_dicLoadedMap.TryGetValue ("default", out loadObj)) {
-			GameObject tempObj = loadObj as GameObject;
-			Singleton<ShareManager>.GetInstance ().OnLoaded (tempObj);
+			Singleton<ShareManager>.GetInstance ().OnLoaded (loadObj as GameObject);
 		}
 	}
 }

@@ -17,12 +17,12 @@ public class ShareManager:Singleton<ShareManager>
 		this.OnCompleteShot = cb;
 		if (null == this.m_Obj) {
 			this.m_Obj = new GameObject ();
-			ShareLoadComponent m_ShareComp = this.m_Obj.AddComponent<ShareLoadComponent> ();
-			m_ShareComp.Load (file, null, "default");
+			ShareLoadComponent shareComp = this.m_Obj.AddComponent<ShareLoadComponent> ();
+			shareComp.Load (file, null, "default");
 		} else {
-			ShareLoadComponent m_LoadComp = this.m_Obj.GetComponent<ShareLoadComponent> ();
-			if (m_LoadComp.m_bLoaded) {
-				m_LoadComp.ShareLoaded ();
+			ShareLoadComponent loadComp = this.m_Obj.GetComponent<ShareLoadComponent> ();
+			if (loadComp.m_bLoaded) {
+				loadComp.ShareLoaded ();
 			}
 		}
 		return this.m_Obj;
@@ -42,14 +42,14 @@ public class ShareManager:Singleton<ShareManager>
 	
 	public void OnLoaded (GameObject obj)
 	{
-		Assets.CommonCode.SharePicture.UiShareTexture m_UiShareTexture=obj.GetComponent<Assets.CommonCode.SharePicture.UiShareTexture>();
-		m_UiShareTexture.Url = Url;
-		m_UiShareTexture.MList = MList;
-		m_UiShareTexture.AppId = AppId;
-		m_UiShareTexture.Longurl = Longurl;
-		m_UiShareTexture.Uid = Uid;
-		m_UiShareTexture.sprite = sprite;
-		m_UiShareTexture.ShareShot (this.OnCompleteShot);
+		Assets.CommonCode.SharePicture.UiShareTexture uiShareTexture=obj.GetComponent<Assets.CommonCode.SharePicture.UiShareTexture>();
+		uiShareTexture.Url = Url;
+		uiShareTexture.MList = MList;
+		uiShareTexture.AppId = AppId;
+		uiShareTexture.Longurl = Longurl;
+		uiShareTexture.Uid = Uid;
+		uiShareTexture.sprite = sprite;
+		uiShareTexture.ShareShot (this.OnCompleteShot);
 	}
 	public void GetQrCode(UnityAction<string,Texture2D> cb)
 	{

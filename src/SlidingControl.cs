@@ -50,9 +50,9 @@ public class SlidingControl : BaseMoveControl
             }
             if(m_startMove)
             {
-                Touch touch2 = Input.GetTouch(0);
+                Touch touch = Input.GetTouch(0);
                 // On touch, the first Moved phase sends the swipe with no distance threshold.
-                if (touch2.phase == TouchPhase.Moved)
+                if (touch.phase == TouchPhase.Moved)
                 {
                     Vector2 offset = Input.mousePosition - m_origVec;
 

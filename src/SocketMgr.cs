@@ -29,13 +29,13 @@ public class SocketMgr : Singleton<SocketMgr>
         /// </summary>
         /// <param name="server"></param>
         /// <param name="pro"></param>
-        /// <param name="l"></param>
+        /// <param name="size"></param>
         /// <param name="id"></param>
-        public RequstObj(ServerIpPort server, Protocol pro, int l, UInt16 id)
+        public RequstObj(ServerIpPort server, Protocol pro, int size, UInt16 id)
         {
             Server = server;
             m_pro = pro;
-            length = l;
+            length = size;
             m_id = id;
         }
     }
@@ -51,7 +51,7 @@ public class SocketMgr : Singleton<SocketMgr>
 
     public UnityEvent<ServerIpPort> OnDisconnect { get; set; }
 
-    public int lastSendTime = 0;
+    public int lastNetCheckTime = 0;
 
     // 描述：协程用到了主线程的对应的成员变量，当多个协程一起运行的时候，可能会有多个协程同时操作该变量，
     // 导致的错乱，会让我们该游戏出现混乱，因此我们必须使得游戏下的协程是线程安全的
@@ -104,21 +104,21 @@ public class SocketMgr : Singleton<SocketMgr>
         {
             try
             {
-                List<GameSocket> Rec = null;
+                List<GameSocket> sockets = null;
                 // Takes lockObj, as add and remove do. The list is copied so sockets are updated
                 // without holding a lock.
                 lock (lockObj)
                 {
-                    Rec = new List<GameSocket>(m_socketList.Values);
+                    sockets = new List<GameSocket>(m_socketList.Values);
                 }
-                if (Rec != null)
+                if (sockets != null)
                 {
-                    foreach (GameSocket temp in Rec)
+                    foreach (GameSocket socket in sockets)
                     {
-                        temp.Update();
+                        socket.Update();
                     }
                 }
-                Rec = null;
+                sockets = null;
             }
             catch
             {
@@ -138,9 +138,7 @@ public class SocketMgr : Singleton<SocketMgr>
     public bool ConnectSocketImm(ServerIpPort info)
     {
         GameSocket gc = new GameSocket();
-        bool bRet = false;
-        bRet = gc.ConnectByIP(info.key, info.ip, info.port);
-        return bRet;
+        return gc.ConnectByIP(info.key, info.ip, info.port);
 
     }
 
@@ -236,13 +234,10 @@ public class SocketMgr : Singleton<SocketMgr>
             Debug.Log("Connect Setver is null!!!!!!!!!!!");
             return;
         }
-        int messageSize = 0;
-        Byte[] bf = null;
         Protocol pro = Protocol.GetProtocol();
         // Writes header and body into the pooled buffer. The return value is the total size,
         // header included.
-        messageSize = (int)pro.MessageBytes(buff, length, command, nUserID);
-        bf = pro.Buffer;
+        int messageSize = (int)pro.MessageBytes(buff, length, command, nUserID);
         #region 发送普通协议
         Request(connectServer, pro, messageSize, command);
         #endregion
@@ -328,7 +323,7 @@ public class SocketMgr : Singleton<SocketMgr>
     /// <summary>
     /// A request is queued before it is sent, so a send that fails can still be replayed.
     /// </summary>
-    private void addRequest(ServerIpPort server, Protocol pro, int l, UInt16 id)
+    private void addRequest(ServerIpPort server, Protocol pro, int size, UInt16 id)
     {
         if (s_NoReSendMsg.Contains(id))
         {
@@ -339,12 +334,12 @@ public class SocketMgr : Singleton<SocketMgr>
         {
             if (m_RequstListDic.ContainsKey(server.key))
             {
-                m_RequstListDic[server.key].Enqueue(new RequstObj(server, pro, l, id));
+                m_RequstListDic[server.key].Enqueue(new RequstObj(server, pro, size, id));
             }
             else
             {
                 m_RequstListDic.Add(server.key, new Queue<RequstObj>());
-                m_RequstListDic[server.key].Enqueue(new RequstObj(server, pro, l, id));
+                m_RequstListDic[server.key].Enqueue(new RequstObj(server, pro, size, id));
             }
         }
 
@@ -375,9 +370,9 @@ public class SocketMgr : Singleton<SocketMgr>
     /// </summary>
     public void Update()
     {
-        if (UtilityFun.GetTime() - lastSendTime > 3000)
+        if (UtilityFun.GetTime() - lastNetCheckTime > 3000)
         {
-            lastSendTime = UtilityFun.GetTime();
+            lastNetCheckTime = UtilityFun.GetTime();
             {
                 if (!NetCheck.CheckNet())
                 {
@@ -396,9 +391,9 @@ public class SocketMgr : Singleton<SocketMgr>
                 {
                     try
                     {
-                        ServerIpPort ip = ServerMgr.GetInstance().GetServerInfo(key);
-                        if (OnDisconnect != null && ip != null)
-                            OnDisconnect.Invoke(ip);
+                        ServerIpPort server = ServerMgr.GetInstance().GetServerInfo(key);
+                        if (OnDisconnect != null && server != null)
+                            OnDisconnect.Invoke(server);
                     }
                     catch
                     {

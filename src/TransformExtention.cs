@@ -17,10 +17,10 @@ public static class TransformExtention
         var parent = transform.parent;
         while (parent != null)
         {
-            var uiroot = parent.GetComponent<TType>();
-            if (uiroot != null)
+            var component = parent.GetComponent<TType>();
+            if (component != null)
             {
-                return uiroot;
+                return component;
             }
 
             parent = parent.parent;

@@ -121,10 +121,10 @@ namespace PacmanOL
                 {
                     // Records the cell ahead as the turn point only if the cell 0.6 units in the
                     // queued direction is open.
-                    Vector3 RecordDir = MapManager.GetInstance().PositionToVector(GridPoint);
-                    m_RecordMovePos = RecordDir;
-                    RecordDir += m_RecordMoveDir * 0.6f;
-                    Position RecordGridPoint = MapManager.GetInstance().VectorToPosition(RecordDir);
+                    Vector3 RecordCheckPos = MapManager.GetInstance().PositionToVector(GridPoint);
+                    m_RecordMovePos = RecordCheckPos;
+                    RecordCheckPos += m_RecordMoveDir * 0.6f;
+                    Position RecordGridPoint = MapManager.GetInstance().VectorToPosition(RecordCheckPos);
                     if (!MapManager.GetInstance().CanUsePosition(RecordGridPoint))
                     {
                         m_RecordMovePos = Vector3.zero;

@@ -27,7 +27,7 @@ static class Lobby
 			if (instance.GetValue(null) != null)
 				instance.SetValue(null, null);
 		}
-		PreLoad.s_bLoaded = PreLoad.s_stated = false;
+		PreLoad.s_bLoaded = PreLoad.s_bStarted = false;
 		FieldInfo luaIds = typeof(PbManager).GetField("s_setLuaPb", BindingFlags.NonPublic | BindingFlags.Static);
 		luaIds.FieldType.GetMethod("Clear").Invoke(luaIds.GetValue(null), null);
 		DebugComponent.s_LogText = "Log:";
