@@ -51,20 +51,20 @@ public class UI_ParabolaGrid : UI_ComponentBase
     {
         // Mathf.Max keeps the step at 1 when DisplayItemCount is 0 or 1, which avoids dividing by
         // zero; the loop then yields items at t=0 and t=1 only.
-        var perimeter = 1f / Mathf.Max(1, DisplayItemCount - 1);
+        var step = 1f / Mathf.Max(1, DisplayItemCount - 1);
         var i = 0;
         // Float accumulation can leave t a hair above 1 at the last step, so the bound has half a
         // step to spare.
-        for (var t = 0f; t <= 1 + perimeter / 2; t += perimeter)
+        for (var t = 0f; t <= 1 + step / 2; t += step)
         {
             var item = GenerateItem(t, i++);
             m_ChildList.Add(item);
         }
         // The leading hidden item gets Index -1 and is inserted at the front, so m_ChildList stays
         // ordered by Index and by curve position.
-        var invisibleItem = GenerateItem(0 - perimeter, -1);
+        var invisibleItem = GenerateItem(0 - step, -1);
         m_ChildList.Insert(0, invisibleItem);
-        invisibleItem = GenerateItem(1 + perimeter, i);
+        invisibleItem = GenerateItem(1 + step, i);
         m_ChildList.Add(invisibleItem);
 
         for (var index = 0; index < m_ChildList.Count; index++)
@@ -84,37 +84,37 @@ public class UI_ParabolaGrid : UI_ComponentBase
     /// Clicks are ignored while a slide is running, so a second move never starts from half-updated
     /// lerp values.
     /// </summary>
-    private void OnListItemClicked(GameObject arg1, object arg2)
+    private void OnListItemClicked(GameObject go, object data)
     {
         if (m_MoveFunction != null)
             return;
-        if (arg1 == null)
+        if (go == null)
             return;
 
-        var gridItem = arg1.GetComponent<UI_ParabolaGridItem>();
+        var gridItem = go.GetComponent<UI_ParabolaGridItem>();
         if (gridItem == null)
             return;
 
-        var datIndex = GetDataIndex(gridItem);
-        if (datIndex < 0 || datIndex >= Data.Count)
+        var dataIndex = GetDataIndex(gridItem);
+        if (dataIndex < 0 || dataIndex >= Data.Count)
             return;
 
         // The signed difference is how many slots to shift; moving the clicked item to the centre
         // means shifting by (old centre - clicked index), so a click to the right gives a negative
         // shift.
-        var nextIndex = m_CurrentCenterIndex - gridItem.Index;
-        if (nextIndex == 0)
+        var shift = m_CurrentCenterIndex - gridItem.Index;
+        if (shift == 0)
             return;
         m_CurrentCenterIndex = gridItem.Index;
 
-        MoveItems(nextIndex);
+        MoveItems(shift);
     }
 
     /// <summary>
-    /// The parameter i is the curve position t, not an index. Returns null when the prefab has no
-    /// RectTransform, and that null is still added to m_ChildList by GenerateItems.
+    /// Returns null when the prefab has no RectTransform, and that null is still added to
+    /// m_ChildList by GenerateItems.
     /// </summary>
-    private UI_ParabolaGridItem GenerateItem(float i, int index)
+    private UI_ParabolaGridItem GenerateItem(float t, int index)
     {
         var go = GameObject.Instantiate(Prefab);
         var rectTransform = go.GetComponent<RectTransform>();
@@ -124,11 +124,11 @@ public class UI_ParabolaGrid : UI_ComponentBase
         rectTransform.SetParent(RectTransform);
         rectTransform.sizeDelta = new Vector2(ItemWidth, ItemHeight);
 
-        var position = BezierCurve(SartPoint, EndPoint, CenterPoint, i);
+        var position = BezierCurve(SartPoint, EndPoint, CenterPoint, t);
         rectTransform.position = position;
 
         var info = go.gameObject.AddComponent<UI_ParabolaGridItem>();
-        info.CurrentLerp = i;
+        info.CurrentLerp = t;
         info.Index = index;
         SetListItemData(info);
         return info;
@@ -161,16 +161,15 @@ public class UI_ParabolaGrid : UI_ComponentBase
     /// </summary>
     private void MoveItems(int itemCount)
     {
-        var perimeter = 1f / Mathf.Max(1, DisplayItemCount - 1);
-        perimeter *= itemCount;
-        var nextPerimeter = perimeter;
+        var step = 1f / Mathf.Max(1, DisplayItemCount - 1);
+        var offset = step * itemCount;
         for (var index = 0; index < m_ChildList.Count; index++)
         {
             var gridItem = m_ChildList[index];
             gridItem.StartLerp = gridItem.CurrentLerp;
-            gridItem.EndLerp = gridItem.CurrentLerp + nextPerimeter;
+            gridItem.EndLerp = gridItem.CurrentLerp + offset;
         }
-        m_MoveFunction = MoveItems().Invoke;
+        m_MoveFunction = CreateMoveFunction();
     }
 
     /// <summary>
@@ -178,7 +177,7 @@ public class UI_ParabolaGrid : UI_ComponentBase
     /// for about one second of Time.deltaTime. The sine ease makes the motion start fast and slow
     /// down near the end.
     /// </summary>
-    private Action MoveItems()
+    private Action CreateMoveFunction()
     {
         var lerp = 0f;
         return () =>
@@ -238,15 +237,15 @@ public class UI_ParabolaGrid : UI_ComponentBase
     /// </summary>
     private void MoveInvisibleItem(UI_ParabolaGridItem gridItem, int index)
     {
-        var perimeter = 1f / Mathf.Max(1, DisplayItemCount - 1);
+        var step = 1f / Mathf.Max(1, DisplayItemCount - 1);
         if (gridItem.StartLerp > gridItem.EndLerp)
         {
-            if (gridItem.CurrentLerp < 0 - perimeter)
+            if (gridItem.CurrentLerp < 0 - step)
             {
                 var end = m_ChildList.Count - 1;
-                gridItem.CurrentLerp = m_ChildList[end].CurrentLerp + perimeter;
-                gridItem.StartLerp = m_ChildList[end].StartLerp + perimeter;
-                gridItem.EndLerp = m_ChildList[end].EndLerp + perimeter;
+                gridItem.CurrentLerp = m_ChildList[end].CurrentLerp + step;
+                gridItem.StartLerp = m_ChildList[end].StartLerp + step;
+                gridItem.EndLerp = m_ChildList[end].EndLerp + step;
                 gridItem.Index = m_ChildList[end].Index + 1;
                 SetListItemData(gridItem);
                 m_ChildList.RemoveAt(index);
@@ -255,11 +254,11 @@ public class UI_ParabolaGrid : UI_ComponentBase
         }
         else
         {
-            if (gridItem.CurrentLerp > 1 + perimeter)
+            if (gridItem.CurrentLerp > 1 + step)
             {
-                gridItem.CurrentLerp = m_ChildList[0].CurrentLerp - perimeter;
-                gridItem.StartLerp = m_ChildList[0].StartLerp - perimeter;
-                gridItem.EndLerp = m_ChildList[0].EndLerp - perimeter;
+                gridItem.CurrentLerp = m_ChildList[0].CurrentLerp - step;
+                gridItem.StartLerp = m_ChildList[0].StartLerp - step;
+                gridItem.EndLerp = m_ChildList[0].EndLerp - step;
                 gridItem.Index = m_ChildList[0].Index - 1;
                 SetListItemData(gridItem);
                 m_ChildList.RemoveAt(index);
@@ -336,8 +335,7 @@ public class UI_ParabolaGrid : UI_ComponentBase
     /// </summary>
     public Vector3 BezierCurve(Vector3 startPoint, Vector3 endPoint, Vector3 centerPoint, float t)
     {
-        var position = Mathf.Pow(1 - t, 2)*startPoint + 2*t*(1 - t)*centerPoint + Mathf.Pow(t, 2)*endPoint;
-        return position;
+        return Mathf.Pow(1 - t, 2)*startPoint + 2*t*(1 - t)*centerPoint + Mathf.Pow(t, 2)*endPoint;
     }
 }
 

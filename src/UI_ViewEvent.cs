@@ -71,7 +71,7 @@ public class UI_ViewEvent : EventTriggerListener
 
         UI_EventTrigger trigger = new UI_EventTrigger();
         trigger.EuiEvent = eventType;
-        trigger.EventHandle = (go, arg1) =>
+        trigger.EventHandle = (go, data) =>
         {
             List<object> allArgs = new List<object>();
             // Extra arguments go as one array in the first slot, followed by the object and the
@@ -81,7 +81,7 @@ public class UI_ViewEvent : EventTriggerListener
                 allArgs.Add(arguments);
             }
             allArgs.Add(go);
-            allArgs.Add(arg1);
+            allArgs.Add(data);
             luaFunction.Call(allArgs.ToArray());
         };
         triggers.Add(trigger);
@@ -130,8 +130,7 @@ public class UI_ViewEvent : EventTriggerListener
         int index = (int)eventType;
         if (m_EventTriggers.Length > index)
         {
-            var triggers = m_EventTriggers[index];
-            return triggers;
+            return m_EventTriggers[index];
         }
 
         return null;

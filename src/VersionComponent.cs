@@ -138,7 +138,7 @@ public class VersionComponent : MonoBehaviour
     void LoadBreakPointList()
     {
         string filePath = UtilityFun.GetReadWriteFolder() + "/" + m_LocalHotUpdateResFileName;
-        if (true == File.Exists(filePath))
+        if (File.Exists(filePath))
         {
             FileInfo info = new FileInfo(filePath);
             if (info.Length != 0)

@@ -135,11 +135,11 @@ namespace Configs
 			Pro.GameConfig g;
 			// The stream is closed before the tables are filled. Only the deserialized object g is
 			// used after this point.
-			using (FileStream file1 = new FileStream(file, FileMode.Open))
+			using (FileStream stream = new FileStream(file, FileMode.Open))
 			{
 				// Throws on malformed data. Because this happens before clear(), the existing
 				// tables survive a failed read.
-				g = Serializer.Deserialize<Pro.GameConfig>(file1);
+				g = Serializer.Deserialize<Pro.GameConfig>(stream);
 			}
 			return fillToDictionary(g);
 		}
@@ -149,12 +149,12 @@ namespace Configs
 		/// file path. A buffer that cannot be parsed throws from Deserialize, before any table is
 		/// cleared.
 		/// </summary>
-		public bool initConfigs(byte[] buffers, ErrorGameConfigDeleGate errorCall)
+		public bool initConfigs(byte[] buffer, ErrorGameConfigDeleGate errorCall)
 		{
 			m_ErrorGameConfigDeleGate = errorCall;
-			MemoryStream files1 = new MemoryStream(buffers);
+			MemoryStream stream = new MemoryStream(buffer);
 			// Throws on malformed data, before clear() runs, so the existing tables are kept.
-			Pro.GameConfig g = Serializer.Deserialize<Pro.GameConfig>(files1);
+			Pro.GameConfig g = Serializer.Deserialize<Pro.GameConfig>(stream);
 			return fillToDictionary(g);
 		}
 

@@ -30,8 +30,8 @@ namespace UI
                 return dictionary;
             }
 
-            var luaTable = table.ToDictTable();
-            foreach (DictionaryEntry kv in luaTable)
+            var dictTable = table.ToDictTable();
+            foreach (DictionaryEntry kv in dictTable)
             {
                 // Keys are stringified, so Lua keys 1 and "1" collide and Add throws on the
                 // duplicate.

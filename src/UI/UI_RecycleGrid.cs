@@ -36,8 +36,7 @@ namespace UI
             get
             {
                 var size = m_ClipRegion.GetComponent<RectTransform>().rect.size;
-                var rect = new Rect(0, 0, size.x, size.y);
-                return rect;
+                return new Rect(0, 0, size.x, size.y);
             }
         }
 
@@ -58,8 +57,7 @@ namespace UI
                 var rectTransform = RectTransform;
                 var size = rectTransform.rect.size;
                 var position = rectTransform.localPosition;
-                var rect = new Rect(position.x, -position.y, size.x, size.y);
-                return rect;
+                return new Rect(position.x, -position.y, size.x, size.y);
             }
         }
 
@@ -186,8 +184,7 @@ namespace UI
 
         private Vector2 GetHorizontalPositon(int index)
         {
-            Vector2 position;
-            position = new Vector2();
+            var position = new Vector2();
 
             //一行多少个 PerLineItemCount
             //y轴坐标是通过index / PerLineItemCount得到的
@@ -203,8 +200,7 @@ namespace UI
 
         private Vector2 GetVerticalPosition(int index)
         {
-            Vector2 position;
-            position = new Vector2();
+            var position = new Vector2();
 
             var rowIndex = index%PerLineItemCount;
             var columnIndex = index/PerLineItemCount;
@@ -232,8 +228,7 @@ namespace UI
         /// </summary>
         private int GetItemIndexByBoder(float border, int itemWidth, int padding)
         {
-            var index = (int) (border/(itemWidth + padding));
-            return index;
+            return (int) (border/(itemWidth + padding));
         }
 
         /// <summary>
@@ -309,7 +304,7 @@ namespace UI
             component.RegistEvent(EUIEvent.OnClick, HandleListItemClick, "Item");
         }
 
-        private void HandleListItemClick(GameObject go, object arg2)
+        private void HandleListItemClick(GameObject go, object data)
         {
             var context = new UI_GridContext();
 
@@ -425,16 +420,15 @@ namespace UI
         private Rect GetListClipedRegion()
         {
             var clipRect = ParentRect;
-            var listSize = CurrentRect;
-            var interRect = clipRect.InterSection(listSize);
-            var newRect = new Rect
+            var listRect = CurrentRect;
+            var interRect = clipRect.InterSection(listRect);
+            return new Rect
             {
-                x = interRect.x - listSize.x,
-                y = interRect.y - listSize.y,
+                x = interRect.x - listRect.x,
+                y = interRect.y - listRect.y,
                 width = interRect.width,
                 height = interRect.height
             };
-            return newRect;
         }
 
         #region Editor Fields
@@ -445,10 +439,10 @@ namespace UI
         {
             if(Prefab == null)
                 return;
-            var parent = Prefab.gameObject.GetComponent<RectTransform>();
-            var recrt = parent.rect;
-            ItemHeight = (int) recrt.height;
-            ItemWidth = (int) recrt.width;
+            var prefabRectTransform = Prefab.gameObject.GetComponent<RectTransform>();
+            var rect = prefabRectTransform.rect;
+            ItemHeight = (int) rect.height;
+            ItemWidth = (int) rect.width;
         }
 
         [ContextMenu("CreateItem")]

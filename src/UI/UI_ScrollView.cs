@@ -64,14 +64,14 @@ namespace UI
             m_ScrollRect.StopMovement();
         }
 
-        void _HandleListItemClick(GameObject arg1, UI_EventContext arg2)
+        void _HandleListItemClick(GameObject sender, UI_EventContext data)
         {
-            OnListItemClick.Call(arg1, arg2);
+            OnListItemClick.Call(sender, data);
         }
 
-        void _OnRenderItem(GameObject arg1, UI_EventContext arg2)
+        void _OnRenderItem(GameObject sender, UI_EventContext data)
         {
-            OnRenderItem.Call(arg1, arg2);
+            OnRenderItem.Call(sender, data);
         }
 
         int m_DataCount = 0;

@@ -46,7 +46,7 @@ namespace UI
             }
         }
 
-        void HandleControllerChanged(GameObject arg1, UI_EventContext arg2)
+        void HandleControllerChanged(GameObject sender, UI_EventContext data)
         {
             if (Controller == null)
             {

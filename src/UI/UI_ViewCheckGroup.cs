@@ -45,9 +45,9 @@ namespace UI
             }
         }
 
-        void HandleCheckChanged(GameObject arg1, UI_EventContext arg2)
+        void HandleCheckChanged(GameObject sender, UI_EventContext data)
         {
-            UI_ViewCheck uiCheck = arg1.GetComponent<UI_ViewCheck>();
+            UI_ViewCheck uiCheck = sender.GetComponent<UI_ViewCheck>();
 
             // Clicking the current item again re-selects it, so a selection cannot be cleared by
             // clicking it.

@@ -40,9 +40,9 @@ namespace UI
             OnRenderItem.Call(gameObject, context);
         }
 
-        void HandleCheckChanged(GameObject arg1, UI_EventContext arg2)
+        void HandleCheckChanged(GameObject sender, UI_EventContext data)
         {
-            UI_ViewCheck uiCheck = arg1.GetComponent<UI_ViewCheck>();
+            UI_ViewCheck uiCheck = sender.GetComponent<UI_ViewCheck>();
 
             if (uiCheck == m_CurrentSelectedItem)
             {
@@ -61,7 +61,7 @@ namespace UI
 
                 m_CurrentSelectedItem = uiCheck;
                 // Kept for the renders that follow, as items are recycled.
-                SelectedIndex = arg1.GetComponent<UI_RecycleGridItem>().Index;
+                SelectedIndex = sender.GetComponent<UI_RecycleGridItem>().Index;
             }
         }
     }

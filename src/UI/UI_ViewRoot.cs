@@ -51,8 +51,8 @@ namespace UI
             {
                 if (m_Views.ContainsKey(kv.Key))
                 {
-                    UI_ViewBase uiRoot = m_Views[kv.Key];
-                    uiRoot.SetData(kv.Value);
+                    UI_ViewBase view = m_Views[kv.Key];
+                    view.SetData(kv.Value);
                 }
             }
         }
