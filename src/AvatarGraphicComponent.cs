@@ -132,8 +132,8 @@ public class AvatarGraphicComponent : GraphicComponent
 	{
         base.OnLoadedGameObject(obj, file, name);
 
-		// The default load is the base model; its first material's texture is kept as m_normalTex so
-		// the unscared look can be restored.
+		// The default load is the base model; its first material's texture is kept as m_normalTex
+		// so the unscared look can be restored.
 		if (name == LoadComponent.DefaultLoadName)
 		{
 			m_SelfGo = obj;

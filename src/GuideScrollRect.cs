@@ -49,8 +49,8 @@ public class GuideScrollRect : MonoBehaviour,
     public void OnEndDrag(PointerEventData eventData)
     {
 			endX = Input.mousePosition.x;
-			// A drag to the left, or any drag while pageIndex is 0, counts as forward. Anything else
-			// counts as back.
+			// A drag to the left, or any drag while pageIndex is 0, counts as forward. Anything
+			// else counts as back.
 			if ((startX - endX) > 0||pageIndex ==0) {
 				isForward = true;
 			} else {

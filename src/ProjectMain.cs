@@ -150,8 +150,8 @@ public class ProjectMain:GameMain
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                // On Android, Escape during play sends UI message ReturnLobby. In any other state it does
-                // nothing here.
+                // On Android, Escape during play sends UI message ReturnLobby. In any other state it
+                // does nothing here.
                 if (Singleton<StateManager>.GetInstance().GetCurState().m_iKey == EGameState.ePlayState)
                 {
                     UIMessage.SendMsg(MessageDef.ReturnLobby, string.Empty);//游戏中Esc按键
